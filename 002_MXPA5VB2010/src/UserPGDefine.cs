@@ -1,0 +1,3 @@
+namespace MXP_A5_VB2010
+{
+}
