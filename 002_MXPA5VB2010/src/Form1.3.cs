@@ -225,7 +225,7 @@ namespace MXP_A5_VB2010
             public Axis AxisRef;
             public byte ucExecute;
             public ushort ucReserved;
-            public byte fDeceleration;
+            public float fDeceleration;
             public float fJerk;
             public ushort usAxesGroup;
         }

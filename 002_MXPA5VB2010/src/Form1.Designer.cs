@@ -1,6 +1,5 @@
 namespace MXP_A5_VB2010
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class Form1 : System.Windows.Forms.Form
     {
 
