@@ -102,13 +102,13 @@ static Param *param(uint16_t slave, uint16_t index, uint16_t sub)
     return NULL;
 }
 
-/* software position limits, CiA 402 0x607D:01 (min) and :02 (max); none while both are 0 */
+/* software position limits, CiA 402 0x607D:01 (min) and :02 (max), each as the user wrote it */
 static int limits(int a, double *min, double *max)
 {
     Param *lo = param(a, 0x607D, 1), *hi = param(a, 0x607D, 2);
-    *min = lo ? (int32_t)lo->value : 0;
-    *max = hi ? (int32_t)hi->value : 0;
-    return *min < *max;
+    *min = lo ? (int32_t)lo->value : -HUGE_VAL;
+    *max = hi ? (int32_t)hi->value : HUGE_VAL;
+    return lo || hi;
 }
 
 static void finish(int b, int aborted)
@@ -148,24 +148,19 @@ static void startLinear(double t);
 /* brings every axis to time t */
 static void advance(double t)
 {
+    double f = 0;
     if (linearRunning) {
-        double f = linT1 > linT0 ? (t - linT0) / (linT1 - linT0) : 1;
+        f = linT1 > linT0 ? (t - linT0) / (linT1 - linT0) : 1;
         if (f > 1) f = 1;
         for (int a = 0; a < AXES; a++)
             ax[a].pos = linFrom[a] + (queue[0].target[a] - linFrom[a]) * f;
-        if (f >= 1) {
-            for (int a = 0; a < AXES; a++) halt(a, ST_STANDSTILL, 0);
-            finish(queue[0].block, 0);
-            linearRunning = 0;
-            memmove(queue, queue + 1, --nqueue * sizeof(Linear));
-            startLinear(linT1);
-        }
     }
     for (int a = 0; a < AXES; a++) {
         AxisState *s = &ax[a];
+        int reached = 0;
         if (s->state == ST_DISCRETE) {
-            if (t >= s->t1) { s->pos = s->to; halt(a, ST_STANDSTILL, 0); }
-            else s->pos = s->from + (s->to - s->from) * (t - s->t0) / (s->t1 - s->t0);
+            reached = t >= s->t1;
+            s->pos = reached ? s->to : s->from + (s->to - s->from) * (t - s->t0) / (s->t1 - s->t0);
         } else if (s->state == ST_CONTINUOUS) {
             s->pos = s->from + s->vel * (t - s->t0);
         } else if (s->state == ST_HOMING && t >= s->t1) {
@@ -174,12 +169,22 @@ static void advance(double t)
             s->state = ST_STANDSTILL;
         }
         double min, max;
-        if (moving(s->state) && limits(a, &min, &max) && (s->pos <= min || s->pos >= max)) {
-            s->pos = s->pos <= min ? min : max;
+        if (moving(s->state) && limits(a, &min, &max) && (s->pos < min || s->pos > max)) {
+            s->pos = s->pos < min ? min : max;
             abortMotion(a, ST_ERRORSTOP);
             s->axisErr = AXIS_ERR_SW_LIMIT;
             s->auxErr = ALARM_SW_LIMIT;
+        } else if (reached) {
+            halt(a, ST_STANDSTILL, 0);
         }
+    }
+    if (linearRunning && f >= 1) {
+        for (int a = 0; a < AXES; a++) halt(a, ST_STANDSTILL, 0);
+        finish(queue[0].block, 0);
+        linearRunning = 0;
+        memmove(queue, queue + 1, --nqueue * sizeof(Linear));
+        startLinear(linT1);
+        advance(t);
     }
 }
 

@@ -67,13 +67,17 @@ namespace MXP.Tests
         }
 
         /// <summary>Pumps until the box shows the text, or fails after the time-out.</summary>
-        public void WaitFor(string name, string text, int ms = 5000)
+        public void WaitFor(string name, string text, int ms = 5000) =>
+            WaitUntil(name, t => t == text, $"'{text}'", ms);
+
+        /// <summary>Pumps until the box's text passes the test, or fails after the time-out.</summary>
+        public void WaitUntil(string name, Func<string, bool> test, string what, int ms = 5000)
         {
             var watch = Stopwatch.StartNew();
-            while (Text(name) != text)
+            while (!test(Text(name)))
             {
                 if (watch.ElapsedMilliseconds > ms)
-                    throw new Xunit.Sdk.XunitException($"{name} shows '{Text(name)}', not '{text}', after {ms} ms");
+                    throw new Xunit.Sdk.XunitException($"{name} shows '{Text(name)}', not {what}, after {ms} ms");
                 Pump(10);
             }
         }
