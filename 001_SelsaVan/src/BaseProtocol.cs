@@ -9,7 +9,7 @@ namespace SelsaVan
     /// </summary>
     internal class BaseProtocol
     {
-        public readonly Object lockObj = new Object();
+        public readonly object lockObj = new object();
         /// <summary>
         /// This is static, so the axis offset is shared by every BaseProtocol instance.
         /// SetIndexOffset sets it to a multiple of 0x800.

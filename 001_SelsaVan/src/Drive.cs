@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using UsbHid.USB.Classes;
-using UsbHid.USB.Classes.Messaging;
-using UsbHid.USB.Classes.DeviceSearch;
-using UsbHid.USB.Classes.Provider;
-using UsbHid.USB.Classes.Usb;
 
 namespace SelsaVan
 {

@@ -53,7 +53,7 @@ namespace SelsaVan
 
                 int rt, n = 0, iMode = 2;
                 String pEoEXmlFile = gConst.EoESetupFileName;
-                Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+                global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
                 myRegistry.SubKey += "\\Setup";
 
                 // Any registry value other than "False" or "0", including a missing one, selects

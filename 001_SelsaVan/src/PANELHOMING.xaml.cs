@@ -180,7 +180,7 @@ namespace SelsaVan
         }
 
         // Specify what you want to happen when the Elapsed event is raised.
-        private void OnTimedEvent ( Object source, ElapsedEventArgs e )
+        private void OnTimedEvent ( object source, ElapsedEventArgs e )
         {
             // New reads are queued only when the send queue is empty, so a slow link does not pile
             // up a backlog of poll requests once every second.

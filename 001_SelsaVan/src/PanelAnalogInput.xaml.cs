@@ -119,7 +119,7 @@ namespace SelsaVan
         /// Runs on a thread-pool thread once per second; it only queues reads of current torque
         /// limit and velocity override, and the replies arrive through CheckFrameUsb.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // These addresses are fixed here instead of read from vectData[4] and [5]; both tables
             // give every family the same values.

@@ -266,7 +266,7 @@ namespace SelsaVan
         /// <summary>
         /// Fallback that ends the step 2 move as done if it fires while bStartStep is set.
         /// </summary>
-        private void OnTimedStepEvent(Object source, System.Timers.ElapsedEventArgs e)
+        private void OnTimedStepEvent(object source, System.Timers.ElapsedEventArgs e)
         {
             if (bStartStep == true)
             {

@@ -566,7 +566,7 @@ namespace SelsaVan
 	    /// queue is empty, so polling never stacks up behind pending writes or parameter reads.
 	    /// Entries 13..18 are the monitor objects shown in the Monitor group.
 	    /// </summary>
-	    private void OnTimedEvent(Object sender, System.Timers.ElapsedEventArgs e)
+	    private void OnTimedEvent(object sender, System.Timers.ElapsedEventArgs e)
 	    {
             if (msg.queueSendReq.nCount() < 1)
             {

@@ -58,7 +58,7 @@ namespace SelsaVan
         bool[] bRenderTab = new bool[10];
         BaseProtocol msg = new BaseProtocol();
         ViewModelCiaDs402 listDs402 = new ViewModelCiaDs402();
-        private static readonly Object lockObj = new object();
+        private static readonly object lockObj = new object();
         private PanelStatusBar pStatusbar;
         private ICollectionView grpView;
         private bool bStartDbase = false;

@@ -130,7 +130,7 @@ namespace SelsaVan
         /// <summary>
         /// Fires on a thread-pool thread, not the UI thread.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // New reads are queued only while fewer than 5 sends are pending, so a slow link does
             // not pile up requests tick after tick.

@@ -151,7 +151,7 @@ namespace SelsaVan
         }
 
         //---- Method for timer read ----
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // The timer only sends the read request. The reply arrives through AddtoQueue and is
             // decoded in CheckFrameUsb. System.Timers.Timer raises Elapsed on a thread-pool

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Text.RegularExpressions;
 using DriveCM;
 using System.Collections.Generic;
-using ZonaTools;
 
 namespace SelsaVan
 {
@@ -194,7 +193,7 @@ namespace SelsaVan
         /// <summary>
         /// This runs on a thread-pool thread from System.Timers.Timer, not on the UI thread.
         /// </summary>
-        void OnTimedEvent(Object sender, ElapsedEventArgs e)
+        void OnTimedEvent(object sender, ElapsedEventArgs e)
         {
             // Family 19 has no clock display, so it is not polled.
             if (nDrvFamily != 19)

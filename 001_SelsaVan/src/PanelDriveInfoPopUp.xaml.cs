@@ -108,7 +108,7 @@ namespace SelsaVan
         /// Only queues reads when no requests are pending, so a slow drive does not make requests
         /// pile up. The loop stops one short of the last entry, so 9229 is not polled.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             if (msg.queueSendReq.nCount() < 1)
             {

@@ -25,7 +25,7 @@ namespace SelsaVan
             public UInt16 Index;
             public byte SubIdx;
             public UInt16 Lenght;
-            public Object Default;
+            public object Default;
         }
 
         private bool isActive = false;
@@ -115,7 +115,7 @@ namespace SelsaVan
 
         }
 
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // Skips a polling round while earlier requests are still queued, so reads do not pile
             // up faster than the drive answers.

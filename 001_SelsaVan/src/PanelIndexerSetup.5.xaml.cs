@@ -1,12 +1,9 @@
-using CRC;
-using DriveCM.CANOpenClass;
 using System;
 using System.IO;
 using System.Linq;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using CanFestivalNETWrap;
 using Microsoft.Win32;
 
 namespace SelsaVan

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.IO;
 
-using SelsaVan.Utility.GaugeView;
 using System.Runtime.InteropServices;
 
 namespace SelsaVan

@@ -122,7 +122,7 @@ namespace SelsaVan
             this.lbUnit1.Content = "UU/s";
         }
 
-		private void OnTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
+		private void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
         {
             // A new set of reads is queued only when the send queue is empty, so slow replies do
             // not pile up every 250 ms. Objects 0x6085 and 0x3008 are not polled and are read only

@@ -238,7 +238,7 @@ namespace SelsaVan
 		/// This runs on a System.Timers thread, not on the UI thread. It only queues reads, and the
 		/// replies are shown later through AddtoQueue.
 		/// </summary>
-		private void OnTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
+		private void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
 		{
 			// The poll is skipped while two or more requests are still waiting, so a slow link
 			// does not fill the send queue with position reads.

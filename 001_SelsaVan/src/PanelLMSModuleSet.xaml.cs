@@ -162,7 +162,7 @@ namespace SelsaVan
         /// empty, so a slow link does not pile up repeated requests. Amplitudes are read only while
         /// continuous reading is on.
         /// </summary>
-        private void OnTimedEvent(Object sender, ElapsedEventArgs e)
+        private void OnTimedEvent(object sender, ElapsedEventArgs e)
         {
             if (msg.queueSendReq.nCount() < 1)
             {

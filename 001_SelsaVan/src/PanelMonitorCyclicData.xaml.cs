@@ -260,7 +260,7 @@ public partial class PanelMonitorCyclicData : System.Windows.Controls.UserContro
     /// Polls the drive once per tick. Requests are queued only when the send queue is empty. This
     /// keeps reads from piling up when the drive answers slower than every 250 ms.
     /// </summary>
-    private void OnTimedEvent(Object source, System.Timers.ElapsedEventArgs e)
+    private void OnTimedEvent(object source, System.Timers.ElapsedEventArgs e)
     {
         if (bStopRead == true)
         {

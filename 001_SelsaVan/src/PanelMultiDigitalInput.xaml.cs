@@ -135,7 +135,7 @@ namespace SelsaVan
         /// Runs on a thread-pool thread, not the UI thread, once a second. It only sends reads for
         /// entries 13 to 16, the four live status dwords. The replies arrive through AddtoQueue.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // The loop starts at 13 so that the twelve configuration words and the common word are
             // not read again each second. Reading them again would overwrite edits in progress.

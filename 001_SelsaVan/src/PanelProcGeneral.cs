@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Timers;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
-using ZonaTools.SerialCommunication;
 
 
 namespace SelsaVan
@@ -105,7 +103,7 @@ namespace SelsaVan
         /// <summary>
         /// This runs on a timer thread, so it must not touch controls directly.
         /// </summary>
-        void OnTimedEvent(Object source, ElapsedEventArgs e)
+        void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             ReadParameters();
         }

@@ -7,8 +7,6 @@ using System.IO.Ports;
 
 using System.Management;
 
-using SelsaVan.XmlHelper;
-using TabTest.ViewModels;
 using System.Net.NetworkInformation;
 
 namespace SelsaVan

@@ -1,9 +1,7 @@
 using System.Management;
 using System.Windows;
 using System.Windows.Controls;
-using CommonClass;
 
-using SelsaVan.PCCom;
 using DriveCM;
 namespace SelsaVan
 {

@@ -8,14 +8,10 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Threading;
 
-using Abt.Controls.SciChart.Model.DataSeries;
 using System.Collections.Concurrent;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
 using System.Timers;
 using System.Windows.Threading;
 using System.Windows;
-using PCANBasic_;
 namespace SelsaVan
 {
     public partial class PanelStatusBar : UserControl, IPanel
@@ -163,7 +159,7 @@ namespace SelsaVan
         /// Runs on a thread-pool thread, not the UI thread. With AutoReset left on, a slow run can
         /// overlap the next tick.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
           
             // Skips this tick's reads while 5 or more frames are still waiting to be sent, so

@@ -5,9 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Timers;
-using Abt.Controls.SciChart.ExampleProviders;
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 
@@ -16,7 +13,7 @@ namespace SelsaVan
 	public partial class PanelTraceSciChart : UserControl, IPanel
 	{
 		#region
-		static Object lockObj = new Object();
+		static object lockObj = new object();
 
 		public class AccummelateTriggerData
 		{

@@ -14,22 +14,11 @@ using System.Windows.Interop;
 using System.Threading.Tasks;
 
 
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Axes;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
-using Abt.Controls.SciChart.Visuals.Axes;
 
 using System.Windows.Forms;
 
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Example.ExampleData;
-using Abt.Controls.SciChart.Legend;
 
-using Abt.Controls.SciChart.Data.Numerics.PeakDetection;
 
-using Abt.Controls.SciChart.ChartModifiers;
-using NauLib;
 
 namespace SelsaVan
 {

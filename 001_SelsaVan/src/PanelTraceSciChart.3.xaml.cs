@@ -8,11 +8,7 @@ using System.Windows.Threading;
 using System.IO.Ports;
 using Microsoft.Win32;
 using System.Timers;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
 using WpfGauge;
 using PointF = System.Drawing.PointF;
 
@@ -542,7 +538,7 @@ namespace SelsaVan
             chCompare.IsChecked = false;
 
             SaveSetting2Registry();
-            Utility.ModifyRegistry.ModifyRegistry setting = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry setting = new global::Utility.ModifyRegistry.ModifyRegistry();
             setting.SubKey += "\\" + "Setup";
             setting.Write("cbxConfigSelection", cbConfigSelect.SelectedIndex);
 

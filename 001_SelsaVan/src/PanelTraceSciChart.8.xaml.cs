@@ -3,14 +3,10 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Abt.Controls.SciChart;
 
 using Utility;
 using Utility.ModifyRegistry;
-using FormMsgBox;
-using Abt.Controls.SciChart.Visuals;
 
-using Abt.Controls.SciChart.Model.DataSeries;
 
 namespace SelsaVan
 {

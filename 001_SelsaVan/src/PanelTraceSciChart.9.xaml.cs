@@ -16,7 +16,7 @@ namespace SelsaVan
         /// </summary>
         private void WriteConfigC()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             // Every read and write in this panel appends "\Setup" to the default subkey, so all
             // presets and the general setup share one key and differ only by value name.
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
@@ -73,7 +73,7 @@ namespace SelsaVan
         /// </summary>
         private void WriteConfigD()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             myRegistry.Write("ckShow1d", ckShow1.IsChecked);
             myRegistry.Write("ckShow2d", ckShow2.IsChecked);
@@ -122,7 +122,7 @@ namespace SelsaVan
         /// </summary>
         public void ReadSciConfig()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             // The general setup uses its own value names (Ch1Select, SampTime, TrigLevel and so
             // on), separate from the per-preset names with suffixes, so loading it never touches a
@@ -179,7 +179,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigA()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             // Auto-plot is switched on before anything else is loaded, and then overwritten from
             // the preset further down. Any handler that auto-plot triggers therefore fires once
@@ -256,7 +256,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigB()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             ckAutoPlot1.IsChecked = true;
             ckAutoPlot2.IsChecked = true;
@@ -313,7 +313,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigC()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             ckAutoPlot1.IsChecked = true;
             ckAutoPlot2.IsChecked = true;
@@ -370,7 +370,7 @@ namespace SelsaVan
         /// </summary>
         private void ReadConfigD()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey = myRegistry.SubKey + "\\Setup";
             ckAutoPlot1.IsChecked = true;
             ckAutoPlot2.IsChecked = true;

@@ -9,15 +9,8 @@ using Utility.ModifyRegistry;
 
 using Microsoft.Win32;
 
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals.PointMarkers;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
-using Abt.Controls.SciChart.Common.Extensions;
 
-using SelsaVan.SciChartPlugin;
 
 
 using System.Runtime.InteropServices;

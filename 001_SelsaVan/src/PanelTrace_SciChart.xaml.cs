@@ -7,16 +7,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Threading;
-using TalbeRex;
-using UsbHid.USB.Classes.Messaging;
 
-using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Axes;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
-using Abt.Controls.SciChart.Visuals.Annotations;
 
 namespace SelsaVan
 {
@@ -32,7 +24,7 @@ namespace SelsaVan
 		/// </summary>
 		void SetConfigDef()
         {
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey += "\\Setup";
 
             ckShow1.IsChecked                   = true;
@@ -330,7 +322,7 @@ namespace SelsaVan
         void DefaultConfig()
         {
             double retValue;
-            Utility.ModifyRegistry.ModifyRegistry myRegistry = new Utility.ModifyRegistry.ModifyRegistry();
+            global::Utility.ModifyRegistry.ModifyRegistry myRegistry = new global::Utility.ModifyRegistry.ModifyRegistry();
             myRegistry.SubKey += "\\Setup";
 
             if (!string.IsNullOrEmpty(myRegistry.Read("SingleTrig")))

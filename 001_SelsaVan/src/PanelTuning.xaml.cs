@@ -154,7 +154,7 @@ namespace SelsaVan
         /// Runs on a thread-pool thread. It only queues read requests; the replies are handled
         /// through AddtoQueue.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             ReadParameters();
             timerReadParam.Enabled = false; //stop timer instance

@@ -8,9 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
-using UsbHid.Usb;
-using UsbHid.Usb.Hid;
-using UsbHid.USB.Classes.Messaging;
 
 namespace SelsaVan
 {

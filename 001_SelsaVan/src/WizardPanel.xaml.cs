@@ -9,15 +9,9 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Media.Animation;
 using System.Threading;
-using WizardCalc;
-using DriveCM.Docer;
 using System.Net.NetworkInformation;
 using System.Xml.XPath;
 
-using Abt.Controls.SciChart.Framework;
-using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart;
 
 
 using ManualParam = System.Collections.Specialized.StringDictionary;
@@ -27,7 +21,6 @@ using SelectParam = System.Collections.Specialized.StringDictionary;
 using DriveRating = System.Collections.Specialized.StringDictionary;
 using IOSetup = System.Collections.Specialized.StringDictionary;
 
-using calnoLor.CLS;
 
 
 using System.Windows.Threading;

@@ -179,7 +179,7 @@ namespace SelsaVan
         /// Polls only 0x60fe subindex 1 each second. That one read refreshes both the force buttons
         /// and the live state lamps.
         /// </summary>
-        private void OnTimedEvent(Object source, ElapsedEventArgs e)
+        private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
             // read data
             msg.ReadSdoDWord(vectData[8].Index, vectData[8].SubIdx);

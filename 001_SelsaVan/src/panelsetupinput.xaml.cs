@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Drive_Input = SelsaVan.DriveSetupData.DIInputData;
 
 
 
