@@ -1,7 +1,7 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (a renderer), which no registry
-// serves. Only the types and members SelsaVan's trace panel calls, written from those calls: data
-// series keep the points they are given, the surface draws them plainly (lines, markers, a title,
-// the cursor lines), the modifiers read the series at their lines. This file: the value range of
+// serves. Only the types and members part 001's trace panel calls, written from those calls: data
+// series keep the points they are given, the surface draws plainly (title, ranges, the markers of
+// its scatter series, the cursor lines), the modifiers read the series at their lines. This file: the value range of
 // an axis, automatic ranging, and the theme an element is drawn in.
 using System;
 using System.ComponentModel;

@@ -49,7 +49,7 @@ namespace Abt.Controls.SciChart.Visuals.RenderableSeries
             set { yAxisId = value; Changed(); }
         }
 
-        /// <summary>Maps point i of the data series into the plot area.</summary>
+        /// <summary>Maps a data point into the plot area.</summary>
         protected static Point ToPixel(Point2 p, Rect plot, DoubleRange xr, DoubleRange yr)
         {
             return new Point(plot.Left + (p.X - xr.Min) / (xr.Max - xr.Min) * plot.Width,

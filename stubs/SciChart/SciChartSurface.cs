@@ -1,6 +1,6 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (see Ranges.cs): the chart surface
 // and its axes. The surface draws plainly: title, axis titles and ranges, each visible series
-// (line or markers) against its axes, and the lines of its vertical-slice modifiers.
+// against its axes, and the lines of its vertical-slice modifiers.
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

@@ -1,5 +1,5 @@
 // Stand-in for the outside UsbHid library (assembly UsbHid), which no registry serves. Only what
-// SelsaVan's USB link (VelleRia.cs) calls. It stands for a USB HID device that is not attached to
+// part 001's USB link (VelleRia.cs) calls. It stands for a USB HID device that is not attached to
 // this machine: Connect finds none, so no event is raised, IsDeviceConnected stays false and
 // SendMessageBytes sends nothing.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the outside WpfGauge library (assembly WpfGauge), which no registry serves.
-// Only what SelsaVan calls: the Gauge control (PanelAutoPhasing.xaml) and its Value in degrees.
+// Only what part 001 calls: the Gauge control (PanelAutoPhasing.xaml) and its Value in degrees.
 // It draws a plain dial: a circle in Background, a needle at Value degrees and the value as text.
 using System;
 using System.Globalization;

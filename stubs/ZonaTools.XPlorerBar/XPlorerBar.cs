@@ -1,5 +1,5 @@
 // Stand-in for the outside ZonaTools.XPlorerBar library (assembly ZonaTools.XPlorerBar), which no
-// registry serves. Only what SelsaVan's main window names: the side bar with its sections and
+// registry serves. Only what part 001's main window names: the side bar with its sections and
 // clickable items, and the theme a bar is drawn in (ThemeManager.ThemeProperty, Themes.Default and
 // the theme statics of XPlorerBar). A theme here is a plain name and background colour.
 using System.Collections.Generic;
