@@ -1,0 +1,137 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+// The program's own entry box for one drive object (the source was missing and is written here
+// from its callers). SetRange* binds the box to an object (Index, SubIdx) and to the type and range
+// of its value. Enter confirms the text: when it parses and lies in the range, oprVal holds the
+// typed value, sTextConfirmed the text, and the next IsChanged() (called by the panel's KeyDown
+// handler on this box) answers true once. Other keys, and a text out of range or not a number,
+// answer false, so nothing is written.
+namespace DriveCM
+{
+    /// <summary>
+    /// The confirmed value in each width the panels write (an integer box fills the four integer
+    /// views, a float box DATAFLT).
+    /// </summary>
+    public struct OprValue
+    {
+        public ushort DATA16;
+        public short DATA16S;
+        public uint DATA32;
+        public int DATA32S;
+        public float DATAFLT;
+    }
+
+    public class CoolTextBox : UserControl
+    {
+        private enum ValueKind { Text, Integer, Float }
+
+        public TextBox tb = new TextBox();
+        public OprValue oprVal;
+        public string sTextConfirmed;
+
+        private ValueKind kind = ValueKind.Text;
+        private long nMin, nMax;
+        private float fMin, fMax;
+        private bool bChanged = false;
+
+        public ushort Index { get; private set; }
+        public byte SubIdx { get; private set; }
+
+        public CoolTextBox()
+        {
+            Content = tb;
+            // The inner box sees the key before the KeyDown handlers on this control do.
+            tb.KeyDown += tb_KeyDown;
+        }
+
+        public void SetRangeByte(ushort index, byte subIdx, byte min, byte max)
+        {
+            SetRange(index, subIdx, ValueKind.Integer, min, max);
+        }
+
+        public void SetRangeWord(ushort index, byte subIdx, ushort min, ushort max)
+        {
+            SetRange(index, subIdx, ValueKind.Integer, min, max);
+        }
+
+        public void SetRangeSWord(ushort index, byte subIdx, short min, short max)
+        {
+            SetRange(index, subIdx, ValueKind.Integer, min, max);
+        }
+
+        public void SetRangeDWord(ushort index, byte subIdx, uint min, uint max)
+        {
+            SetRange(index, subIdx, ValueKind.Integer, min, max);
+        }
+
+        public void SetRangeSDWord(ushort index, byte subIdx, int min, int max)
+        {
+            SetRange(index, subIdx, ValueKind.Integer, min, max);
+        }
+
+        public void SetRangeFloat(ushort index, byte subIdx, float min, float max)
+        {
+            SetRange(index, subIdx, ValueKind.Float, 0, 0);
+            fMin = min;
+            fMax = max;
+        }
+
+        /// <summary>
+        /// Any text is accepted (every caller passes 0, 0 for min and max).
+        /// </summary>
+        public void SetRangeString(ushort index, byte subIdx, int min, int max)
+        {
+            SetRange(index, subIdx, ValueKind.Text, 0, 0);
+        }
+
+        private void SetRange(ushort index, byte subIdx, ValueKind valueKind, long min, long max)
+        {
+            Index = index;
+            SubIdx = subIdx;
+            kind = valueKind;
+            nMin = min;
+            nMax = max;
+        }
+
+        /// <summary>
+        /// True once after Enter confirmed a value in range.
+        /// </summary>
+        public bool IsChanged()
+        {
+            bool changed = bChanged;
+            bChanged = false;
+            return changed;
+        }
+
+        private void tb_KeyDown(object sender, KeyEventArgs e)
+        {
+            bChanged = (e.Key == Key.Enter) && Confirm(tb.Text);
+        }
+
+        private bool Confirm(string text)
+        {
+            switch (kind)
+            {
+                case ValueKind.Integer:
+                    long n;
+                    if (!long.TryParse(text, out n) || n < nMin || n > nMax)
+                        return false;
+                    oprVal.DATA16 = (ushort)n;
+                    oprVal.DATA16S = (short)n;
+                    oprVal.DATA32 = (uint)n;
+                    oprVal.DATA32S = (int)n;
+                    break;
+                case ValueKind.Float:
+                    float f;
+                    if (!float.TryParse(text, out f) || f < fMin || f > fMax)
+                        return false;
+                    oprVal.DATAFLT = f;
+                    break;
+            }
+            sTextConfirmed = text;
+            return true;
+        }
+    }
+}
