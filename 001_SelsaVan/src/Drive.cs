@@ -22,6 +22,68 @@ namespace SelsaVan
     enum DRV_FAMILY:UInt16 { PEGA, L7NH, L7P, PHOX, GEMND, GEMNS, LISA, IRIS, SMTDD, L7NHF, L7C, L7MMT, iX7NH,
             L7M_2, L7M_3, L7M_4, iX700MD1,  iX700MD2, iX700MD3,iX700MC
     }
+
+    // Other family lists the panels compare with the selected family (nDrvFamily, a DRV_FAMILY
+    // value). A member naming a DRV_FAMILY family takes its value; the others follow DRV_FAMILY's
+    // last member in declaration order, so none of them matches a family of the product list.
+    enum VDRIVE_FAMILY : UInt16 { GEMINI = DRV_FAMILY.iX700MC + 1, PHOX = DRV_FAMILY.PHOX, L7NH_L7NA = DRV_FAMILY.L7NH,
+            L7NB = GEMINI + 1, L7NHF = DRV_FAMILY.L7NHF, L7P = DRV_FAMILY.L7P, PHOX_R = L7NB + 1, PHOX_L, L7S, L7SA,
+            L7C = DRV_FAMILY.L7C, IX7NH = DRV_FAMILY.iX7NH, IX7NHF = L7SA + 1, IX7NA, IX7NAF
+    }
+    enum DRIVE_FAMILY : UInt16 { DRV_EA300_R = DRV_FAMILY.iX700MC + 1, BMPSA_DRV }
+    enum NetMotDriveFamily : UInt16 { NMDF_NRXDRV = DRV_FAMILY.iX700MC + 1, NMDF_F1SPD, NMDF_F1R1M, NMDF_PGA12A, NMDF_FlexSPD,
+            NMDF_F1SERV, NMDF_F1RSTEP, NMDF_F1STBLS, NMDF_R1STEP, NMDF_R1SERV, NMDF_F1S, NMDF_F1R1G, NMDF_IDMxCH,
+            NMDF_ARXDRV, NMDF_ECAT, NMDF_SANYO, NMDF_CANOPEN, NMDF_YASAKA, NMDF_MECHATROLINK
+    }
+    enum DRIVETYPE : UInt16 { IH_SERVO = DRV_FAMILY.iX700MC + 1, TELLEDEX_EU, S_INVERTER, N_INVERTER, F_SERVO, I_SERVO }
+    enum DriveModel : UInt16 { iS7 = DRV_FAMILY.iX700MC + 1, iP5A, iEC, iS5, _iS5P_, iS7P_STO, ARES, Eco, Eco_Realtime,
+            Integrated, Integrated_Realtime
+    }
+    enum DriverType : UInt16 { SV_iS5_Simple_X = DRV_FAMILY.iX700MC + 1, SV_iSV_L, SV_iSV_A, SV_iSV_AW, SV_iSV_DL }
+    enum eDRIVE_FAMILY_TYPE : UInt16 { SOLVORIA_DA30_2 = DRV_FAMILY.iX700MC + 1, SOLVORIA_I6N_2, SOLVORIA_XDB_2,
+            SOLVORIA_XDL_2, RENVOLIO_G100_V3_2
+    }
+    enum eDriveFamily : UInt16 { MECHATROLINK_II = DRV_FAMILY.iX700MC + 1, CiA_402, LTP2D_H, MDS_B, ECSxA_B, ECSxM_B }
+    static class DriveSeriesList
+    {
+        public enum eDrvList : UInt16 { SDM2_Drv = DRV_FAMILY.iX700MC + 1, SGDxS_Drv, SGDV_Drv }
+    }
+    static class Global
+    {
+        public enum NetworkType : UInt16 { LEXIUMET = DRV_FAMILY.iX700MC + 1, CAN, ECAT, CIA402, ANOPROFINET, RS485, CCLINK,
+            ECATO2O, EIP, PNT, ANOMECH, ANODRV
+        }
+    }
+    static class Protocol
+    {
+        public enum DRVFAMILY : UInt16 { ServoZ24c = DRV_FAMILY.iX700MC + 1, ServoZ24, Servo700S, ServoM3, ServoGeneri }
+    }
+
+    /// <summary>
+    /// Slots of MainWindow's pPanel[] table (filled in the MainWindow constructor).
+    /// </summary>
+    enum ePanelType { Trace = 0, Parameter = 1, Wizard = 2, DriveInfo = 7, PTP = 13, CommDiag = 18, StatusBar = 19,
+            PanelsUpdateFirmware = 29, NetworkSetting = 37
+    }
+    enum MotPanel { eDrvInfo = ePanelType.DriveInfo }
+    enum PANEL_ID { PANEL_ERROR_HISTORY_ID = 32 }
+    /// <summary>
+    /// NetworkHw.NetType of a slave: the position of its link in gConst.NetworkTypeArray (a TCP/IP
+    /// slave is marked HID, as CommManager does).
+    /// </summary>
+    enum eUsbType : byte { HID = 0, ETHERNET = 1, MODBUS = 2 }
+    /// <summary>
+    /// Input voltage class written to 0x4014; 0 is the default (no class).
+    /// </summary>
+    enum VOLTAGE_CLASS : UInt16 { VOLT_220 = 1, VOLT_440 = 2 }
+    // ProtocolCtrl of an SDO reply: 0x00 answers a read (writes go out with 0x80, see BaseProtocol).
+    enum PROTOCOL : byte { READ = 0x00 }
+    enum PROTOCOL_Control : byte { bySDO = 0x00 }
+    enum MsgReadWriteCtrl : byte { RSP_READ = 0x00 }
+    static class ProtocolCtrlSdo
+    {
+        public const byte READ = 0x00;
+    }
     enum RMC_NETWORK_ERROR : int
     {
         RMC_ERROR_NOERR = 0,
