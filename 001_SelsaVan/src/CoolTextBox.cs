@@ -28,6 +28,8 @@ namespace DriveCM
         private enum ValueKind { Text, Integer, Float }
 
         public TextBox tb = new TextBox();
+        public ushort Index;
+        public byte SubIdx;
         public OprValue oprVal;
         public string sTextConfirmed;
 
@@ -35,9 +37,6 @@ namespace DriveCM
         private long nMin, nMax;
         private float fMin, fMax;
         private bool bChanged = false;
-
-        public ushort Index { get; private set; }
-        public byte SubIdx { get; private set; }
 
         public CoolTextBox()
         {
