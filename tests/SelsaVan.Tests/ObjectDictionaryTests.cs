@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using Utility.ModifyRegistry;
+using Xunit;
+
+namespace SelsaVan.Tests
+{
+    /// <summary>
+    /// The shipped object dictionary (ObjectDictionary_e.xml, copied beside the program and beside these
+    /// tests) as CommManager loads it at start-up: StartParser on the working directory, then
+    /// SetObjectList for every device; AddNodeObject later looks a product up by its code.
+    /// </summary>
+    public class ObjectDictionaryTests
+    {
+        [Fact]
+        public void Every_product_finds_its_own_device_and_the_objects_carry_type_access_and_default()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // StartParser picks the file by the culture saved in the settings (e.xml for en-US).
+            ModifyRegistry settings = new ModifyRegistry();
+            settings.SubKey += "\\Setup";
+            string culture = settings.Read("Culture");
+            settings.Write("Culture", "en-US");
+            try
+            {
+                ParserFile parser = new ParserFile();
+                Assert.Equal(10, parser.StartParser());
+                Assert.Equal(gConst.Dict_ProductType.Count, parser.GetNumDevices());
+                for (int i = 0; i < parser.GetNumDevices(); i++)
+                    Assert.Equal(0, parser.SetObjectList(i));
+
+                for (int family = 0; family < gConst.ProductTypeArray.Length; family++)
+                {
+                    string code = gConst.Dict_ProductType[gConst.ProductTypeArray[family]];
+                    Assert.Equal(family, parser.GetDeviceindexFromESI(code, 999));
+                }
+
+                ObjectIndx[] objects = parser.GetObjectList(parser.GetDeviceindexFromESI("0x00010005", 999));
+                ObjectIndx inertia = Array.Find(objects, o => o.Index == "#x2100");
+                Assert.Equal("UINT", inertia.Type);
+                Assert.Equal("rw", inertia.AccessRW);
+                Assert.Equal("0x0064", inertia.DefaultValue);
+                ObjectIndx position = Array.Find(objects, o => o.Index == "#x6064");
+                Assert.Equal("DINT", position.Type);
+                Assert.Equal("ro", position.AccessRW);
+            }
+            finally
+            {
+                if (culture != null) settings.Write("Culture", culture);
+            }
+        }
+    }
+}
