@@ -18,25 +18,6 @@ namespace SelsaVan
     public partial class PanelIndexerSetup : UserControl,IPanel
     {
         /// <summary>
-        /// This is a single entry's values as text, except that Type, NextIndex and Action are held
-        /// as raw bytes.
-        /// </summary>
-        private struct _OBJECT_INDEX_
-        {
-            public byte Type;                   // Index Type
-            public string Distance;             // Index Pos
-            public string Velocity;             // Index Velocity
-            public string Acceleration;         // Acceleration
-            public string Deceleration;         // Deceleration
-            public string RegDistance;          // Distance for Registration
-            public string RegVelocity;          // Velocity for Registration
-            public string RepeatCnt;            // Repeat Count
-            public string DwellTime;            // Dwell Time
-            public byte NextIndex;              // Next index
-            public byte Action;                 // Action
-        }
-
-        /// <summary>
         /// These Win32 imports find a top-level window by caption and post it a message without
         /// waiting for it to be handled.
         /// </summary>
