@@ -20,7 +20,7 @@ namespace SelsaVan
     /// changes the numbers exchanged through DriveFamily and SetDriveFamily.
     /// </summary>
     enum DRV_FAMILY:UInt16 { PEGA, L7NH, L7P, PHOX, GEMND, GEMNS, LISA, IRIS, SMTDD, L7NHF, L7C, L7MMT, iX7NH,
-            L7M_2, L7M_3, L7M_4, iX700MD1,  iX700MD2, iX700MD3,iX700MC
+            L7M_2, L7M_3, L7M_4, iX700MD1,  iX700MD2, iX700MD3,iX700MC, FAM_RENVOLIO_S1, FAM_RENVOLIO_S2, FAM_RENVOLIO_SB
     }
 
     // Other family lists the panels compare with the selected family (nDrvFamily, a DRV_FAMILY

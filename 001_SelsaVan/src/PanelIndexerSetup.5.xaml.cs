@@ -114,6 +114,84 @@ namespace SelsaVan
             IndexDataOffline[7, 7].Velocity = txtVelocity7.tb.Text;
         }
 
+        /// <summary>
+        /// Shows the group of eight entries that starts at nStartIndexVect (objects nStartIndexVect
+        /// to +7, sub 1-11) from IndexDataOffline[group, 0..7] in the eight rows of edit boxes.
+        /// </summary>
+        private void SetIndexParameter()
+        {
+            IndexGroupToRows((nStartIndexVect - 0x3100) / 8, true);
+        }
+
+        /// <summary>
+        /// Offline, btNextIndex_Click has already moved nStartIndexVect 8 on, so the rows still
+        /// show the group before it: their edited values are kept in that group of IndexDataOffline
+        /// before SetIndexParameter shows the new one.
+        /// </summary>
+        private void SaveIndexParameterNext()
+        {
+            IndexGroupToRows((nStartIndexVect - 0x3100) / 8 - 1, false);
+        }
+
+        /// <summary>
+        /// The same for btPrevIndex_Click: the rows show the group after the new nStartIndexVect.
+        /// </summary>
+        private void SaveIndexParameterPre()
+        {
+            IndexGroupToRows((nStartIndexVect - 0x3100) / 8 + 1, false);
+        }
+
+        /// <summary>
+        /// Row id shows entry IndexDataOffline[setNum, id] (show) or keeps what the row holds in it,
+        /// field for field as SaveLsatParameter does.
+        /// </summary>
+        private void IndexGroupToRows(int setNum, bool show)
+        {
+            ComboBox[] type = { cbxIndexType0, cbxIndexType1, cbxIndexType2, cbxIndexType3, cbxIndexType4, cbxIndexType5, cbxIndexType6, cbxIndexType7 };
+            DriveCM.CoolTextBox[] distance = { txtDistance0, txtDistance1, txtDistance2, txtDistance3, txtDistance4, txtDistance5, txtDistance6, txtDistance7 };
+            DriveCM.CoolTextBox[] velocity = { txtVelocity0, txtVelocity1, txtVelocity2, txtVelocity3, txtVelocity4, txtVelocity5, txtVelocity6, txtVelocity7 };
+            DriveCM.CoolTextBox[] acceleration = { txtAcceleration0, txtAcceleration1, txtAcceleration2, txtAcceleration3, txtAcceleration4, txtAcceleration5, txtAcceleration6, txtAcceleration7 };
+            DriveCM.CoolTextBox[] deceleration = { txtDeceleration0, txtDeceleration1, txtDeceleration2, txtDeceleration3, txtDeceleration4, txtDeceleration5, txtDeceleration6, txtDeceleration7 };
+            DriveCM.CoolTextBox[] regDistance = { txtRegDistance0, txtRegDistance1, txtRegDistance2, txtRegDistance3, txtRegDistance4, txtRegDistance5, txtRegDistance6, txtRegDistance7 };
+            DriveCM.CoolTextBox[] regVelocity = { txtRegVelocity0, txtRegVelocity1, txtRegVelocity2, txtRegVelocity3, txtRegVelocity4, txtRegVelocity5, txtRegVelocity6, txtRegVelocity7 };
+            DriveCM.CoolTextBox[] repeatCnt = { txtRepCnt0, txtRepCnt1, txtRepCnt2, txtRepCnt3, txtRepCnt4, txtRepCnt5, txtRepCnt6, txtRepCnt7 };
+            DriveCM.CoolTextBox[] dwellTime = { txtDwellTime0, txtDwellTime1, txtDwellTime2, txtDwellTime3, txtDwellTime4, txtDwellTime5, txtDwellTime6, txtDwellTime7 };
+            ComboBox[] nextIndex = { cbxNextIndex0, cbxNextIndex1, cbxNextIndex2, cbxNextIndex3, cbxNextIndex4, cbxNextIndex5, cbxNextIndex6, cbxNextIndex7 };
+            ComboBox[] action = { cbxAction0, cbxAction1, cbxAction2, cbxAction3, cbxAction4, cbxAction5, cbxAction6, cbxAction7 };
+
+            for (int id = 0; id < 8; id++)
+            {
+                if (show)
+                {
+                    type[id].SelectedIndex = IndexDataOffline[setNum, id].Type;
+                    distance[id].tb.Text = IndexDataOffline[setNum, id].Distance;
+                    velocity[id].tb.Text = IndexDataOffline[setNum, id].Velocity;
+                    acceleration[id].tb.Text = IndexDataOffline[setNum, id].Acceleration;
+                    deceleration[id].tb.Text = IndexDataOffline[setNum, id].Deceleration;
+                    regDistance[id].tb.Text = IndexDataOffline[setNum, id].RegDistance;
+                    regVelocity[id].tb.Text = IndexDataOffline[setNum, id].RegVelocity;
+                    repeatCnt[id].tb.Text = IndexDataOffline[setNum, id].RepeatCnt;
+                    dwellTime[id].tb.Text = IndexDataOffline[setNum, id].DwellTime;
+                    nextIndex[id].SelectedIndex = IndexDataOffline[setNum, id].NextIndex;
+                    action[id].SelectedIndex = IndexDataOffline[setNum, id].Action;
+                }
+                else
+                {
+                    IndexDataOffline[setNum, id].Type = type[id].SelectedIndex;
+                    IndexDataOffline[setNum, id].Distance = distance[id].tb.Text;
+                    IndexDataOffline[setNum, id].Velocity = velocity[id].tb.Text;
+                    IndexDataOffline[setNum, id].Acceleration = acceleration[id].tb.Text;
+                    IndexDataOffline[setNum, id].Deceleration = deceleration[id].tb.Text;
+                    IndexDataOffline[setNum, id].RegDistance = regDistance[id].tb.Text;
+                    IndexDataOffline[setNum, id].RegVelocity = regVelocity[id].tb.Text;
+                    IndexDataOffline[setNum, id].RepeatCnt = repeatCnt[id].tb.Text;
+                    IndexDataOffline[setNum, id].DwellTime = dwellTime[id].tb.Text;
+                    IndexDataOffline[setNum, id].NextIndex = nextIndex[id].SelectedIndex;
+                    IndexDataOffline[setNum, id].Action = action[id].SelectedIndex;
+                }
+            }
+        }
+
 
         /// <summary>
         /// Reads every set from the drive by pointing the per-slot parameter arrays at each set's

@@ -408,6 +408,15 @@ namespace SelsaVan
         }
 
 
+        /// <summary>
+        /// Command code WriteEeprom sends through SendCmdDriveMov (written to 0x2700): the command
+        /// number its name carries.
+        /// </summary>
+        private enum CommandMove : ushort
+        {
+            ADDR_8CMD = 0x08
+        }
+
         private void WriteEeprom()
         {
             msg.SendCmdDriveMov((ushort)CommandMove.ADDR_8CMD, 0);

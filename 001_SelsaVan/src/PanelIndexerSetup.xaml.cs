@@ -26,6 +26,7 @@ namespace SelsaVan
 
         [DllImport("user32.dll", EntryPoint = "PostMessage")]
         private static extern int PostMessage(IntPtr hWnd, uint msg, int wParam, int lParam);
+        private const uint WM_CLOSE = 0x0010;
 
         private BaseProtocol msg = new BaseProtocol();
         private ushort ValDirection =0;
