@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Timers;
 using System.Windows.Threading;
 
@@ -136,6 +137,14 @@ namespace SelsaVan
             cbxAction0.SelectionChanged += new SelectionChangedEventHandler(cbxAction0_SelectionChanged);
             btCopy0.Click += new RoutedEventHandler(btCopy0_Click);
             btPaste0.Click += new RoutedEventHandler(btPaste0_Click);
+            txtDistance0.KeyDown += new KeyEventHandler(txtDistance0_KeyDown);
+            txtVelocity0.KeyDown += new KeyEventHandler(txtVelocity0_KeyDown);
+            txtAcceleration0.KeyDown += new KeyEventHandler(txtAcceleration0_KeyDown);
+            txtDeceleration0.KeyDown += new KeyEventHandler(txtDeceleration0_KeyDown);
+            txtRegDistance0.KeyDown += new KeyEventHandler(txtRegDistance0_KeyDown);
+            txtRegVelocity0.KeyDown += new KeyEventHandler(txtRegVelocity0_KeyDown);
+            txtRepCnt0.KeyDown += new KeyEventHandler(txtRepCnt0_KeyDown);
+            txtDwellTime0.KeyDown += new KeyEventHandler(txtDwellTime0_KeyDown);
 
             CreateIndexRow(gridIndex, 2, out lbIndex1, out cbxIndexType1, out txtDistance1, out txtVelocity1, out txtAcceleration1,
                 out txtDeceleration1, out txtRegDistance1, out txtRegVelocity1, out txtRepCnt1, out txtDwellTime1,
@@ -145,6 +154,14 @@ namespace SelsaVan
             cbxAction1.SelectionChanged += new SelectionChangedEventHandler(cbxAction1_SelectionChanged);
             btCopy1.Click += new RoutedEventHandler(btCopy1_Click);
             btPaste1.Click += new RoutedEventHandler(btPaste1_Click);
+            txtDistance1.KeyDown += new KeyEventHandler(txtDistance1_KeyDown);
+            txtVelocity1.KeyDown += new KeyEventHandler(txtVelocity1_KeyDown);
+            txtAcceleration1.KeyDown += new KeyEventHandler(txtAcceleration1_KeyDown);
+            txtDeceleration1.KeyDown += new KeyEventHandler(txtDeceleration1_KeyDown);
+            txtRegDistance1.KeyDown += new KeyEventHandler(txtRegDistance1_KeyDown);
+            txtRegVelocity1.KeyDown += new KeyEventHandler(txtRegVelocity1_KeyDown);
+            txtRepCnt1.KeyDown += new KeyEventHandler(txtRepCnt1_KeyDown);
+            txtDwellTime1.KeyDown += new KeyEventHandler(txtDwellTime1_KeyDown);
 
             CreateIndexRow(gridIndex, 3, out lbIndex2, out cbxIndexType2, out txtDistance2, out txtVelocity2, out txtAcceleration2,
                 out txtDeceleration2, out txtRegDistance2, out txtRegVelocity2, out txtRepCnt2, out txtDwellTime2,
@@ -154,6 +171,14 @@ namespace SelsaVan
             cbxAction2.SelectionChanged += new SelectionChangedEventHandler(cbxAction2_SelectionChanged);
             btCopy2.Click += new RoutedEventHandler(btCopy2_Click);
             btPaste2.Click += new RoutedEventHandler(btPaste2_Click);
+            txtDistance2.KeyDown += new KeyEventHandler(txtDistance2_KeyDown);
+            txtVelocity2.KeyDown += new KeyEventHandler(txtVelocity2_KeyDown);
+            txtAcceleration2.KeyDown += new KeyEventHandler(txtAcceleration2_KeyDown);
+            txtDeceleration2.KeyDown += new KeyEventHandler(txtDeceleration2_KeyDown);
+            txtRegDistance2.KeyDown += new KeyEventHandler(txtRegDistance2_KeyDown);
+            txtRegVelocity2.KeyDown += new KeyEventHandler(txtRegVelocity2_KeyDown);
+            txtRepCnt2.KeyDown += new KeyEventHandler(txtRepCnt2_KeyDown);
+            txtDwellTime2.KeyDown += new KeyEventHandler(txtDwellTime2_KeyDown);
 
             CreateIndexRow(gridIndex, 4, out lbIndex3, out cbxIndexType3, out txtDistance3, out txtVelocity3, out txtAcceleration3,
                 out txtDeceleration3, out txtRegDistance3, out txtRegVelocity3, out txtRepCnt3, out txtDwellTime3,
@@ -163,6 +188,14 @@ namespace SelsaVan
             cbxAction3.SelectionChanged += new SelectionChangedEventHandler(cbxAction3_SelectionChanged);
             btCopy3.Click += new RoutedEventHandler(btCopy3_Click);
             btPaste3.Click += new RoutedEventHandler(btPaste3_Click);
+            txtDistance3.KeyDown += new KeyEventHandler(txtDistance3_KeyDown);
+            txtVelocity3.KeyDown += new KeyEventHandler(txtVelocity3_KeyDown);
+            txtAcceleration3.KeyDown += new KeyEventHandler(txtAcceleration3_KeyDown);
+            txtDeceleration3.KeyDown += new KeyEventHandler(txtDeceleration3_KeyDown);
+            txtRegDistance3.KeyDown += new KeyEventHandler(txtRegDistance3_KeyDown);
+            txtRegVelocity3.KeyDown += new KeyEventHandler(txtRegVelocity3_KeyDown);
+            txtRepCnt3.KeyDown += new KeyEventHandler(txtRepCnt3_KeyDown);
+            txtDwellTime3.KeyDown += new KeyEventHandler(txtDwellTime3_KeyDown);
 
             // 인덱스 4 ~ 7
             CreateSpeedRow(gridIndex, 5, out txtidxVel1, out txtidxAcc1, out txtidxDec1, out txtidxRegVel1);
@@ -175,6 +208,14 @@ namespace SelsaVan
             cbxAction4.SelectionChanged += new SelectionChangedEventHandler(cbxAction4_SelectionChanged);
             btCopy4.Click += new RoutedEventHandler(btCopy4_Click);
             btPaste4.Click += new RoutedEventHandler(btPaste4_Click);
+            txtDistance4.KeyDown += new KeyEventHandler(txtDistance4_KeyDown);
+            txtVelocity4.KeyDown += new KeyEventHandler(txtVelocity4_KeyDown);
+            txtAcceleration4.KeyDown += new KeyEventHandler(txtAcceleration4_KeyDown);
+            txtDeceleration4.KeyDown += new KeyEventHandler(txtDeceleration4_KeyDown);
+            txtRegDistance4.KeyDown += new KeyEventHandler(txtRegDistance4_KeyDown);
+            txtRegVelocity4.KeyDown += new KeyEventHandler(txtRegVelocity4_KeyDown);
+            txtRepCnt4.KeyDown += new KeyEventHandler(txtRepCnt4_KeyDown);
+            txtDwellTime4.KeyDown += new KeyEventHandler(txtDwellTime4_KeyDown);
 
             CreateIndexRow(gridIndex, 7, out lbIndex5, out cbxIndexType5, out txtDistance5, out txtVelocity5, out txtAcceleration5,
                 out txtDeceleration5, out txtRegDistance5, out txtRegVelocity5, out txtRepCnt5, out txtDwellTime5,
@@ -184,6 +225,14 @@ namespace SelsaVan
             cbxAction5.SelectionChanged += new SelectionChangedEventHandler(cbxAction5_SelectionChanged);
             btCopy5.Click += new RoutedEventHandler(btCopy5_Click);
             btPaste5.Click += new RoutedEventHandler(btPaste5_Click);
+            txtDistance5.KeyDown += new KeyEventHandler(txtDistance5_KeyDown);
+            txtVelocity5.KeyDown += new KeyEventHandler(txtVelocity5_KeyDown);
+            txtAcceleration5.KeyDown += new KeyEventHandler(txtAcceleration5_KeyDown);
+            txtDeceleration5.KeyDown += new KeyEventHandler(txtDeceleration5_KeyDown);
+            txtRegDistance5.KeyDown += new KeyEventHandler(txtRegDistance5_KeyDown);
+            txtRegVelocity5.KeyDown += new KeyEventHandler(txtRegVelocity5_KeyDown);
+            txtRepCnt5.KeyDown += new KeyEventHandler(txtRepCnt5_KeyDown);
+            txtDwellTime5.KeyDown += new KeyEventHandler(txtDwellTime5_KeyDown);
 
             CreateIndexRow(gridIndex, 8, out lbIndex6, out cbxIndexType6, out txtDistance6, out txtVelocity6, out txtAcceleration6,
                 out txtDeceleration6, out txtRegDistance6, out txtRegVelocity6, out txtRepCnt6, out txtDwellTime6,
@@ -193,6 +242,14 @@ namespace SelsaVan
             cbxAction6.SelectionChanged += new SelectionChangedEventHandler(cbxAction6_SelectionChanged);
             btCopy6.Click += new RoutedEventHandler(btCopy6_Click);
             btPaste6.Click += new RoutedEventHandler(btPaste6_Click);
+            txtDistance6.KeyDown += new KeyEventHandler(txtDistance6_KeyDown);
+            txtVelocity6.KeyDown += new KeyEventHandler(txtVelocity6_KeyDown);
+            txtAcceleration6.KeyDown += new KeyEventHandler(txtAcceleration6_KeyDown);
+            txtDeceleration6.KeyDown += new KeyEventHandler(txtDeceleration6_KeyDown);
+            txtRegDistance6.KeyDown += new KeyEventHandler(txtRegDistance6_KeyDown);
+            txtRegVelocity6.KeyDown += new KeyEventHandler(txtRegVelocity6_KeyDown);
+            txtRepCnt6.KeyDown += new KeyEventHandler(txtRepCnt6_KeyDown);
+            txtDwellTime6.KeyDown += new KeyEventHandler(txtDwellTime6_KeyDown);
 
             CreateIndexRow(gridIndex, 9, out lbIndex7, out cbxIndexType7, out txtDistance7, out txtVelocity7, out txtAcceleration7,
                 out txtDeceleration7, out txtRegDistance7, out txtRegVelocity7, out txtRepCnt7, out txtDwellTime7,
@@ -202,6 +259,14 @@ namespace SelsaVan
             cbxAction7.SelectionChanged += new SelectionChangedEventHandler(cbxAction7_SelectionChanged);
             btCopy7.Click += new RoutedEventHandler(btCopy7_Click);
             btPaste7.Click += new RoutedEventHandler(btPaste7_Click);
+            txtDistance7.KeyDown += new KeyEventHandler(txtDistance7_KeyDown);
+            txtVelocity7.KeyDown += new KeyEventHandler(txtVelocity7_KeyDown);
+            txtAcceleration7.KeyDown += new KeyEventHandler(txtAcceleration7_KeyDown);
+            txtDeceleration7.KeyDown += new KeyEventHandler(txtDeceleration7_KeyDown);
+            txtRegDistance7.KeyDown += new KeyEventHandler(txtRegDistance7_KeyDown);
+            txtRegVelocity7.KeyDown += new KeyEventHandler(txtRegVelocity7_KeyDown);
+            txtRepCnt7.KeyDown += new KeyEventHandler(txtRepCnt7_KeyDown);
+            txtDwellTime7.KeyDown += new KeyEventHandler(txtDwellTime7_KeyDown);
 
             // 저장 / 복원 / 이동 버튼
             StackPanel panelButtons = new StackPanel();

@@ -70,6 +70,7 @@ namespace SelsaVan
         public PanelIndexerSetup()
         {
             InitializeComponent();
+            Setup_BrandUI();
 
             // Each next-index box offers 0 to 63. Combo item i is the integer i, so a selection
             // index maps directly to an index number.
