@@ -1,8 +1,9 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (a renderer), which no registry
-// serves. Only the types and members part 001's trace panel calls, written from those calls: data
-// series keep the points they are given, the surface draws plainly (title, ranges, the markers of
-// its scatter series, the cursor lines), the modifiers read the series at their lines. This file: the value range of
-// an axis, automatic ranging, and the theme an element is drawn in.
+// serves. Only the types and members part 001's trace panel calls or its XAML names, written from
+// those uses: data series keep the points they are given, the surface draws plainly (title, ranges,
+// its line series, the markers of its scatter series, the cursor lines), the modifiers read the
+// series at their lines. This file: the value range of an axis, automatic ranging, and the theme an
+// element is drawn in.
 using System;
 using System.ComponentModel;
 using System.Windows;

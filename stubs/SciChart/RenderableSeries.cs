@@ -1,6 +1,6 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (see Ranges.cs): renderable series
-// (a data series drawn on a surface in a colour against a Y axis) and the point marker of a scatter
-// series.
+// (a data series drawn on a surface in a colour against a Y axis: as a line, or as the point marker
+// of a scatter series).
 using System.Windows;
 using System.Windows.Media;
 using Abt.Controls.SciChart.Model.DataSeries;
@@ -66,6 +66,22 @@ namespace Abt.Controls.SciChart.Visuals.RenderableSeries
         protected void Changed()
         {
             if (ParentSurface != null) ParentSurface.Redraw();
+        }
+    }
+
+    /// <summary>Draws the points joined in order by straight lines in the series colour.</summary>
+    public class FastLineRenderableSeries : BaseRenderableSeries
+    {
+        internal override void Draw(DrawingContext dc, Rect plot, DoubleRange xr, DoubleRange yr)
+        {
+            Pen pen = new Pen(new SolidColorBrush(SeriesColor), 1);
+            lock (DataSeries.SyncRoot)
+            {
+                for (int i = 1; i < DataSeries.Count; i++)
+                {
+                    dc.DrawLine(pen, ToPixel(DataSeries[i - 1], plot, xr, yr), ToPixel(DataSeries[i], plot, xr, yr));
+                }
+            }
         }
     }
 

@@ -251,6 +251,11 @@ namespace Abt.Controls.SciChart.Visuals.Axes
     {
     }
 
+    /// <summary>An axis of plain numbers (the kind the trace panel's XAML puts on its charts).</summary>
+    public class NumericAxis : Axis
+    {
+    }
+
     /// <summary>An axis of a surface: the range it shows, how it ranges, its title.</summary>
     public class Axis : FrameworkElement
     {
