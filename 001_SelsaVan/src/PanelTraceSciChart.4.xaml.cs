@@ -292,11 +292,103 @@ namespace SelsaVan
             }
         }
 
+        /// <summary>
+        /// A continuous-trace reply (TRACECONFIGURATIONDATA). To the start request (Control 3),
+        /// which the plot thread repeats while logging, the drive answers with nLen samples: one
+        /// block per traced channel, in channel order, nLen / nChannelCfg samples each. They go to
+        /// that channel's queue, which OnNewData_1..4 drain into the chart.
+        /// </summary>
+        private unsafe void CheckFrameContinousTrace(FRAMEUSB frame)
+        {
+            if (frame.tcData.Control != (byte)TraceContinuos.START || nChannelCfg == 0)
+                return;
+
+            nRcvFrames++;
+            // The frame holds at most 15 samples.
+            int nPerChannel = Math.Min((int)frame.tcData.nLen, 15) / nChannelCfg;
+            int nBlock = 0;
+            for (int ch = 0; ch < dataLogCh.Length; ch++)
+            {
+                if (!bIsCfgChConfigured[ch])
+                    continue;
+                for (int i = 0; i < nPerChannel; i++)
+                    dataLogCh[ch].Enqueue(frame.tcData.data[nBlock * nPerChannel + i]);
+                nBlock++;
+            }
+        }
+
+        /// <summary>
+        /// Collects a triggered capture. Called when the drive reports it triggered (Control 1,
+        /// Status 1) and with each data reply (TRACETRIGGERDATARESPONSE, Control 3: Len samples).
+        /// The samples the drive took, NUMBUFFERFFT for each channel it sampled, are asked for block
+        /// by block (channel, first sample) and appended to dataLog channel after channel, which is
+        /// the order RefreshTrigPointsAddPoints reads. When all are in, the capture is plotted and
+        /// then either the trigger is armed again (auto trigger) or the trace stops.
+        /// </summary>
+        private unsafe void CheckFrameAndRequestTriggerData(FRAMEUSB frame)
+        {
+            if (!bLogTrigStart || nChannelCfg == 0)
+                return;
+
+            int nTotal = NUMBUFFERFFT * nChannelCfg;
+            if (frame.trigDataResp.Control == (byte)TraceTriggered.REQUESTDATA)
+            {
+                // A block never runs past the end of its channel.
+                int nLen = Math.Min(Math.Min((int)frame.trigDataResp.Len, 14), NUMBUFFERFFT - nPointsTriggerLog % NUMBUFFERFFT);
+                for (int i = 0; i < nLen; i++)
+                    dataLog.Enqueue(frame.trigDataResp.data[i]);
+                nPointsTriggerLog += (ushort)nLen;
+
+                progressBar1.Value = progressBar3.Value = panelErrWnd.progressBar2.Value = nPointsTriggerLog;
+            }
+
+            if (nPointsTriggerLog < nTotal)
+            {
+                // The channel of the next block: the n-th channel the drive sampled.
+                int nChannel = nPointsTriggerLog / NUMBUFFERFFT;
+                for (int ch = 0; ch < bIsCfgChConfigured.Length; ch++)
+                {
+                    if (bIsCfgChConfigured[ch] && !bIsChTrigAllData[ch] && nChannel-- == 0)
+                    {
+                        SendCmdRequestTriggerData(frame.trigDataResp.FunCode, (byte)ch, (ushort)(nPointsTriggerLog % NUMBUFFERFFT));
+                        break;
+                    }
+                }
+                return;
+            }
+
+            RefreshTrigPointsAddPoints();
+            RefreshStopPlot(false);
+            nPointsTriggerLog = 0;
+            if (rbAutoTrigger.IsChecked == true)
+            {
+                if (ParserFile.isSystemServo)
+                    SysSendCmdTriggerStart();
+                else
+                    SendCmdTriggerStart();
+            }
+            else
+            {
+                StopFunctionLog();
+            }
+        }
+
+        private void SendCmdRequestTriggerData(byte funCode, byte channel, ushort address)
+        {
+            FRAMEUSB frame = new FRAMEUSB();
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.trigDataReq.FunCode = funCode;
+            frame.trigDataReq.Control = (byte)TraceTriggered.REQUESTDATA;
+            frame.trigDataReq.ChannelSelect = channel;
+            frame.trigDataReq.Address = msg.queueSendReq.SWAP16(address);
+            msg.queueSendReq.AddToQueue(frame);
+        }
+
 
         private void SendCmdStart()
         {
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             if (ParserFile.isSystemServo)
             {
                 // On a system servo the frame carries a node id in Systc instead of using tc; both
@@ -312,7 +404,7 @@ namespace SelsaVan
             }
             else
             {
-                frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+                frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
                 if (isHwInterfaceUSB)
                     frame.tc.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_CONFIG + FCOffset);
                 else
@@ -327,7 +419,7 @@ namespace SelsaVan
         private void SendCmdStop()
         {// for the USB
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             if (isHwInterfaceUSB)
                 frame.tc.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_CONFIG + FCOffset);
             else
@@ -339,7 +431,7 @@ namespace SelsaVan
         private void SendCmdCfg()
         {
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             if (isHwInterfaceUSB)
                 frame.tc.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_CONFIG + FCOffset);
             else
@@ -462,7 +554,7 @@ namespace SelsaVan
         private void SendCmdTriggerStop()
         {// for the USB
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             //for the USB
             frame.trigger.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_TRIG_CONFIG + FCOffset);
             if (bALARM_HISTORY)
@@ -474,7 +566,7 @@ namespace SelsaVan
         private void SendCmdTriggerStart()
         {// for the USB
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             //for the USB
             frame.trigger.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_TRIG_CONFIG + FCOffset);
             if(bALARM_HISTORY)
@@ -492,7 +584,7 @@ namespace SelsaVan
         {
             FRAMEUSB frame = new FRAMEUSB();
 
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             frame.trigger.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_TRIG_CONFIG + FCOffset);
             if (bALARM_HISTORY)
                 frame.trigger.FunCode += 4; // for the alarm history, the command is  106 107 108 109 104 for the extra 5 possible triggered data sources 
@@ -700,7 +792,7 @@ namespace SelsaVan
         {
             FRAMEUSB frame = new FRAMEUSB();
 
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             frame.trigger.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_TRIG_CONFIG + FCOffset);
             if (bALARM_HISTORY)
                 frame.trigger.FunCode += 4; // for the alarm history, the command is  106 107 108 109 104 for the extra 5 possible triggered data sources 
@@ -816,7 +908,7 @@ namespace SelsaVan
         private void SysSendCmdStop()
         {
             FRAMEUSB frame = new FRAMEUSB();
-            frame.CmdUsb = (ushort)USBServiceCode.TRACE_GRAPH_CMD;
+            frame.CmdUsb = (byte)USBServiceCode.TRACE_GRAPH_CMD;
             frame.Systc.sysNodeId = (byte)ParserFile.SysServoNode;
             if (isHwInterfaceUSB)
                 frame.Systc.FunCode = (byte)((ushort)CtrlFuncCode.REQUEST_CONFIG + FCOffset);
