@@ -110,8 +110,9 @@ namespace SelsaVan
 
     /// <summary>
     /// Drive families (the product index, as DRV_FAMILY) the trace treats apart. 13 to 18 are the
-    /// multi-axis families besides 4 (the main window's axis selector): their trace function codes
-    /// step 16 per axis, except the single-axis 16. SINET and SIQNET follow in declaration order.
+    /// multi-axis families besides 4 (the main window's axis selector, the trace's monitor-object
+    /// lists): their trace function codes step 16 per axis, except the single-axis 16. SINET and
+    /// SIQNET name no family of the product list, so they come after its last (19).
     /// </summary>
     enum DriveFamily : ushort
     {
@@ -121,7 +122,7 @@ namespace SelsaVan
         AXISINETV7L,
         AXISINETV8,
         AXISINETV8P,
-        SINET,
+        SINET = 20,
         SIQNET,
     }
 
