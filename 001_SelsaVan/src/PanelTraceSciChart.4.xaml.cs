@@ -294,9 +294,9 @@ namespace SelsaVan
 
         /// <summary>
         /// A continuous-trace reply (TRACECONFIGURATIONDATA). To the start request (Control 3),
-        /// which the plot thread repeats while logging, the drive answers with nLen samples: one
-        /// block per traced channel, in channel order, nLen / nChannelCfg samples each. They go to
-        /// that channel's queue, which OnNewData_1..4 drain into the chart.
+        /// which the plot thread repeats while logging, the drive answers with nLen samples: rows of
+        /// one sample per traced channel, in channel order. Each goes to its channel's queue, which
+        /// OnNewData_1..4 drain into the chart.
         /// </summary>
         private unsafe void CheckFrameContinousTrace(FRAMEUSB frame)
         {
@@ -305,15 +305,15 @@ namespace SelsaVan
 
             nRcvFrames++;
             // The frame holds at most 15 samples.
-            int nPerChannel = Math.Min((int)frame.tcData.nLen, 15) / nChannelCfg;
-            int nBlock = 0;
-            for (int ch = 0; ch < dataLogCh.Length; ch++)
+            int nRows = Math.Min((int)frame.tcData.nLen, 15) / nChannelCfg;
+            for (int row = 0; row < nRows; row++)
             {
-                if (!bIsCfgChConfigured[ch])
-                    continue;
-                for (int i = 0; i < nPerChannel; i++)
-                    dataLogCh[ch].Enqueue(frame.tcData.data[nBlock * nPerChannel + i]);
-                nBlock++;
+                int n = row * nChannelCfg;
+                for (int ch = 0; ch < dataLogCh.Length; ch++)
+                {
+                    if (bIsCfgChConfigured[ch])
+                        dataLogCh[ch].Enqueue(TraceSample(frame.tcData.data, n++));
+                }
             }
         }
 
@@ -321,7 +321,7 @@ namespace SelsaVan
         /// Collects a triggered capture. Called when the drive reports it triggered (Control 1,
         /// Status 1) and with each data reply (TRACETRIGGERDATARESPONSE, Control 3: Len samples).
         /// The samples the drive took, NUMBUFFERFFT for each channel it sampled, are asked for block
-        /// by block (channel, first sample) and appended to dataLog channel after channel, which is
+        /// by block (channel 1..4, first sample) and appended to dataLog channel after channel, which is
         /// the order RefreshTrigPointsAddPoints reads. When all are in, the capture is plotted and
         /// then either the trigger is armed again (auto trigger) or the trace stops.
         /// </summary>
@@ -336,7 +336,7 @@ namespace SelsaVan
                 // A block never runs past the end of its channel.
                 int nLen = Math.Min(Math.Min((int)frame.trigDataResp.Len, 14), NUMBUFFERFFT - nPointsTriggerLog % NUMBUFFERFFT);
                 for (int i = 0; i < nLen; i++)
-                    dataLog.Enqueue(frame.trigDataResp.data[i]);
+                    dataLog.Enqueue(TraceSample(frame.trigDataResp.data, i));
                 nPointsTriggerLog += (ushort)nLen;
 
                 progressBar1.Value = progressBar3.Value = panelErrWnd.progressBar2.Value = nPointsTriggerLog;
@@ -350,7 +350,7 @@ namespace SelsaVan
                 {
                     if (bIsCfgChConfigured[ch] && !bIsChTrigAllData[ch] && nChannel-- == 0)
                     {
-                        SendCmdRequestTriggerData(frame.trigDataResp.FunCode, (byte)ch, (ushort)(nPointsTriggerLog % NUMBUFFERFFT));
+                        SendCmdRequestTriggerData(frame.trigDataResp.FunCode, (byte)(ch + 1), (ushort)(nPointsTriggerLog % NUMBUFFERFFT));
                         break;
                     }
                 }
@@ -371,6 +371,13 @@ namespace SelsaVan
             {
                 StopFunctionLog();
             }
+        }
+
+        // Trace samples travel big-endian, as the frames' other multi-byte numbers do.
+        private unsafe float TraceSample(float* data, int i)
+        {
+            uint bits = msg.queueSendReq.SWAP32(((uint*)data)[i]);
+            return *(float*)&bits;
         }
 
         private void SendCmdRequestTriggerData(byte funCode, byte channel, ushort address)
