@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
 using System.Timers;
+using static SelsaVan.BaseProtocol;
 
 
 namespace SelsaVan

@@ -10,6 +10,7 @@ using System.Threading;
 using System.Text.RegularExpressions;
 using DriveCM;
 using System.Collections.Generic;
+using static SelsaVan.BaseProtocol;
 
 namespace SelsaVan
 {

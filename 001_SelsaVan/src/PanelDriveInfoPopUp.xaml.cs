@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Timers;
 using System.Windows.Media.Animation;
+using static SelsaVan.BaseProtocol;
 
 namespace SelsaVan
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
 using System.Windows.Media.Effects;
+using static SelsaVan.BaseProtocol;
 
 namespace SelsaVan
 {
@@ -213,6 +214,11 @@ namespace SelsaVan
         }
 
         public void SetDriveAxis(UInt16 numAxis, string Axis)
+        {
+        }
+
+        // Nothing on this dialog depends on the drive family.
+        public void SetVisiableForDrive()
         {
         }
 

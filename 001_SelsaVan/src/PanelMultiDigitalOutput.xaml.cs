@@ -462,6 +462,12 @@ namespace SelsaVan
 			return vectData[2 + output].Index;
 		}
 
+		// IPanel's form: the rows of the panel's own drive family.
+		public void SetVisiableForDrive()
+		{
+			SetVisiableForDrive(nDrvFamily);
+		}
+
 		public void SetVisiableForDrive(ushort drvType)
 		{
 			setVisibleAxis(0, false);

@@ -7,6 +7,7 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using static SelsaVan.BaseProtocol;
 
 
 namespace SelsaVan

@@ -30,6 +30,11 @@ namespace SelsaVan
             IdxOffset = (UInt16)(numAxis * 0x800);
         }
 
+        // The pages shown follow the drive chosen in the wizard itself, not the selected family.
+        public void SetVisiableForDrive()
+        {
+        }
+
         ////////////Receive callback functions.
         private void OnUpdateMotorEncoder(ReceiveMotorDataEventArgs e)
         {
