@@ -159,5 +159,20 @@ namespace SelsaVan
             middle_G.Opacity = ((number & (mask << 6)) == 0x40) ? 1.0 : MinimumOpacity;
             dot.Opacity = ((number & (mask << 7)) == 0x80) ? 1.0 : MinimumOpacity;
         }
+
+        /// <summary>
+        /// Shows a read reply of 0x2617, the drive's 7-segment display: a big-endian number of Len
+        /// bytes (at most 8), one SetNumber pattern per byte, its lowest byte on the last digit.
+        /// Digits the reply does not reach stay dark.
+        /// </summary>
+        internal static unsafe void SetDigitsFromSdo(FRAMEUSB frame, ushort Len, params MinSevenSegment[] digits)
+        {
+            int n = Math.Min((int)Len, 8);
+            for (int i = 0; i < digits.Length; i++)
+            {
+                int k = n - digits.Length + i;
+                digits[i].SetNumber(k >= 0 ? frame.sd.Data[k] : (ushort)0);
+            }
+        }
     }
 }

@@ -411,6 +411,11 @@ namespace SelsaVan
             }
         }
 
+        private void GetSEG7DataFromSdo(FRAMEUSB frame, ushort Len)
+        {
+            MinSevenSegment.SetDigitsFromSdo(frame, Len, Seg0, Seg1, Seg2, Seg3, Seg4);
+        }
+
         private void txtSetTorque_KeyDown(object sender, KeyEventArgs e)
         {
             if (txtSetTorque.IsChanged())

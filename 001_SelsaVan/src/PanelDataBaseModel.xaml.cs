@@ -2133,10 +2133,64 @@ namespace SelsaVan
         }
 
         /// <summary>
+        /// Puts a read reply into row RowIdx by the row's type: integers in decimal and "0x" hex as
+        /// the other conversions write them, REAL and STRING as text in both columns (Count is the
+        /// text's length). The row is then coloured against its default, and against the file when
+        /// comparing.
+        /// </summary>
+        private void SetTypeValueToDb(FRAMEUSB frame, ushort RowIdx, ushort Count)
+        {
+            CiaDs402 item = listDs402.ObjList[RowIdx];
+            string type = item.DataType;
+
+            if (type.Equals("BOOL") || type.Equals("BYTE") || type.Equals("USINT"))
+            {
+                item.ValDec = Convert.ToString(frame.sd.DataByte);
+                item.ValHex = "0x" + frame.sd.DataByte.ToString("X");
+            }
+            else if (type.Equals("SINT"))
+            {
+                item.ValDec = Convert.ToString(frame.sd.DataSByte);
+                item.ValHex = "0x" + frame.sd.DataSByte.ToString("X");
+            }
+            else if (type.Equals("UINT"))
+            {
+                item.ValDec = Convert.ToString(msg.SWAP16(frame.sd.DataWord));
+                item.ValHex = "0x" + msg.SWAP16(frame.sd.DataWord).ToString("X");
+            }
+            else if (type.Equals("INT"))
+            {
+                item.ValDec = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
+                item.ValHex = "0x" + msg.SWAPI16(frame.sd.DataInt16).ToString("X");
+            }
+            else if (type.Equals("UDINT"))
+            {
+                item.ValDec = Convert.ToString(msg.SWAP32(frame.sd.DataDWord));
+                item.ValHex = "0x" + msg.SWAP32(frame.sd.DataDWord).ToString("X");
+            }
+            else if (type.Equals("DINT"))
+            {
+                item.ValDec = Convert.ToString(msg.SWAPI32(frame.sd.DataInt32));
+                item.ValHex = "0x" + msg.SWAPI32(frame.sd.DataInt32).ToString("X");
+            }
+            else if (type.Equals("REAL"))
+            {
+                item.ValDec = item.ValHex = Convert.ToString(msg.SWAPFLOAT(frame.sd.DataFloat));
+            }
+            else if (type.StartsWith("STRING"))
+            {
+                item.ValDec = item.ValHex = BaseProtocol.GetNameFromSdo(frame, Count);
+            }
+
+            CompareDefaultPara(RowIdx);
+            if (chkComprareFile.IsChecked == true) CompareDataAndFile(item);
+        }
+
+        /// <summary>
         /// TabNum 0 to 11 picks a group and Axis picks the per-axis range. 998 shows only rows that
         /// differ from the file, and 999 is a text search; these two keep the current tab.
         /// </summary>
-        public void ShowRowsParameters(ushort TabNum, ushort Axis, string SearchIdx)
+        public void ShowRowsParameters(ushort TabNum, ushort Axis, string SearchIdx = null)
         {
             bUpdateParameter = true;
             // Nothing is shown until both the constructor and RefreshDbase have run.

@@ -879,6 +879,12 @@ namespace SelsaVan
             msg.ReadSdoWord(vectData[16].Index, vectData[16].SubIdx);
         }
 
+        // The status bar hands on the 0x2617 replies it polls.
+        public void GetSEG7DataFromSdo(FRAMEUSB frame, ushort Len)
+        {
+            MinSevenSegment.SetDigitsFromSdo(frame, Len, Seg0, Seg1, Seg2, Seg3, Seg4);
+        }
+
         public void VisibleSegment(bool isVisible)
         {
             if (isVisible)

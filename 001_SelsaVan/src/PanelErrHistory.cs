@@ -278,6 +278,72 @@ namespace SelsaVan
                 }
             }
         }
+        /// <summary>
+        /// Sub-index n of the history objects is row n of the selected axis: 0x2702 the alarm code,
+        /// named as a loaded file names it; 0x2703 the operating time at the alarm in seconds;
+        /// 0x2706 its date as hex digits 00YYMMDD, the file's date form. Rows are taken only while a
+        /// read asked for them, and ReadParameters' last entry gives the buttons back. 0x2704 (set)
+        /// and 0x2705 (stored with the selected alarm) carry the trace settings in btApply_Click's
+        /// order: sampling in 0.125 ms units, trigger position, CH1-CH4.
+        /// </summary>
+        public void CheckFrameUsb(FRAMEUSB frame)
+        {
+            UInt16 Index = msg.SWAP16(frame.sd.Index);
+            byte SubIdx = frame.sd.SubIndex;
+            uint Value = msg.SWAP32(frame.sd.DataDWord);
+
+            Index &= (ushort)~IdxOffset;
+            if (frame.sd.ProtocolCtrl != 0)
+                return;
+
+            if (flag_readHistory && (Index == 0x2702 || Index == 0x2703 || Index == 0x2706))
+            {
+                AlarmHistory row = listAlarmHistory[TraceDataAxis].ObjList[SubIdx - 1];
+                if (Index == 0x2702)
+                {
+                    uint code = msg.SWAP16(frame.sd.DataWord);
+                    if (nDrvFamily == 19 || nDrvFamily == 16 || nDrvFamily == 17 || nDrvFamily == 18)
+                        row.Message = alarmTrace.SystemServo_Alarm_Info(code);
+                    else
+                        row.Message = alarmTrace.Alarm_Info(code);
+                }
+                else if (Index == 0x2703)
+                {
+                    row.OccurTime = SecToTime(Value);
+                }
+                else
+                {
+                    string date = string.Format("{0:X}", Value).PadLeft(8, '0');
+                    row.Time = date.Substring(4, 2) + "/" + date.Substring(6, 2) + "/20" + date.Substring(2, 2);
+                }
+
+                int nCount = nDrvFamily >= 3 ? vectData.Length : (vectData.Length >> 1);
+                if (Index == vectData[nCount - 1].Index && SubIdx == vectData[nCount - 1].SubIdx)
+                {
+                    flag_readHistory = false;
+                    stpGroupButton.IsEnabled = true;
+                }
+            }
+            else if (Index == 0x2704 || Index == 0x2705)
+            {
+                switch (SubIdx)
+                {
+                    case 1:
+                        OnlineTraceData.SamplingTime = string.Format("{0:0.000} ms", (double)Value * 0.125);
+                        break;
+                    case 2:
+                        OnlineTraceData.Position = Value;
+                        break;
+                    default:
+                        // CH1-CH4; the last one completes the set.
+                        UpdateTraceChannel(SubIdx - 2, Value);
+                        if (SubIdx == 6)
+                            LoadOnlineTraceConfig();
+                        break;
+                }
+            }
+        }
+
         public void EnterPanel()
         {
             isActive = true;

@@ -843,6 +843,22 @@ public partial class PanelMonitorCyclicData : System.Windows.Controls.UserContro
             return;
         msg.WriteSdoWord(0x2008, 0, (ushort)cbx7SegConfig.SelectedIndex);
     }
+
+    private void GetSEG7DataFromSdo(FRAMEUSB frame, ushort Len)
+    {
+        MinSevenSegment.SetDigitsFromSdo(frame, Len, Seg0, Seg1, Seg2, Seg3, Seg4);
+    }
+
+    /// <summary>
+    /// The alarm code of 0x2702:1 goes after "AL-" as two hex digits, the form the alarm tables
+    /// name codes in.
+    /// </summary>
+    private void GetAlamCode(FRAMEUSB frame)
+    {
+        string code = msg.SWAP16(frame.sd.DataWord).ToString("X2");
+        Seg3.SetNumber(SegmentValue[code.Substring(code.Length - 2, 1)]);
+        Seg4.SetNumber(SegmentValue[code.Substring(code.Length - 1, 1)]);
+    }
     #endregion
     private void btnSetTime_Click(object sender, RoutedEventArgs e)
     {

@@ -381,6 +381,101 @@ namespace SelsaVan
        
        
         /// <summary>
+        /// Decodes the replies to what ReadParameters polls (read replies only). 0x2121 and 0x2122
+        /// hold the output signals one bit each, in the order of their assignment codes
+        /// (Drive_Output): code n from 1 (BRAKE) to 11 (INPOS2) is bit n-1 of 0x2121, so TLMT is
+        /// bit 5 as PanelCtrlTorque reads it; from code 16 (ORG) on they go on in 0x2122, so ORG is
+        /// the home-done bit 0 PANELHOMING reads and IOUT0-5 the index number in bits 2-7 that
+        /// PanelIndexerTest reads. The drive counts as enabled while its brake is released (BRAKE).
+        /// 0x211F is the software control word the panels write back (DriveStatus; servo-on is
+        /// 0x1000). The alarm text comes from 0x2702:1 while ALARM is on, the warning text from
+        /// 0x2614 otherwise. 0x2617 is the 7-segment display of the drive information header.
+        /// </summary>
+        public void CheckFrameUsb(FRAMEUSB frame)
+        {
+            ushort index = msg.SWAP16(frame.sd.Index);
+            ushort value = msg.SWAP16(frame.sd.DataWord);
+
+            index = (ushort)(index & (~IdxOffset));
+            if (frame.sd.ProtocolCtrl != 0)
+                return;
+
+            switch (index)
+            {
+                case 0x2121:
+                    Lamp(lbBRK, value, 0x0001);
+                    Lamp(lbRDY, value, 0x0004);
+                    Lamp(lbZSPD, value, 0x0008);
+                    Lamp(lbINPOS1, value, 0x0010);
+                    Lamp(lbTLMT, value, 0x0020);
+                    Lamp(lbVLMT, value, 0x0040);
+                    Lamp(lbINSPD, value, 0x0080);
+                    Lamp(lbWARN, value, 0x0100);
+                    Lamp(lbTGON, value, 0x0200);
+                    Lamp(lbINPOS2, value, 0x0400);
+                    isAlarmIssued = (value & 0x0002) != 0;
+                    lbALM.Foreground = isAlarmIssued ? Brushes.Red : Brushes.Gray;
+
+                    Drive_Enabled_flag = ParserFile.DriveEnable = (value & 0x0001) != 0;
+                    Lamp(lbPWM, value, 0x0001);
+                    lbPWM.Content = Drive_Enabled_flag ? "Drive Enabled" : "Drive Disabled";
+                    break;
+                case 0x2122:
+                    Lamp(lbORG, value, 0x0001);
+                    Lamp(lbEOS, value, 0x0002);
+                    Lamp(lbIOUT0, value, 0x0004);
+                    Lamp(lbIOUT1, value, 0x0008);
+                    Lamp(lbIOUT2, value, 0x0010);
+                    Lamp(lbIOUT3, value, 0x0020);
+                    Lamp(lbIOUT4, value, 0x0040);
+                    Lamp(lbIOUT5, value, 0x0080);
+                    break;
+                case 0x211F:
+                    ParserFile.DriveStatus = value;
+                    ParserFile.SW_SVON = (value & 0x1000) != 0;
+                    break;
+                case 0x2702:
+                    // Families 16 to 19 name their codes from the wider table, as the error
+                    // history does.
+                    AlarmCode = value.ToString("X2");
+                    if (nDrvFamily >= 16 && nDrvFamily <= 19)
+                        MsgAlm = new AlarmTrace().SystemServo_Alarm_Info(value);
+                    else
+                        MsgAlm = new AlarmTrace().Alarm_Info(value);
+                    if (isAlarmIssued)
+                        lbAlarm.Content = MsgAlm;
+                    break;
+                case 0x2614:
+                    bkWarnflag = value;
+                    if (!isAlarmIssued)
+                        lbAlarm.Content = strWarnCode(value);
+                    break;
+                case 0x250D:
+                    use_onlineTune = value != 0;
+                    break;
+                case 0x251A:
+                    use_oneParmeter = value != 0;
+                    break;
+                case 0x2617:
+                    pDriveInfo.GetSEG7DataFromSdo(frame, msg.SWAP16(frame.sd.NumberofBytes));
+                    break;
+                case 0x2023:
+                    // NRX: bit 0 is the alarm flag and bit 1 the ready signal, as the cyclic monitor
+                    // reads them.
+                    isAlarmIssued = (value & 0x0001) != 0;
+                    lbALM.Foreground = isAlarmIssued ? Brushes.Red : Brushes.Gray;
+                    Lamp(lbRDY, value, 0x0002);
+                    break;
+            }
+        }
+
+        // A lamp is lit while its bit of the status word is set.
+        private void Lamp(Label lb, ushort value, ushort bit)
+        {
+            lb.Foreground = ((value & bit) != 0) ? Brushes.LimeGreen : Brushes.Gray;
+        }
+
+        /// <summary>
         /// Visibility is set before the first read, and polling starts only after it.
         /// </summary>
         public void EnterPanel()
