@@ -205,14 +205,13 @@ namespace SelsaVan
                     if (ObjectData.LEVEL_6[11] == "0") confirmflag &= 0xfffd;
                     else confirmflag |= 0x0002;
 
-                    // In this branch, slot 12 is expected to be "1" and slots 14 and 16 "500".
-                    if (ObjectData.LEVEL_6[12] == "1") confirmflag &= 0xfffb;
+                    if (ObjectData.LEVEL_6[14] == "1") confirmflag &= 0xfffb;
                     else confirmflag |= 0x0004;
 
-                    if (ObjectData.LEVEL_6[13] == "0") confirmflag &= 0xfff7;
+                    if (ObjectData.LEVEL_6[12] == "0") confirmflag &= 0xfff7;
                     else confirmflag |= 0x0008;
 
-                    if (ObjectData.LEVEL_6[14] == "500") confirmflag &= 0xffef;
+                    if (ObjectData.LEVEL_6[13] == "500") confirmflag &= 0xffef;
                     else confirmflag |= 0x0010;
 
                     if (ObjectData.LEVEL_6[15] == "0") confirmflag &= 0xffdf;
@@ -233,8 +232,8 @@ namespace SelsaVan
                     if (ObjectData.LEVEL_6[27] == "0") confirmflag &= 0xfffd;
                     else confirmflag |= 0x0002;
 
-                    // The default branch checks its slots in a different order: slot 30 is
-                    // expected to be "1", and slots 29 and 32 "500".
+                    // Slot 30 (channel 2 source) is expected to be "1", and slots 29 and 32
+                    // (the scales) "500".
                     if (ObjectData.LEVEL_6[30] == "1") confirmflag &= 0xfffb;
                     else confirmflag |= 0x0004;
 
