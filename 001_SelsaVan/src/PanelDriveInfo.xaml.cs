@@ -10,6 +10,7 @@ using System.Threading;
 using System.Text.RegularExpressions;
 using DriveCM;
 using System.Collections.Generic;
+using static SelsaVan.BaseProtocol;
 
 namespace SelsaVan
 {
@@ -876,6 +877,12 @@ namespace SelsaVan
             msg.ReadSdoWord(vectData[14].Index, vectData[14].SubIdx);
             msg.ReadSdoWord(vectData[15].Index, vectData[15].SubIdx);
             msg.ReadSdoWord(vectData[16].Index, vectData[16].SubIdx);
+        }
+
+        // The status bar hands on the 0x2617 replies it polls.
+        public void GetSEG7DataFromSdo(FRAMEUSB frame, ushort Len)
+        {
+            MinSevenSegment.SetDigitsFromSdo(frame, Len, Seg0, Seg1, Seg2, Seg3, Seg4);
         }
 
         public void VisibleSegment(bool isVisible)
