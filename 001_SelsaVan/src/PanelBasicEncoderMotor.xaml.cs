@@ -1537,7 +1537,7 @@ namespace SelsaVan
             PolePitch = Convert.ToUInt16(txtMagneticPolePitch.tb.Text);
 
             // The form is modeless, so this panel stays usable while it is open.
-            Form1 form1Dialog = new Form1(this);   // Create an instance of the Form1.
+            MXP_A5_VB2010.Form1 form1Dialog = new MXP_A5_VB2010.Form1();   // Create an instance of the Form1.
             form1Dialog.Show();    // Display the form modelessly.
             form1Dialog.TopMost = true; // Keep it on the top of the owner.
         }
