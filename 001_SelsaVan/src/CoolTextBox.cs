@@ -5,8 +5,8 @@ using System.Windows.Input;
 // The program's own entry box for one drive object (the source was missing and is written here
 // from its callers). SetRange* binds the box to an object (Index, SubIdx) and to the type and range
 // of its value. Enter confirms the text: when it parses and lies in the range, oprVal holds the
-// typed value, sTextConfirmed the text, and the next IsChanged() (called by the panel's KeyDown
-// handler on this box) answers true once. Other keys, and a text out of range or not a number,
+// typed value, sTextConfirmed the text, and the next IsChanged() (called by the panel's KeyDown or
+// PreviewKeyDown handler on this box) answers true once. Other keys, and a text out of range or not a number,
 // answer false, so nothing is written.
 namespace DriveCM
 {
@@ -41,8 +41,15 @@ namespace DriveCM
         public CoolTextBox()
         {
             Content = tb;
-            // The inner box sees the key before the KeyDown handlers on this control do.
-            tb.KeyDown += tb_KeyDown;
+        }
+
+        // The key is checked in this control's class handler of PreviewKeyDown: it runs before the
+        // PreviewKeyDown handlers the panels attach to this control and before the KeyDown that
+        // follows, so either handler's IsChanged() answers for this key.
+        protected override void OnPreviewKeyDown(KeyEventArgs e)
+        {
+            base.OnPreviewKeyDown(e);
+            bChanged = (e.Key == Key.Enter) && Confirm(tb.Text);
         }
 
         public void SetRangeByte(ushort index, byte subIdx, byte min, byte max)
@@ -102,11 +109,6 @@ namespace DriveCM
             bool changed = bChanged;
             bChanged = false;
             return changed;
-        }
-
-        private void tb_KeyDown(object sender, KeyEventArgs e)
-        {
-            bChanged = (e.Key == Key.Enter) && Confirm(tb.Text);
         }
 
         private bool Confirm(string text)
