@@ -110,6 +110,12 @@ namespace SelsaVan
         /// </summary>
         private void InitializeComponent()
         {
+            // The edit boxes' TextBoxes select their text on focus, as the XAML-built panels set up
+            // with a TextBox style.
+            Style textBoxStyle = new Style(typeof(TextBox));
+            textBoxStyle.Setters.Add(new EventSetter(GotFocusEvent, new RoutedEventHandler(TextBox_GotFocus)));
+            Resources.Add(typeof(TextBox), textBoxStyle);
+
             gridInderSetup = new Grid();
             gridInderSetup.RowDefinitions.Add(new RowDefinition());
             gridInderSetup.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
