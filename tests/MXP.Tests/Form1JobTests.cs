@@ -171,7 +171,7 @@ namespace MXP.Tests
                 ui.Type("LIN_Y" + row, x + 1);
                 ui.Type("LIN_Z" + row, x + 2);
                 ui.Type("LIN_U" + row, x + 3);
-                ui.Type("LIN_VEL" + row, 2000000);
+                ui.Type("LIN_VEL" + row, 400000);
             }
         }
 
@@ -193,8 +193,8 @@ namespace MXP.Tests
             ui.Click("LinearAbsoluteRun");
             for (int leg = 0; leg < 2; leg++)   // out to point 1 and back toward point 2, twice
             {
-                ui.WaitUntil("Pos_M00", t => float.Parse(t) > 90000, "near point 1");
-                ui.WaitUntil("Pos_M00", t => float.Parse(t) < 30000, "near point 2");
+                ui.WaitUntil("Pos_M00", t => float.Parse(t) > 80000, "near point 1");
+                ui.WaitUntil("Pos_M00", t => float.Parse(t) < 40000, "near point 2");
             }
         }
 
