@@ -366,43 +366,9 @@ namespace SelsaVan
         /// Text goes out one byte per character, in order, with NumberofBytes = its length (no
         /// terminating 0). Data holds 40 bytes, so a longer text is cut there.
         /// </summary>
-        public unsafe void WriteSdoArrByte(ushort Idx, byte SubIdx, char[] Value)
+        public void WriteSdoArrByte(ushort Idx, byte SubIdx, char[] Value)
         {
-            lock (lockObj)
-            {
-                FRAMEUSB Frame = new FRAMEUSB();
-                Frame.CmdUsb = 0x02;
-                int Len = Math.Min(Value.Length, 40);
-
-                if (ParserFile.isSystemServo)
-                {
-                    Frame.sys.sysNodeId = (byte)ParserFile.SysServoNode;
-                    Frame.sys.FunCode = 0x2B;
-                    Frame.sys.MEIType = 0x0D;
-                    Frame.sys.ProtocolCtrl = 0x80;
-                    Frame.sys.NodeId = 0;
-                    Frame.sys.Reserved = 0;
-                    Frame.sys.NumberofBytes = SWAP16((ushort)Len);
-                    Frame.sys.Index = SWAP16(CheckIndexOffset(Idx));
-                    Frame.sys.SubIndex = SubIdx;
-                    for (int i = 0; i < Len; i++)
-                        Frame.sys.Data[i] = (byte)Value[i];
-                }
-                else
-                {
-                    Frame.sd.FunCode = 0x2B;
-                    Frame.sd.MEIType = 0x0D;
-                    Frame.sd.ProtocolCtrl = 0x80;
-                    Frame.sd.NodeId = 0;
-                    Frame.sd.Reserved = 0x80;
-                    Frame.sd.NumberofBytes = SWAP16((ushort)Len);
-                    Frame.sd.Index = SWAP16(CheckIndexOffset(Idx));
-                    Frame.sd.SubIndex = SubIdx;
-                    for (int i = 0; i < Len; i++)
-                        Frame.sd.Data[i] = (byte)Value[i];
-                }
-                queueSendReq.AddToQueue(Frame);
-            }
+            FixedWriteSdoArrByte(CheckIndexOffset(Idx), SubIdx, Value);
         }
 
         public unsafe void FixedWriteSdoArrByte(ushort Idx, byte SubIdx, char[] Value)
