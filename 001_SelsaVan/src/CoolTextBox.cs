@@ -2,12 +2,12 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-// The program's own entry box for one drive object (the source was missing and is written here
-// from its callers). SetRange* binds the box to an object (Index, SubIdx) and to the type and range
-// of its value. Enter confirms the text: when it parses and lies in the range, oprVal holds the
-// typed value, sTextConfirmed the text, and the next IsChanged() (called by the panel's KeyDown or
-// PreviewKeyDown handler on this box) answers true once. Other keys, and a text out of range or not a number,
-// answer false, so nothing is written.
+// The program's own entry box for one drive object. SetRange* binds the box to an object (Index,
+// SubIdx) and to the type and range of its value. Enter confirms the text: when it parses and lies in
+// the range, oprVal holds the typed value, sTextConfirmed the text, and the next IsChanged() (called
+// by the panel's KeyDown or PreviewKeyDown handler on this box) answers true once. Other keys, and a
+// text out of range or not a number, answer false, so nothing is written. Text that code puts in the
+// box (not typed into it) is accepted the same way at once, without making IsChanged() true.
 namespace DriveCM
 {
     /// <summary>
@@ -41,6 +41,11 @@ namespace DriveCM
         public CoolTextBox()
         {
             Content = tb;
+            tb.TextChanged += delegate
+            {
+                if (!tb.IsKeyboardFocusWithin)
+                    Confirm(tb.Text);
+            };
         }
 
         // The key is checked in this control's class handler of PreviewKeyDown: it runs before the

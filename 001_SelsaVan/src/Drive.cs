@@ -24,13 +24,15 @@ namespace SelsaVan
     }
 
     // Other family lists the panels compare with the selected family (nDrvFamily, a DRV_FAMILY
-    // value). A member naming a DRV_FAMILY family takes its value; the others follow DRV_FAMILY's
-    // last member in declaration order, so none of them matches a family of the product list.
+    // value). A member naming a DRV_FAMILY family, or paired by the code with a family number,
+    // takes its value (DRV_EA300_R: the cyclic monitor polls its list for family 19); the others
+    // follow DRV_FAMILY's last member in declaration order, so none of them matches a family of
+    // the product list.
     enum VDRIVE_FAMILY : UInt16 { GEMINI = DRV_FAMILY.iX700MC + 1, PHOX = DRV_FAMILY.PHOX, L7NH_L7NA = DRV_FAMILY.L7NH,
             L7NB = GEMINI + 1, L7NHF = DRV_FAMILY.L7NHF, L7P = DRV_FAMILY.L7P, PHOX_R = L7NB + 1, PHOX_L, L7S, L7SA,
             L7C = DRV_FAMILY.L7C, IX7NH = DRV_FAMILY.iX7NH, IX7NHF = L7SA + 1, IX7NA, IX7NAF
     }
-    enum DRIVE_FAMILY : UInt16 { DRV_EA300_R = DRV_FAMILY.iX700MC + 1, BMPSA_DRV }
+    enum DRIVE_FAMILY : UInt16 { DRV_EA300_R = DRV_FAMILY.iX700MC, BMPSA_DRV }
     enum NetMotDriveFamily : UInt16 { NMDF_NRXDRV = DRV_FAMILY.iX700MC + 1, NMDF_F1SPD, NMDF_F1R1M, NMDF_PGA12A, NMDF_FlexSPD,
             NMDF_F1SERV, NMDF_F1RSTEP, NMDF_F1STBLS, NMDF_R1STEP, NMDF_R1SERV, NMDF_F1S, NMDF_F1R1G, NMDF_IDMxCH,
             NMDF_ARXDRV, NMDF_ECAT, NMDF_SANYO, NMDF_CANOPEN, NMDF_YASAKA, NMDF_MECHATROLINK

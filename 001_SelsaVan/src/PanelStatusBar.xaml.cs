@@ -435,6 +435,9 @@ namespace SelsaVan
                     ParserFile.SW_SVON = (value & 0x1000) != 0;
                     break;
                 case 0x2702:
+                    // Only the sub-index polled here (the current alarm); Error History reads the others.
+                    if (frame.sd.SubIndex != vectData[3].SubIdx)
+                        break;
                     // Families 16 to 19 name their codes from the wider table, as the error
                     // history does.
                     AlarmCode = value.ToString("X2");
