@@ -6,7 +6,6 @@ cd "$(dirname "$0")"
 dotnet build All.sln -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-export MONO_IOMAP=all
 status=0
 results=()
 for dll in tests/*/bin/Debug/net48/*.Tests.dll; do

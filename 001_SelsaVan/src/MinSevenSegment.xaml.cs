@@ -162,12 +162,12 @@ namespace SelsaVan
 
         /// <summary>
         /// Shows a read reply of 0x2617, the drive's 7-segment display: a big-endian number of Len
-        /// bytes (at most 8), one SetNumber pattern per byte, its lowest byte on the last digit.
+        /// bytes, one SetNumber pattern per byte, its lowest byte on the last digit.
         /// Digits the reply does not reach stay dark.
         /// </summary>
         internal static unsafe void SetDigitsFromSdo(FRAMEUSB frame, ushort Len, params MinSevenSegment[] digits)
         {
-            int n = Math.Min((int)Len, 8);
+            int n = Len;
             for (int i = 0; i < digits.Length; i++)
             {
                 int k = n - digits.Length + i;

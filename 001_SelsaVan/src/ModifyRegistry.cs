@@ -2,9 +2,8 @@ using System;
 using Microsoft.Win32;
 using SelsaVan;
 
-// The program's settings store (its own class; the source was missing and is written here from
-// its callers). Every setting lives under HKEY_CURRENT_USER\SOFTWARE\SelsaVan\Setup: callers
-// append "\Setup" to SubKey before reading or writing.
+// The program's settings store. Every setting lives under HKEY_CURRENT_USER\SOFTWARE\SelsaVan\Setup:
+// callers append "\Setup" to SubKey before reading or writing.
 namespace Utility.ModifyRegistry
 {
     public class ModifyRegistry

@@ -71,7 +71,6 @@ namespace SelsaVan
         {
             InitializeComponent();
             Setup_BrandUI();
-            timerReadParam.Elapsed += new ElapsedEventHandler(OnTimedEvent);
 
             // Each next-index box offers 0 to 63. Combo item i is the integer i, so a selection
             // index maps directly to an index number.

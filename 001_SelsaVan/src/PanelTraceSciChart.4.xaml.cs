@@ -304,8 +304,7 @@ namespace SelsaVan
                 return;
 
             nRcvFrames++;
-            // The frame holds at most 15 samples.
-            int nRows = Math.Min((int)frame.tcData.nLen, 15) / nChannelCfg;
+            int nRows = frame.tcData.nLen / nChannelCfg;
             for (int row = 0; row < nRows; row++)
             {
                 int n = row * nChannelCfg;
@@ -333,8 +332,7 @@ namespace SelsaVan
             int nTotal = NUMBUFFERFFT * nChannelCfg;
             if (frame.trigDataResp.Control == (byte)TraceTriggered.REQUESTDATA)
             {
-                // A block never runs past the end of its channel.
-                int nLen = Math.Min(Math.Min((int)frame.trigDataResp.Len, 14), NUMBUFFERFFT - nPointsTriggerLog % NUMBUFFERFFT);
+                int nLen = frame.trigDataResp.Len;
                 for (int i = 0; i < nLen; i++)
                     dataLog.Enqueue(TraceSample(frame.trigDataResp.data, i));
                 nPointsTriggerLog += (ushort)nLen;

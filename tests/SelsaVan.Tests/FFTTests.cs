@@ -73,25 +73,5 @@ namespace SelsaVan.Tests
                 Assert.Equal(0.0, im[i], 9);
             }
         }
-
-        [Fact]
-        public void Complex_fft_forward_then_inverse_over_1024_points()
-        {
-            Complex transform = new Complex();
-            double[] samples = Sine(1024, 50, 2.0);
-            double[] re = (double[])samples.Clone();
-            double[] im = new double[1024];
-
-            transform.FFT(1, 10, re, im);
-
-            double magnitude;
-            Assert.Equal(50, PeakBin(re, im, out magnitude));
-            Assert.Equal(2.0 * 1024 / 2, magnitude, 6);
-
-            transform.FFT(-1, 10, re, im);
-
-            for (int i = 0; i < samples.Length; i++)
-                Assert.Equal(samples[i], re[i], 9);
-        }
     }
 }

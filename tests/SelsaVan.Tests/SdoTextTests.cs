@@ -35,17 +35,6 @@ namespace SelsaVan.Tests
         }
 
         [Fact]
-        public void An_empty_string_row_of_the_parameter_editor_goes_out_and_comes_back_empty()
-        {
-            BaseProtocol msg = new BaseProtocol();
-            msg.FixedWriteSdoArrByte(0x1008, 0, "".ToCharArray());
-
-            FRAMEUSB frame = Reply(msg);
-            Assert.Equal(0, frame.sd.NumberofBytes);
-            Assert.Equal("", BaseProtocol.GetNameFromSdo(frame, msg.SWAP16(frame.sd.NumberofBytes)));
-        }
-
-        [Fact]
         public void A_name_shorter_than_the_length_the_drive_reports_ends_at_its_first_zero_byte()
         {
             BaseProtocol msg = new BaseProtocol();

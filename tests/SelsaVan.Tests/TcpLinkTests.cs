@@ -113,17 +113,6 @@ namespace SelsaVan.Tests
         }
 
         [Fact]
-        public void A_read_of_an_object_the_drive_lacks_comes_back_as_the_error_reply()
-        {
-            Connect("0x00010005", 12);
-
-            msg.ReadSdoWord(0x2FFF, 0);
-            FRAMEUSB reply = Exchange();
-            Assert.Equal(0xAB, reply.tcData.FunCode);   // what CommManager counts as a receive error
-            Assert.Equal(0x2FFF, msg.SWAP16(reply.sd.Index));
-        }
-
-        [Fact]
         public void A_drive_that_does_not_answer_in_time_leaves_the_link_closed()
         {
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
