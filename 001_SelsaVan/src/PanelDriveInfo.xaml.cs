@@ -11,6 +11,7 @@ using System.Text.RegularExpressions;
 using DriveCM;
 using System.Collections.Generic;
 using static SelsaVan.BaseProtocol;
+using ZonaTools;
 
 namespace SelsaVan
 {

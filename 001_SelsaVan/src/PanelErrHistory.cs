@@ -12,6 +12,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
 using System.Diagnostics;
 using System.Globalization;

@@ -5,6 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.IO;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Model.DataSeries;
 using Microsoft.Win32;
 
 using System.Timers;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Timers;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
 
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Timers;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
 
 

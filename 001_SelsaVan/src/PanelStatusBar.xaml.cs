@@ -8,7 +8,10 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Threading;
 
+using Abt.Controls.SciChart.Model.DataSeries;
 using System.Collections.Concurrent;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Visuals.Axes;
 using System.Timers;
 using System.Windows.Threading;
 using System.Windows;

@@ -5,9 +5,16 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Threading;
 
+using Abt.Controls.SciChart.Model.DataSeries;
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals.Annotations;
+using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Visuals.PointMarkers;
 
+using Abt.Controls.SciChart.Visuals;
 using System.Windows.Controls.Primitives;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
 
 

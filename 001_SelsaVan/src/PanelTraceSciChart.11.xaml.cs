@@ -1,3 +1,5 @@
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Visuals.Annotations;
 using System;
 using System.Windows;
 using System.Windows.Controls;

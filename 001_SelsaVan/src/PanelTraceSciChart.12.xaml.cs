@@ -5,6 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Timers;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
 using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 

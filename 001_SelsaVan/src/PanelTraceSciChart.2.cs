@@ -14,11 +14,17 @@ using System.Windows.Interop;
 using System.Threading.Tasks;
 
 
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
+using Abt.Controls.SciChart.Visuals.Axes;
 
 using System.Windows.Forms;
 
+using Abt.Controls.SciChart.Model.DataSeries;
 
 
+using Abt.Controls.SciChart.ChartModifiers;
 
 namespace SelsaVan
 {

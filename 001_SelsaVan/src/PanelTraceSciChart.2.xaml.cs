@@ -5,8 +5,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Timers;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.ChartModifiers;
 using MessageBox = System.Windows.MessageBox;
 
 namespace SelsaVan

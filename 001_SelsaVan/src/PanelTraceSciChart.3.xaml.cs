@@ -8,7 +8,11 @@ using System.Windows.Threading;
 using System.IO.Ports;
 using Microsoft.Win32;
 using System.Timers;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Visuals.Axes;
 using WpfGauge;
 using PointF = System.Drawing.PointF;
 

@@ -9,6 +9,14 @@ using System.Windows.Controls.Primitives;
 using System.IO;
 using System.Text; // StringBuilder class
 using System.Windows.Media;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Model;
+using Abt.Controls.SciChart.Visuals.Annotations;
+using Abt.Controls.SciChart.Visuals.PointMarkers;
 using Path = System.IO.Path;
 
 namespace SelsaVan

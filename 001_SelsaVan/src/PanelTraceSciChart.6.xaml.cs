@@ -1,4 +1,8 @@
+using Abt.Controls.SciChart;
 using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.Annotations;
+using Abt.Controls.SciChart.Visuals.Axes;
 using System;
 using System.Drawing.Imaging;
 using System.Globalization;

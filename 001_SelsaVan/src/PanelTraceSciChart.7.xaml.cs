@@ -6,6 +6,13 @@ using System.Windows.Media.Effects;
 using System.Windows.Threading;
 using System.Windows.Input;
 
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
+using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Visuals.Annotations;
 
 namespace SelsaVan
 {

@@ -3,10 +3,13 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using Abt.Controls.SciChart;
 
 using Utility;
 using Utility.ModifyRegistry;
+using Abt.Controls.SciChart.Visuals;
 
+using Abt.Controls.SciChart.Model.DataSeries;
 
 namespace SelsaVan
 {

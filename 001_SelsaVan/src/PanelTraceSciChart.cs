@@ -9,6 +9,11 @@ using Utility.ModifyRegistry;
 
 using Microsoft.Win32;
 
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals.PointMarkers;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using System.Windows.Threading;
 
 

@@ -8,7 +8,13 @@ using System.Windows.Controls;
 using System.Windows.Shapes;
 using System.Threading;
 
+using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Visuals.Axes;
+using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
+using Abt.Controls.SciChart.Visuals.Annotations;
 
 namespace SelsaVan
 {

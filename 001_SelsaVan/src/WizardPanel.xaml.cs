@@ -12,6 +12,9 @@ using System.Threading;
 using System.Net.NetworkInformation;
 using System.Xml.XPath;
 
+using Abt.Controls.SciChart.Visuals;
+using Abt.Controls.SciChart.Model.DataSeries;
+using Abt.Controls.SciChart;
 
 
 using ManualParam = System.Collections.Specialized.StringDictionary;

@@ -1,4 +1,6 @@
 using Abt.Controls.SciChart;
+using Abt.Controls.SciChart.Model;
+using Abt.Controls.SciChart.Visuals.Axes;
 using DriveCM;
 using Microsoft.Win32;
 using System;
