@@ -1,8 +1,8 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (see Ranges.cs): chart modifiers,
-// the interactions that sit on a surface. The cursor modifier reads every shown series at the X
-// under the mouse, the vertical-slice modifier at each of its vertical lines; both hand the values
-// out as SeriesData. The rollover, legend and zoom-extents modifiers are named by the trace panel
-// only and do nothing here.
+// the interactions that sit on a surface; nothing is drawn. The cursor modifier reads every visible
+// series at the X under the mouse, the vertical-slice modifier at each of its vertical lines; both
+// hand the values out as SeriesData. The rollover, legend and zoom-extents modifiers are named by
+// the trace panel only and do nothing here.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -40,18 +40,6 @@ namespace Abt.Controls.SciChart.ChartModifiers
         internal virtual void Attach(SciChartSurface surface)
         {
             ParentSurface = surface;
-        }
-
-        /// <summary>The modifiers of type T in a modifier or group, depth first.</summary>
-        internal static IEnumerable<T> Flatten<T>(ChartModifierBase modifier) where T : ChartModifierBase
-        {
-            if (modifier is T) yield return (T)modifier;
-            ModifierGroup group = modifier as ModifierGroup;
-            if (group == null) yield break;
-            foreach (ChartModifierBase child in group.ChildModifiers)
-            {
-                foreach (T found in Flatten<T>(child)) yield return found;
-            }
         }
 
         /// <summary>
@@ -140,7 +128,7 @@ namespace Abt.Controls.SciChart.ChartModifiers
         private void MouseMoved(object sender, MouseEventArgs e)
         {
             if (ParentSurface.XAxis == null) return;
-            double pixel = e.GetPosition(ParentSurface).X - ParentSurface.PlotArea.Left;
+            double pixel = e.GetPosition(ParentSurface).X;
             cursorX = Convert.ToDouble(ParentSurface.XAxis.GetDataValue(pixel));
         }
     }
@@ -150,15 +138,6 @@ namespace Abt.Controls.SciChart.ChartModifiers
     public class VerticalSliceModifier : ChartModifierBase
     {
         private readonly ObservableCollection<VerticalLineAnnotation> verticalLines = new ObservableCollection<VerticalLineAnnotation>();
-
-        public VerticalSliceModifier()
-        {
-            verticalLines.CollectionChanged += delegate
-            {
-                foreach (VerticalLineAnnotation line in verticalLines) line.Owner = this;
-                Redraw();
-            };
-        }
 
         public ObservableCollection<VerticalLineAnnotation> VerticalLines { get { return verticalLines; } }
 
@@ -173,11 +152,6 @@ namespace Abt.Controls.SciChart.ChartModifiers
                 }
                 return ReadAt(xs);
             }
-        }
-
-        internal void Redraw()
-        {
-            if (ParentSurface != null) ParentSurface.Redraw();
         }
     }
 }

@@ -16,10 +16,9 @@ namespace Abt.Controls.SciChart.Model.DataSeries
         IComparable YMax { get; }
         void Clear();
 
-        /// <summary>Point <paramref name="index"/> as doubles, for drawing and reading.</summary>
+        /// <summary>Point <paramref name="index"/> as doubles, for the look-ups of surfaces and modifiers.</summary>
         Point2 this[int index] { get; }
         object SyncRoot { get; }
-        event EventHandler DataSeriesChanged;
     }
 
     public interface IDataSeries<TX, TY> : IDataSeries
@@ -47,8 +46,6 @@ namespace Abt.Controls.SciChart.Model.DataSeries
         private readonly object syncRoot = new object();
         private int? fifoCapacity;
 
-        public event EventHandler DataSeriesChanged;
-
         public IList<TX> XValues { get { return xValues; } }
         public IList<TY> YValues { get { return yValues; } }
         public object SyncRoot { get { return syncRoot; } }
@@ -68,7 +65,6 @@ namespace Abt.Controls.SciChart.Model.DataSeries
                     fifoCapacity = value;
                     Trim();
                 }
-                Changed();
             }
         }
 
@@ -100,22 +96,17 @@ namespace Abt.Controls.SciChart.Model.DataSeries
                 }
                 Trim();
             }
-            Changed();
         }
 
-        /// <summary>Appends the points (x[i], y[i]); both sequences must be of one length.</summary>
+        /// <summary>Appends the points (x[i], y[i]).</summary>
         public void Append(IEnumerable<TX> x, IEnumerable<TY> y)
         {
-            List<TX> xs = new List<TX>(x);
-            List<TY> ys = new List<TY>(y);
-            if (xs.Count != ys.Count) throw new ArgumentException("x and y differ in length");
             lock (syncRoot)
             {
-                xValues.AddRange(xs);
-                yValues.AddRange(ys);
+                xValues.AddRange(x);
+                yValues.AddRange(y);
                 Trim();
             }
-            Changed();
         }
 
         public void Clear()
@@ -125,7 +116,6 @@ namespace Abt.Controls.SciChart.Model.DataSeries
                 xValues.Clear();
                 yValues.Clear();
             }
-            Changed();
         }
 
         private void Trim()
@@ -151,12 +141,6 @@ namespace Abt.Controls.SciChart.Model.DataSeries
                 }
                 return best;
             }
-        }
-
-        private void Changed()
-        {
-            EventHandler handler = DataSeriesChanged;
-            if (handler != null) handler(this, EventArgs.Empty);
         }
     }
 }

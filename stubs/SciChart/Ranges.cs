@@ -1,17 +1,15 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (a renderer), which no registry
-// serves. Only the types and members part 001's trace panel calls or its XAML names, written from
-// those uses: data series keep the points they are given, the surface draws plainly (title, ranges,
-// its line series, the markers of its scatter series, the cursor lines), the modifiers read the
-// series at their lines. This file: the value range of an axis, automatic ranging, and the theme an
-// element is drawn in.
-using System;
-using System.ComponentModel;
+// serves: a plain one that draws nothing. Only the types and members part 001's trace panel calls
+// or its XAML names, written from those uses: data series keep the points they are given (FIFO
+// capacity, extremes), surfaces, axes, series and annotations hold what they are set to, an axis
+// maps a pixel to a value of its range, the modifiers read the series at the cursor and at their
+// lines. This file: the value range of an axis, automatic ranging, and the theme name of an element.
 using System.Windows;
 
 namespace Abt.Controls.SciChart
 {
-    /// <summary>A min..max range; raises PropertyChanged when it is moved.</summary>
-    public interface IRange : INotifyPropertyChanged
+    /// <summary>A min..max range.</summary>
+    public interface IRange
     {
         double Min { get; }
         double Max { get; }
@@ -29,17 +27,10 @@ namespace Abt.Controls.SciChart
         public double Min { get; private set; }
         public double Max { get; private set; }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public void SetMinMax(double min, double max)
         {
             Min = min;
             Max = max;
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new PropertyChangedEventArgs("Min"));
-                PropertyChanged(this, new PropertyChangedEventArgs("Max"));
-            }
         }
     }
 
@@ -50,12 +41,11 @@ namespace Abt.Controls.SciChart
         Always
     }
 
-    /// <summary>The theme (by name) an element is drawn in, kept on the element.</summary>
+    /// <summary>The theme (by name) of an element, kept on the element.</summary>
     public static class ThemeManager
     {
         public static readonly DependencyProperty ThemeProperty = DependencyProperty.RegisterAttached(
-            "Theme", typeof(string), typeof(ThemeManager),
-            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
+            "Theme", typeof(string), typeof(ThemeManager), new PropertyMetadata(null));
 
         public static void SetTheme(DependencyObject element, string theme)
         {
