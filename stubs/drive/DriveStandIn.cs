@@ -1,4 +1,4 @@
-// Stand-in for the servo drive on the program's "TCP/IP" link (EthernetTCP): a plain console program, not
+// Stand-in for the servo drive on the program's "TCP/IP" link (EthernetTCP), USB and EoE: a plain console program, not
 // the drive's firmware. It listens on 127.0.0.1 at the port given on its command line, keeps an object
 // store (index, subindex -> value) seeded from the object dictionary the program ships, and answers each
 // 28-byte request with exactly one reply, in the frame layouts of Drive.cs and SelsaVan_WPF.cs (the
@@ -15,7 +15,12 @@
 // every object from 0x2000 up (but 0x2605) per axis, 0x800 apart, each seeded from the same dictionary
 // entry. The values only change when written: nothing moves, so trace samples are the stored values.
 //
-// Usage: mono DriveStandIn.exe PORT [PRODUCTCODE [DICTIONARY]]
+// The same handler answers the USB link (-usb: the port speaks 65-byte HID reports instead, for the UsbHid
+// stand-in: the request is the report from byte 1, the reply goes back from byte 1 after the request's
+// byte 0) and the Ethernet (EoE) link (-udp ADDRESS: one 28-byte datagram in, one reply out, on
+// ADDRESS:7000, the port EthernetUdp uses at both ends).
+//
+// Usage: mono DriveStandIn.exe PORT [PRODUCTCODE [DICTIONARY]] [-usb] [-udp ADDRESS]
 //   PRODUCTCODE defaults to 0x00010005 (a TCP/IP family); DICTIONARY to ObjectDictionary_e.xml beside the exe.
 using System;
 using System.Collections.Generic;
@@ -25,6 +30,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 
 namespace DriveStandIn
@@ -424,17 +430,23 @@ namespace DriveStandIn
     class Program
     {
         const int RequestSize = 28;
+        const int ReportSize = 65;
 
         static int Main(string[] args)
         {
+            List<string> rest = new List<string>(args);
+            bool usb = rest.Remove("-usb");
+            int at = rest.IndexOf("-udp");
+            string udp = at >= 0 && at + 1 < rest.Count ? rest[at + 1] : null;
+            if (udp != null) rest.RemoveRange(at, 2);
             int port;
-            if (args.Length < 1 || !int.TryParse(args[0], out port))
+            if (rest.Count < 1 || !int.TryParse(rest[0], out port))
             {
-                Console.Error.WriteLine("usage: DriveStandIn PORT [PRODUCTCODE [DICTIONARY]]");
+                Console.Error.WriteLine("usage: DriveStandIn PORT [PRODUCTCODE [DICTIONARY]] [-usb] [-udp ADDRESS]");
                 return 2;
             }
-            string productCode = args.Length > 1 ? args[1] : "0x00010005";
-            string file = args.Length > 2 ? args[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ObjectDictionary_e.xml");
+            string productCode = rest.Count > 1 ? rest[1] : "0x00010005";
+            string file = rest.Count > 2 ? rest[2] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ObjectDictionary_e.xml");
 
             Drive drive = new Drive();
             if (!drive.Load(file, productCode))
@@ -444,7 +456,13 @@ namespace DriveStandIn
             }
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            Console.WriteLine("drive stand-in \"{0}\" ({1} axes, {2} objects) listening on 127.0.0.1:{3}", drive.Name, drive.Axes, drive.Count, port);
+            if (udp != null)
+            {
+                UdpClient eoe = new UdpClient(new IPEndPoint(IPAddress.Parse(udp), 7000));
+                new Thread(() => ServeUdp(eoe, drive)) { IsBackground = true }.Start();
+            }
+            Console.WriteLine("drive stand-in \"{0}\" ({1} axes, {2} objects) listening on 127.0.0.1:{3}{4}{5}", drive.Name, drive.Axes, drive.Count, port,
+                usb ? " (USB reports)" : "", udp != null ? ", UDP " + udp + ":7000" : "");
             Console.Out.Flush();
 
             // One client at a time, as the program opens one link; the store keeps its values across links.
@@ -452,26 +470,62 @@ namespace DriveStandIn
             {
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
-                    Serve(client.GetStream(), drive);
+                    Serve(client.GetStream(), drive, usb);
                 }
             }
         }
 
-        static void Serve(NetworkStream stream, Drive drive)
+        static byte[] Answer(Drive drive, byte[] req)
         {
-            byte[] req = new byte[RequestSize];
+            lock (drive) return drive.Handle(req);
+        }
+
+        static void ServeUdp(UdpClient eoe, Drive drive)
+        {
+            IPEndPoint from = null;
+            while (true)
+            {
+                try
+                {
+                    byte[] reply = Answer(drive, eoe.Receive(ref from));
+                    eoe.Send(reply, reply.Length, from);
+                }
+                catch (SocketException)
+                {
+                    // Windows reports a reply to a socket already closed on the next receive.
+                }
+            }
+        }
+
+        static void Serve(NetworkStream stream, Drive drive, bool usb)
+        {
+            int size = usb ? ReportSize : RequestSize;
+            byte[] frame = new byte[size];
             try
             {
                 while (true)
                 {
                     int got = 0;
-                    while (got < RequestSize)
+                    while (got < size)
                     {
-                        int n = stream.Read(req, got, RequestSize - got);
+                        int n = stream.Read(frame, got, size - got);
                         if (n <= 0) return;
                         got += n;
                     }
-                    byte[] reply = drive.Handle(req);
+                    byte[] req = frame;
+                    if (usb)
+                    {
+                        req = new byte[ReportSize - 1];
+                        Array.Copy(frame, 1, req, 0, req.Length);
+                    }
+                    byte[] reply = Answer(drive, req);
+                    if (usb)
+                    {
+                        byte[] report = new byte[ReportSize];
+                        report[0] = frame[0];
+                        Array.Copy(reply, 0, report, 1, Math.Min(reply.Length, ReportSize - 1));
+                        reply = report;
+                    }
                     stream.Write(reply, 0, reply.Length);
                 }
             }
