@@ -1,7 +1,8 @@
 // Stand-in for WPF's PresentationFramework assembly when the tests run under Mono, which has no WPF.
 // The program builds against the real reference assemblies and, on Windows, loads the real WPF; only the
 // test output carries this file. Mono compiles a whole method at its first call, so a method that shows a
-// WPF message box on an error path (EthernetTCP.OpenConnection) needs these types even when it succeeds.
+// WPF message box on an error path (EthernetTCP.OpenConnection, EthernetUdp's OpenConnection and
+// ReadAndWriteToDevice) needs these types even when it succeeds.
 // It holds only what those callers use: MessageBox.Show and the enum members they pass or get back.
 // With no screen to show it on, the message goes to standard error and no button is chosen.
 namespace System.Windows
@@ -23,6 +24,12 @@ namespace System.Windows
 
     public static class MessageBox
     {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            Console.Error.WriteLine(messageBoxText);
+            return MessageBoxResult.None;
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             Console.Error.WriteLine(caption + ": " + messageBoxText);

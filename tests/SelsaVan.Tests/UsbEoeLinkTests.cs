@@ -5,8 +5,8 @@ using Xunit;
 namespace SelsaVan.Tests
 {
     /// <summary>
-    /// The "USB" (VelleRia over the UsbHid stand-in) network as CommManager joins it (see
-    /// TcpLinkTests), to the drive stand-in in stubs/drive.
+    /// The "USB" (VelleRia over the UsbHid stand-in) and "Ethernet (EoE)" (EthernetUdp) networks as
+    /// CommManager joins them (see TcpLinkTests), each to the drive stand-in in stubs/drive.
     /// </summary>
     public class UsbEoeLinkTests : IDisposable
     {
@@ -56,6 +56,21 @@ namespace SelsaVan.Tests
             {
                 link.CloseConnection();
             }
+        }
+
+        [Fact]
+        public void Over_EoE_an_object_written_to_the_drive_is_read_back_and_the_link_closes()
+        {
+            drive = new DriveStandInProcess("0x00010005", "-udp 127.0.0.2");
+            EthernetUdp link = new EthernetUdp();
+            link.SetIPEtherNetMaster("127.0.0.1");
+            link.SetIPEthernetSlave("127.0.0.2");
+            Assert.True(link.OpenConnection());
+
+            WriteAndReadBack(link);
+
+            link.CloseConnection();   // stops the EtherCAT master, the stand-in of stubs/API_EtherCAT
+            Assert.False(((IHw)link).isOpenConnection());
         }
     }
 }
