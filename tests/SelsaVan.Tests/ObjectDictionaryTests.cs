@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 using Utility.ModifyRegistry;
 using Xunit;
 
@@ -35,6 +36,17 @@ namespace SelsaVan.Tests
                     Assert.Equal(family, parser.GetDeviceindexFromESI(code, 999));
                 }
 
+                // The Parameter List fills a row from a reply by the row's type (SetTypeValueToDb); a
+                // type it has no branch for leaves the row's "0x", which CompareDefaultPara cannot parse.
+                string[] converted = { "BOOL", "BYTE", "USINT", "SINT", "UINT", "INT", "UDINT", "DINT", "REAL" };
+                for (int i = 0; i < parser.GetNumDevices(); i++)
+                    foreach (ObjectIndx o in parser.GetObjectList(i))
+                        for (int j = 0; j < Math.Max(1, (int)o.nSubItems); j++)
+                        {
+                            string type = o.nSubItems > 0 ? o.subObject[j].Type : o.Type;
+                            Assert.True(Array.IndexOf(converted, type) >= 0 || type.StartsWith("STRING("), o.Index + ": " + type);
+                        }
+
                 ObjectIndx[] objects = parser.GetObjectList(parser.GetDeviceindexFromESI("0x00010005", 999));
                 ObjectIndx inertia = Array.Find(objects, o => o.Index == "#x2100");
                 Assert.Equal("UINT", inertia.Type);
@@ -46,7 +58,12 @@ namespace SelsaVan.Tests
             }
             finally
             {
+                // The settings store has no delete: a value that was not there before is removed
+                // from its key directly.
                 if (culture != null) settings.Write("Culture", culture);
+                else
+                    using (RegistryKey key = Registry.CurrentUser.OpenSubKey(settings.SubKey, true))
+                        if (key != null) key.DeleteValue("Culture", false);
             }
         }
     }
