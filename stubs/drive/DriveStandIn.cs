@@ -120,7 +120,6 @@ namespace DriveStandIn
                 case "BOOL": case "BYTE": case "USINT": case "SINT": return 1;
                 case "UINT": case "INT": return 2;
                 case "UDINT": case "DINT": case "REAL": return 4;
-                case "ULINT": case "LINT": case "LREAL": return 8;
             }
             return 2;
         }
@@ -142,8 +141,8 @@ namespace DriveStandIn
                 return o;
             }
             o.Size = SizeOf(type);
-            o.IsSigned = type == "SINT" || type == "INT" || type == "DINT" || type == "LINT";
-            o.IsReal = type == "REAL" || type == "LREAL";
+            o.IsSigned = type == "SINT" || type == "INT" || type == "DINT";
+            o.IsReal = type == "REAL";
             o.Value = new byte[o.Size];
             for (int i = 0; i < o.Size && i < raw.Length; i++) o.Value[o.Size - 1 - i] = raw[i];
             return o;
