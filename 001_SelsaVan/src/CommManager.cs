@@ -798,7 +798,7 @@ namespace SelsaVan
             String pod;
             // The product code is formatted as 8 hex digits, e.g. 0x123 becomes "0x00000123".
             // Drive names starting with L7P or L7C override it.
-            pod = "0x" + pc.ToString("x8");
+            pod = "0x" + pc.ToString("X8");
             if (e.DriveName.StartsWith("L7P"))
                 pod = "0x00010002";
             else if (e.DriveName.StartsWith("L7C"))

@@ -1,6 +1,6 @@
 // Stand-in for the outside chart library Abt.Controls.SciChart (a renderer), which no registry
 // serves: a plain one that draws nothing. Only the types and members part 001's trace panel calls
-// or its XAML names, written from those uses: data series keep the points they are given (FIFO
+// or its XAML names: data series keep the points they are given (FIFO
 // capacity, extremes), surfaces, axes, series and annotations hold what they are set to, an axis
 // maps a pixel to a value of its range, the modifiers read the series at the cursor and at their
 // lines. This file: the value range of an axis, automatic ranging, and the theme name of an element.
