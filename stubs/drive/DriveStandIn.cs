@@ -11,9 +11,9 @@
 //   trace (FunCode 100/103 continuous, 101/105/106 triggered, plus the per-axis offsets 16/32/48/100;
 //   104 maps the four "object monitor" channels) -> samples of the objects the trace configured
 //   anything else                               -> the request echoed
-// A drive with several axes (the device name says "2-Axis", "3-axis", "Dual axis" ...) holds one copy of
-// every object from 0x2000 up (but 0x2605) per axis, 0x800 apart, each seeded from the same dictionary
-// entry. The values only change when written: nothing moves, so trace samples are the stored values.
+// The store holds exactly the objects the product's device lists (a multi-axis device lists its own axes'
+// copies, 0x800 apart), so an object the product lacks answers the error reply. The values only change
+// when written: nothing moves, so trace samples are the stored values.
 //
 // The same handler answers the USB link (-usb: the port speaks 65-byte HID reports instead, for the UsbHid
 // stand-in: the request is the report from byte 1, the reply goes back from byte 1 after the request's
@@ -45,11 +45,6 @@ namespace DriveStandIn
         public int Size;            // bytes; for a string its largest length
         public bool IsString, IsSigned, IsReal;
         public byte[] Value;
-
-        public DriveObject Clone()
-        {
-            return new DriveObject { Type = Type, Size = Size, IsString = IsString, IsSigned = IsSigned, IsReal = IsReal, Value = (byte[])Value.Clone() };
-        }
 
         /// <summary>
         /// A write carries n big-endian bytes. A number is widened (sign-extended for signed types) or cut
@@ -96,7 +91,6 @@ namespace DriveStandIn
     class Drive
     {
         public string Name = "";
-        public int Axes = 1;
         readonly Dictionary<int, DriveObject> store = new Dictionary<int, DriveObject>();
 
         // Trace state: the channels of the last configuration, the four monitored objects (FunCode 104)
@@ -167,9 +161,6 @@ namespace DriveStandIn
                 if (code != wanted) continue;
 
                 Name = type.InnerText;
-                Match axes = Regex.Match(Name, @"(\d)\s*-\s*axis", RegexOptions.IgnoreCase);
-                if (axes.Success) Axes = int.Parse(axes.Groups[1].Value);
-                else if (Name.IndexOf("Dual axis", StringComparison.OrdinalIgnoreCase) >= 0) Axes = 2;
 
                 Dictionary<string, XmlNodeList> dataTypes = new Dictionary<string, XmlNodeList>();
                 foreach (XmlNode dt in device.SelectNodes("Profile/Dictionary/DataTypes/DataType"))
@@ -199,18 +190,6 @@ namespace DriveStandIn
                     }
                 }
 
-                List<int> keys = new List<int>(store.Keys);
-                for (int axis = 1; axis < Axes; axis++)
-                {
-                    foreach (int key in keys)
-                    {
-                        int index = key >> 8;
-                        int copy = index + axis * 0x800;
-                        if (index < 0x2000 || index == 0x2605 || copy > 0xFFFF) continue;
-                        int copyKey = Key(copy, key & 0xFF);
-                        if (!store.ContainsKey(copyKey)) store[copyKey] = store[key].Clone();
-                    }
-                }
                 return true;
             }
             return false;
@@ -460,7 +439,7 @@ namespace DriveStandIn
                 UdpClient eoe = new UdpClient(new IPEndPoint(IPAddress.Parse(udp), 7000));
                 new Thread(() => ServeUdp(eoe, drive)) { IsBackground = true }.Start();
             }
-            Console.WriteLine("drive stand-in \"{0}\" ({1} axes, {2} objects) listening on 127.0.0.1:{3}{4}{5}", drive.Name, drive.Axes, drive.Count, port,
+            Console.WriteLine("drive stand-in \"{0}\" ({1} objects) listening on 127.0.0.1:{2}{3}{4}", drive.Name, drive.Count, port,
                 usb ? " (USB reports)" : "", udp != null ? ", UDP " + udp + ":7000" : "");
             Console.Out.Flush();
 

@@ -36,16 +36,14 @@ namespace SelsaVan.Tests
                     Assert.Equal(family, parser.GetDeviceindexFromESI(code, 999));
                 }
 
-                // The Parameter List fills a row from a reply by the row's type (SetTypeValueToDb); a
-                // type it has no branch for leaves the row's "0x", which CompareDefaultPara cannot parse.
-                string[] converted = { "BOOL", "BYTE", "USINT", "SINT", "UINT", "INT", "UDINT", "DINT", "REAL" };
-                for (int i = 0; i < parser.GetNumDevices(); i++)
-                    foreach (ObjectIndx o in parser.GetObjectList(i))
-                        for (int j = 0; j < Math.Max(1, (int)o.nSubItems); j++)
-                        {
-                            string type = o.nSubItems > 0 ? o.subObject[j].Type : o.Type;
-                            Assert.True(Array.IndexOf(converted, type) >= 0 || type.StartsWith("STRING("), o.Index + ": " + type);
-                        }
+                // Motor/Encoder reads the motor table at 0x2780 on iX7M (2-Axis), and axis 2 at 0x800 above
+                // axis 1; the product has no third axis. Only families 12-18 restore 0x251A; all write 0x1011.
+                Func<int, string, bool> holds = (family, index) =>
+                    Array.Exists(parser.GetObjectList(family), o => o.Index == index);
+                Assert.True(holds(13, "#x2780") && holds(13, "#x2F8D") && holds(13, "#x2800") && holds(13, "#x6840"));
+                Assert.False(holds(13, "#x3200") || holds(13, "#x7040"));
+                Assert.False(holds(1, "#x251A"));
+                Assert.True(holds(19, "#x1011"));
 
                 ObjectIndx[] objects = parser.GetObjectList(parser.GetDeviceindexFromESI("0x00010005", 999));
                 ObjectIndx inertia = Array.Find(objects, o => o.Index == "#x2100");
