@@ -269,7 +269,7 @@ namespace DriveStandIn
         double Value(int index, int sub, int axis)
         {
             DriveObject o;
-            if (index >= 0x2000 && index != 0x2605 && store.TryGetValue(Key(index + axis * 0x800, sub), out o)) return o.AsNumber();
+            if (index >= 0x2000 && store.TryGetValue(Key(index + axis * 0x800, sub), out o)) return o.AsNumber();
             return store.TryGetValue(Key(index, sub), out o) ? o.AsNumber() : 0;
         }
 
