@@ -1152,6 +1152,7 @@ namespace SelsaVan
             switch (nDrvFamily)
             {
                 case 4:
+                case 5:
                 case 13:
                 case 14:
                 case 15:

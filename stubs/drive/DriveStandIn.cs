@@ -283,7 +283,7 @@ namespace DriveStandIn
             if (signal >= 250 && signal <= 253)
             {
                 int k = signal - 250;
-                return monIndex[k] == 0 ? 0 : Value(monIndex[k], monSub[k], axis);
+                return monIndex[k] == 0 ? 0 : Value(monIndex[k], monSub[k], 0);   // the index as the program sent it
             }
             if (signal >= 164 && signal <= 179) return ((long)Value(0x6040, 0, axis) >> (signal - 164)) & 1;
             if (signal >= 180 && signal <= 195) return ((long)Value(0x6041, 0, axis) >> (signal - 180)) & 1;

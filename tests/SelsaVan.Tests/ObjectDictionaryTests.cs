@@ -37,11 +37,12 @@ namespace SelsaVan.Tests
                 }
 
                 // Motor/Encoder reads the motor table at 0x2780 on iX7M (2-Axis), and axis 2 at 0x800 above
-                // axis 1; the product has no third axis. Only families 12-18 restore 0x251A; all write 0x1011.
+                // axis 1, except the drive's DC link 0x2605; the product has no third axis. Only families 12-18
+                // restore 0x251A; all write 0x1011.
                 Func<int, string, bool> holds = (family, index) =>
                     Array.Exists(parser.GetObjectList(family), o => o.Index == index);
                 Assert.True(holds(13, "#x2780") && holds(13, "#x2F8D") && holds(13, "#x2800") && holds(13, "#x6840"));
-                Assert.False(holds(13, "#x3200") || holds(13, "#x7040"));
+                Assert.False(holds(13, "#x3200") || holds(13, "#x7040") || holds(13, "#x2E05"));
                 Assert.False(holds(1, "#x251A"));
                 Assert.True(holds(19, "#x1011"));
 
