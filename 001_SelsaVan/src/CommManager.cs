@@ -480,7 +480,7 @@ namespace SelsaVan
         }
         private Boolean CheckIpSlaveAddress(String sIpAddr)
         {
-            Match match = Regex.Match(sIpAddr, @"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
+            Match match = Regex.Match(sIpAddr, @"^[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\z");
             if (match.Success)
             {
                 // Each dotted part must be within 0..255. Text not shaped as four dotted groups is
@@ -531,6 +531,11 @@ namespace SelsaVan
             {
                 netModbus.Slaves[i].isConnected = false;
                 netModbus.Slaves[i].Background = Brushes.Red;
+            }
+            for (int i = 0; i < netEthernetTcp.Slaves.Count; i++)
+            {
+                netEthernetTcp.Slaves[i].isConnected = false;
+                netEthernetTcp.Slaves[i].Background = Brushes.Red;
             }
         }
         private void ClearAllQueuesPanel()
@@ -727,6 +732,11 @@ namespace SelsaVan
             if (hw.OpenConnection())
             {
                 AddNodeObject(nNetworkType, nDriveFamily, sTargetIp);
+                if (HwNet[nNetworkType].Slaves.Count == 0)
+                {
+                    CloseConnection();
+                    return IsOnline;
+                }
                 SlaveElement sl = HwNet[nNetworkType].Slaves[0];
                 sl.nPosXmlModel = nDriveFamily;
                 SetPanelDriveType((UInt16)sl.nPosXmlModel);
