@@ -202,19 +202,19 @@ namespace SelsaVan
         public UInt16 NumberofBytes;          // number of bytes in the object...
         // these should always go at the end of the structure for precise vector marhsalling...
 
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public byte DataByte;                 // one byte data...
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public UInt16 DataWord;               // data word that can be return signed or unsigned
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public UInt32 DataDWord;              // data double word than can be returned signed or unsigned
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public sbyte DataSByte;                 // one byte data...
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public Int16 DataInt16;               // data word that can be return signed or unsigned
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public Int32 DataInt32;              // data double word than can be returned signed or unsigned
-        [FieldOffset(12)]
+        [FieldOffset(13)]
         public float DataFloat;               // data double word than can be returned as a floating point number
 
     };//End of SYSREADWRITE
