@@ -89,10 +89,7 @@ namespace SelsaVan
             Byte[] retVal = new Byte[tmpVal.Length];
             for (int i = 0; i < tmpVal.Length; ++i)
             {
-                for (int n = 0; n < 8; ++n)
-                {
-                    retVal[tmpVal.Length - i - 1] += (Byte)(((tmpVal[i] >> n) & 1) * (128 >> n));
-                }
+                retVal[tmpVal.Length - i - 1] = tmpVal[i];
             }
             return BitConverter.ToSingle(retVal, 0);
         }
