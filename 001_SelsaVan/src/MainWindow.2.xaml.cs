@@ -1935,6 +1935,20 @@ namespace SelsaVan
 					break;
 			}
 
+			// A forced product selection above also becomes the active family.
+			if (cbProductType.SelectedIndex >= 0 && cbProductType.SelectedIndex != nDriveFamily)
+			{
+				nDriveFamily = cbProductType.SelectedIndex;
+				this.pPopFaultList.selDriveFamily = Convert.ToUInt16(nDriveFamily);
+				ParserFile.DriveFamily = Convert.ToUInt16(nDriveFamily);
+				ParserFile.ProductCode = gConst.Dict_ProductType[((ComboBoxItem)cbProductType.SelectedItem).Content.ToString()];
+				for (int i = 0; i < pPanel.Length; i++)
+				{
+					pPanel[i].SetDriveFamily(ParserFile.DriveFamily);
+				}
+				DisplayOnlineState();
+			}
+
 			if (cbNetworkType.SelectedIndex == 1)   //ETHERCAT
 			{
 				cbSlaveIp.Width = 110;
@@ -2350,10 +2364,10 @@ namespace SelsaVan
 							break;
 					}
 
-					// The wizard is marked connected whenever a connect attempt was made, whether
-					// or not the transport call succeeded.
-					WizardGlobalVar.Connection = true;
-					((PanelWizardMain)this.pPanel[2]).SetOnlineStatus(true);
+					// The wizard and database panels follow the result of the connect attempt.
+					WizardGlobalVar.Connection = bIsOnline;
+					((PanelWizardMain)this.pPanel[2]).SetOnlineStatus(bIsOnline);
+					((PanelDataBaseModel)this.pPanel[1]).SetOnlineStatus(bIsOnline);
 
 					// Only a successful connection is remembered. A failed attempt keeps the last
 					// working network and family for the next start-up.
