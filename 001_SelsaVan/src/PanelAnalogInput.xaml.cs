@@ -334,10 +334,10 @@ namespace SelsaVan
         }
         private void btResetValue1_Click(object sender, RoutedEventArgs e)
         {
-            // Convert.ToInt16 throws on empty or non-numeric text, and the range here leaves out
-            // both ends, ±1000.
-            Int16 outValue = Convert.ToInt16(txtCurrentTorqueLimit.Text);
-            if ((outValue > -1000) && (outValue < 1000))
+            // Empty or non-numeric text writes nothing, and the range here leaves out both ends,
+            // ±1000.
+            Int16 outValue;
+            if (Int16.TryParse(txtCurrentTorqueLimit.Text, out outValue) && (outValue > -1000) && (outValue < 1000))
             {
                 // Writes the current live torque limit into the offset slot, and then reads
                 // everything back so the fields show the drive's values.
@@ -348,8 +348,8 @@ namespace SelsaVan
 
         private void btResetValue2_Click(object sender, RoutedEventArgs e)
         {
-           Int16 outValue = Convert.ToInt16(txtCurrentVelocityOverValue.Text);
-           if ((outValue > -1000) && (outValue < 1000))
+           Int16 outValue;
+           if (Int16.TryParse(txtCurrentVelocityOverValue.Text, out outValue) && (outValue > -1000) && (outValue < 1000))
            {
                msg.WriteSdoWord(vectData[3].Index, 0x00, (UInt16)outValue);
            }
@@ -357,6 +357,7 @@ namespace SelsaVan
         }
         private void chkUseAnalog_Checked(object sender, RoutedEventArgs e)
         {
+            cbAnalogInputRange.IsEnabled = true;
             WriteUseAnalogInputRange(cbAnalogInputRange.SelectedIndex);
         }
         private void chkUseAnalog_Unchecked(object sender, RoutedEventArgs e)
