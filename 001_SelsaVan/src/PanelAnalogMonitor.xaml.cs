@@ -245,9 +245,10 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                // nCount() is evaluated again on every pass while DeToQueue shrinks the queue, so
-                // one call may leave frames behind. The lock is held for the whole loop.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount() is read once before the loop, so every frame queued at that point is
+                // handled. The lock is held for the whole loop.
+                var nFrames = msg.queueRcvReq.nCount();
+                for (int i = 0; i < nFrames; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
