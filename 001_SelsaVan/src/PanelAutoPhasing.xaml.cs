@@ -380,7 +380,7 @@ namespace SelsaVan
 
             // Strips the per-axis offset (axis × 0x800) so the switch compares base indexes.
             // Example: axis 1 reply 0x2820 becomes 0x2020.
-            index &= (ushort)~(IdxOffset);
+            index = ToBaseIndex(index);
 
             if (frame.sd.ProtocolCtrl == ProtocolCtrlSdo.READ)
             {
@@ -570,12 +570,12 @@ namespace SelsaVan
         }
 
         /// <summary>
-        /// Unless End applied the results, the three backed-up objects are written back, with 50 ms
+        /// Unless End applied the results or no backups were taken, the three backed-up objects are written back, with 50 ms
         /// gaps between writes. The 0x4009 clear is sent in both cases.
         /// </summary>
         public void ExitPanel()
         {
-            if (bEndPhasing == false)
+            if (bEndPhasing == false && bParamBKP == true)
             {
                 msg.WriteSdoWord(0x2004, 0x00, bk_0x2004);
                 Delay(50);
@@ -597,7 +597,7 @@ namespace SelsaVan
         }
         public bool isObjectListed(ushort index)
         {
-            index &= (ushort)~(IdxOffset);
+            index = ToBaseIndex(index);
 
             for (int i = 0; i < vectData.Length; i++)
             {
@@ -605,6 +605,20 @@ namespace SelsaVan
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Maps a reply index back to its base index in vectData, the one BaseProtocol.CheckIndexOffset
+        /// shifted to it. Indexes that it leaves alone, such as 0x100A, come back unchanged.
+        /// </summary>
+        private ushort ToBaseIndex(ushort index)
+        {
+            for (int i = 0; i < vectData.Length; i++)
+            {
+                if (msg.CheckIndexOffset(vectData[i].Index) == index)
+                    return vectData[i].Index;
+            }
+            return index;
         }
         public void ClearQueue()
         {
