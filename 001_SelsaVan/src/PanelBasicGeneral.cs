@@ -1023,9 +1023,9 @@ namespace SelsaVan
             byte subidx = frame.sd.SubIndex;
             ushort size = msg.SWAP16(frame.sd.NumberofBytes);
 
-            // Clears the axis offset bits. For example, with axis 1 the offset is 0x800, so 0x2804
-            // & ~0x800 gives 0x2004, the motor direction case.
-            idx = (ushort)(idx & ~IdxOffset);
+            // Removes the axis offset. For example, with axis 1 the offset is 0x800, so 0x2804
+            // - 0x800 gives 0x2004, the motor direction case.
+            idx = (ushort)(idx - IdxOffset);
 
             // Only SDO frames (ProtocolCtrl 0) are handled; every other frame is ignored.
             if (frame.sd.ProtocolCtrl == 0) // SDO
@@ -1246,7 +1246,7 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     this.CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
@@ -1275,12 +1275,12 @@ namespace SelsaVan
         }
 
         /// <summary>
-        /// Uses the same offset masking as CheckFrameUsb. The L7C objects count only when the drive
+        /// Uses the same offset removal as CheckFrameUsb. The L7C objects count only when the drive
         /// family is 10.
         /// </summary>
         public bool isObjectListed(ushort index)
         {
-            index = (ushort)(index & ~IdxOffset);
+            index = (ushort)(index - IdxOffset);
             for (int i = 0; i < vectData.Length; i++)
             {
                 if (index == vectData[i].Index)
