@@ -229,9 +229,9 @@ namespace SelsaVan
             // it finishes.
             lock (msg.lockObj)
             {
-                // nCount() is evaluated again on each pass while the queue shrinks, so the loop
-                // can stop before the queue is empty.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // nCount() is read once before the drain, so every frame queued at that point
+                // is handled.
+                for (int i = msg.queueRcvReq.nCount(); i > 0; i--)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
