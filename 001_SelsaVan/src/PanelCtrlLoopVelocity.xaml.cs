@@ -196,7 +196,7 @@ namespace SelsaVan
             // Holds msg.lockObj while frames are taken from queueRcvReq and applied to the fields.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
