@@ -399,8 +399,8 @@ namespace SelsaVan
 
         private void InitControl()
         {
-            // Clearing the items sets SelectedIndex to -1, which fires SelectionChanged and writes
-            // that value to the drive.
+            // Clearing the items sets SelectedIndex to -1, which fires SelectionChanged; an empty
+            // selection is not written to the drive.
             cbxSpdLmtFunc.Items.Clear();
             cbxTqLmtFunc.Items.Clear();
 
@@ -595,8 +595,9 @@ namespace SelsaVan
                     break;
             }
             // The selected index is written as the function code, so item order in InitControl
-            // must match the drive's codes. An empty selection (-1) is written as 0xFFFF.
-            msg.WriteSdoWord(vectData[3].Index, vectData[3].SubIdx, (ushort)cbxSpdLmtFunc.SelectedIndex);
+            // must match the drive's codes. An empty selection (-1) is not written.
+            if (cbxSpdLmtFunc.SelectedIndex >= 0)
+                msg.WriteSdoWord(vectData[3].Index, vectData[3].SubIdx, (ushort)cbxSpdLmtFunc.SelectedIndex);
         }
 
         private void cbxTqLmtFunc_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -626,7 +627,8 @@ namespace SelsaVan
             }
             // The selected index is written as the function code, so the order of items added in
             // InitControl must match the drive's codes.
-            msg.WriteSdoWord(vectData[5].Index, vectData[5].SubIdx, (ushort)cbxTqLmtFunc.SelectedIndex);
+            if (cbxTqLmtFunc.SelectedIndex >= 0)
+                msg.WriteSdoWord(vectData[5].Index, vectData[5].SubIdx, (ushort)cbxTqLmtFunc.SelectedIndex);
         }
 
         private void btServoOn_Click(object sender, RoutedEventArgs e)
