@@ -411,8 +411,6 @@ namespace SelsaVan
             int temp_obj = 0, temp_val = 0, temp_num = 0, temp_end = 0;
             bool chk_temp_move_ena = false;
 
-            // The status bar timer stays off until CheckFrameUsb counts the last restore reply.
-            pStatusbar.DisableTimer();
             try
             {
                 if (listDs402 == null) return;
@@ -425,6 +423,8 @@ namespace SelsaVan
                         TextReader Tex = new StreamReader(dlg.FileName);
                         nCounterBackUpObject = 0;
                         bRestoreFromFile = true;
+                        // The status bar timer stays off until CheckFrameUsb counts the last restore reply.
+                        pStatusbar.DisableTimer();
                         brBackUpParam.Value = 0;
                         brBackUpParam.Maximum = 0;
                         
@@ -443,10 +443,12 @@ namespace SelsaVan
                         while ((sLine = Tex.ReadLine()) != null)
                         {
                             string[] item = sLine.Split(',');
-                            // A line needs 3 to 5 comma fields. The whole restore stops at the
+                            // A line needs 4 or 5 comma fields. The whole restore stops at the
                             // first bad line, and the values written before it stay on the drive.
-                            if(item.Length<3||item.Length>5)
+                            if(item.Length<4||item.Length>5)
                             {
+                                bRestoreFromFile = false;
+                                pStatusbar.EnableTimer();
                                 switch (sCulture)
                                 {
                                     case "ko-KR":
@@ -708,6 +710,7 @@ namespace SelsaVan
                                 // match always breaks out of the loop first.
                                 if (i == listDs402.ObjList.Count - 1)
                                 {
+                                    brBackUpParam.Maximum--;
                                     switch (sCulture)
                                     {
                                         case "ko-KR":
