@@ -180,6 +180,7 @@ namespace SelsaVan
             // Word layout: bit 15 is invert, the low byte is the function index, and bits 8 and up
             // hold the filter index. For example, invert on with function 3 and filter 2 gives
             // 0x8000 | 0x0003 | 0x0200 = 0x8203.
+            if (cbxDF1.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS1.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS1.SelectedIndex;
             // The readback keeps only 4 filter bits (>> 8 & 0xf), so a filter index only
@@ -190,6 +191,7 @@ namespace SelsaVan
         private void Update_Input2(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF2.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS2.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS2.SelectedIndex;
             val |= (ushort)(cbxDF2.SelectedIndex << 8);
@@ -198,6 +200,7 @@ namespace SelsaVan
         private void Update_Input3(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF3.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS3.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS3.SelectedIndex;
             val |= (ushort)(cbxDF3.SelectedIndex << 8);
@@ -206,6 +209,7 @@ namespace SelsaVan
         private void Update_Input4(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF4.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS4.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS4.SelectedIndex;
             val |= (ushort)(cbxDF4.SelectedIndex << 8);
@@ -214,6 +218,7 @@ namespace SelsaVan
         private void Update_Input5(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF5.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS5.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS5.SelectedIndex;
             val |= (ushort)(cbxDF5.SelectedIndex << 8);
@@ -222,6 +227,7 @@ namespace SelsaVan
         private void Update_Input6(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF6.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS6.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS6.SelectedIndex;
             val |= (ushort)(cbxDF6.SelectedIndex << 8);
@@ -230,6 +236,7 @@ namespace SelsaVan
         private void Update_Input7(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF7.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS7.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS7.SelectedIndex;
             val |= (ushort)(cbxDF7.SelectedIndex << 8);
@@ -238,6 +245,7 @@ namespace SelsaVan
         private void Update_Input8(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF8.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS8.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS8.SelectedIndex;
             val |= (ushort)(cbxDF8.SelectedIndex << 8);
@@ -246,6 +254,7 @@ namespace SelsaVan
         private void Update_Input9(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF9.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS9.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS9.SelectedIndex;
             val |= (ushort)(cbxDF9.SelectedIndex << 8);
@@ -254,6 +263,7 @@ namespace SelsaVan
         private void Update_Input10(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF10.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS10.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS10.SelectedIndex;
             val |= (ushort)(cbxDF10.SelectedIndex << 8);
@@ -262,6 +272,7 @@ namespace SelsaVan
         private void Update_Input11(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF11.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS11.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS11.SelectedIndex;
             val |= (ushort)(cbxDF11.SelectedIndex << 8);
@@ -270,6 +281,7 @@ namespace SelsaVan
         private void Update_Input12(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF12.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS12.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS12.SelectedIndex;
             val |= (ushort)(cbxDF12.SelectedIndex << 8);
@@ -278,6 +290,7 @@ namespace SelsaVan
         private void Update_Input13(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF13.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS13.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS13.SelectedIndex;
             val |= (ushort)(cbxDF13.SelectedIndex << 8);
@@ -286,6 +299,7 @@ namespace SelsaVan
         private void Update_Input14(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF14.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS14.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS14.SelectedIndex;
             val |= (ushort)(cbxDF14.SelectedIndex << 8);
@@ -294,6 +308,7 @@ namespace SelsaVan
         private void Update_Input15(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF15.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS15.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS15.SelectedIndex;
             val |= (ushort)(cbxDF15.SelectedIndex << 8);
@@ -302,6 +317,7 @@ namespace SelsaVan
         private void Update_Input16(object sender, EventArgs e)
         {
             if (Flag_FillCmb != true) return;
+            if (cbxDF16.SelectedIndex < 0) return;
             UInt16 val = (ushort)((btS16.IsChecked == true) ? 0x8000 : 0x0000);
             val |= (ushort)cbxS16.SelectedIndex;
             val |= (ushort)(cbxDF16.SelectedIndex << 8);
