@@ -213,8 +213,10 @@ namespace SelsaVan
             byte subidx = frame.sd.SubIndex;
             ushort majorcmd = msg.SWAP16(frame.sd.NumberofBytes);
             // Removes the axis offset so that all axes match the same case labels. For example,
-            // axis 1 sends 0x1808, which maps back to 0x1008 (4104).
-            idx &= (ushort)~IdxOffset;
+            // axis 1 sends 0x2803, which maps back to 0x2003. Indexes below 0x2000, such as
+            // 0x1008 (4104), are never shifted.
+            if (idx >= 0x2000)
+                idx = (ushort)(idx - IdxOffset);
 
             if (frame.sd.ProtocolCtrl == 0)
             {
@@ -290,6 +292,8 @@ namespace SelsaVan
                             // SMT_DA, SMT_DB, SMT_DD comparing... replace desc string
                             if (desc == "SMT")
                                 desc = txtDrvInfo.Text.Substring(0, 6); 
+                            if (desc == "L7M" && txtDrvInfo.Text.Length >= 5)
+                                desc = txtDrvInfo.Text.Substring(0, 5);
 
                             // Compares the model read from the drive with the family selected in
                             // the tool and only warns on a mismatch; the read values are still
@@ -419,12 +423,13 @@ namespace SelsaVan
        
 
         /// <summary>
-        /// Applies the same axis mask as CheckFrameUsb, so listed objects are recognised on any
+        /// Removes the axis offset as CheckFrameUsb does, so listed objects are recognised on any
         /// axis.
         /// </summary>
         public bool isObjectListed(ushort index)
         {
-            index &= (ushort)~IdxOffset;
+            if (index >= 0x2000)
+                index = (ushort)(index - IdxOffset);
 
             for (int i = 0; i < vectData.Length; i++)
             {
