@@ -169,6 +169,7 @@ namespace SelsaVan
                     // SelectedIndex is -1 when nothing is selected. Cast to uint, that becomes
                     // 0xFFFFFFFF, which fills every bit of the word.
                     MotorEncoderConfig = (uint)cmbDebounce.SelectedIndex;
+                    cmbDebounce.IsEnabled = true;
                     break;
 
                 case "BiSS":
@@ -272,14 +273,12 @@ namespace SelsaVan
                     txtMTbit.tb.Text = Convert.ToString((MotorEncoderConfig >> 8) & 0xFF);
                     cbIgnoreBit.IsChecked = Convert.ToBoolean((MotorEncoderConfig >> 16) & 1);
                     if (((MotorEncoderConfig >> 17) & 1) == 1) rbGray.IsChecked = true; else rbBin.IsChecked = true;
-                    // Only one bit is read back here, while SetMotorEncoderConfig writes the full
-                    // combo index at bit 20. A stored align index of 5 comes back as 1 and is then
-                    // written out as 1.
-                    cmbAlignBit.SelectedIndex = (int)((MotorEncoderConfig >> 20) & 1);
-                    // Only one bit is read back here, while SetMotorEncoderConfig writes the full
-                    // combo index at bit 24. A clock index of 3 (1.25 MHz) comes back as 1 (5
-                    // MHz).
-                    cmbClockRate.SelectedIndex = (int)((MotorEncoderConfig >> 24) & 1);
+                    // Three bits are read back here, matching the full combo index that
+                    // SetMotorEncoderConfig writes at bit 20.
+                    cmbAlignBit.SelectedIndex = (int)((MotorEncoderConfig >> 20) & 0x07);
+                    // Three bits are read back here, matching the full combo index that
+                    // SetMotorEncoderConfig writes at bit 24.
+                    cmbClockRate.SelectedIndex = (int)((MotorEncoderConfig >> 24) & 0x07);
                     break;
 
                 case "Panasonic":
@@ -295,9 +294,9 @@ namespace SelsaVan
                     txtSTbit.tb.Text = ConvertUINTToBit(Convert.ToUInt32(txtEncST.tb.Text)).ToString();
                     txtMTbit.tb.Text = Convert.ToString((MotorEncoderConfig >> 8) & 0x1F);
                     if (((MotorEncoderConfig >> 18) & 1) == 1) rbEndot21.IsChecked = true; else rbEndot22.IsChecked = true;
-                    // Only one bit is read back here, while SetMotorEncoderConfig writes the full
-                    // dummy-bit index at bit 20. An index of 3 comes back as 1.
-                    cmbDummyBit.SelectedIndex = (int)((MotorEncoderConfig >> 20) & 0x01);
+                    // Three bits are read back here, matching the full dummy-bit index that
+                    // SetMotorEncoderConfig writes at bit 20.
+                    cmbDummyBit.SelectedIndex = (int)((MotorEncoderConfig >> 20) & 0x07);
                     break;
 
                 case "Resolver":
