@@ -268,12 +268,12 @@ namespace SelsaVan
         {
 
             // Received frames are drained under the protocol lock, so the receive queue is not
-            // changed while it is being emptied. nCount() is re-read on every pass while items are
-            // removed, so the loop can stop before the queue is empty.
+            // changed while it is being emptied. nCount() is re-read on every pass, so the loop
+            // runs until the queue is empty.
             lock (msg.lockObj)
             {
-                // Frames left in the queue are handled on the next AddtoQueue call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                // Frames that arrive later are handled on the next AddtoQueue call.
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
@@ -483,8 +483,10 @@ namespace SelsaVan
                 // listTraceData is laid out as 16 entries per axis in file order, so axis 2, row 5
                 // is index 37.
                 index = selectedAxis * 16+i;
+                if (index >= listTraceData.Count)
+                    break;
                 
-                if (traceData.AlarmCode != 0xFFFFFFFF)
+                if (listTraceData[index].AlarmCode != 0xFFFFFFFF)
                 {
                     string alarm = "";
                     if (nDrvFamily == 19 || nDrvFamily == 16 || nDrvFamily == 17 || nDrvFamily == 18)
@@ -1065,6 +1067,7 @@ namespace SelsaVan
                     // The stored sampling time is in 0.125 ms units, so 8 becomes "1.000 ms", the
                     // same text the combo box uses. LoadOnlineTraceConfig then finds it with
                     // Contains.
+                    idx += TraceDataAxis * 16;
                     OnlineTraceData.SamplingTime = string.Format("{0:0.000} ms", (double)listTraceData[idx].SamplingTime * 0.125);
                     OnlineTraceData.Position = listTraceData[idx].Position;
 
