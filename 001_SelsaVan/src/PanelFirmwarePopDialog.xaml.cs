@@ -169,7 +169,7 @@ namespace SelsaVan
             // and every frame is removed from the queue whether or not this panel uses its index.
             lock (msg.lockObj)
             {
-                for (int ic = 0; ic < msg.queueRcvReq.nCount(); ic++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
