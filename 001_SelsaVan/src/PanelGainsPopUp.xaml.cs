@@ -395,12 +395,11 @@ namespace SelsaVan
         public void UpdateChartData()
         {
             // Holds the protocol lock while draining, so frames are not added or removed by
-            // another thread during the loop. The count is read again on every pass while items
-            // are dequeued, so a queue of 6 drains only 3 frames per call; the rest wait for the
-            // next call.
+            // another thread during the loop. The loop runs until the receive queue is empty, so
+            // every queued frame is handled in one call.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
