@@ -706,6 +706,8 @@ namespace SelsaVan
                 // 704 = 64 entries × 11 subindices. This is the count CheckFrameUsb compares
                 // against to finish the backup.
                 pgbSaveReadFile.Maximum = 704.0;
+                sb = sw.GetStringBuilder();
+                sb.Remove(0, sb.Length);
                 ReadAllIndexData();
                 // The flag is set after the read requests are queued, but the replies are only
                 // handled later in UpdateChartData, so no reply is missed.
@@ -776,6 +778,7 @@ namespace SelsaVan
 
             if (CommManager.IsConnection)
             {
+                TextReader tr = null;
                 try
                 {
                     ofd.ShowDialog();
@@ -783,7 +786,7 @@ namespace SelsaVan
                     {
                         // The restore goes straight to the connected drive, field by field, as
                         // each line is parsed.
-                        TextReader tr = new StreamReader(ofd.FileName);
+                        tr = new StreamReader(ofd.FileName);
 
                         nCounterBackUpObject = 0;
                         pgbSaveReadFile.Value = 0;
@@ -838,15 +841,26 @@ namespace SelsaVan
                 {
                     System.Windows.Forms.MessageBox.Show(ex.ToString());
                 }
+                catch (FormatException ex)
+                {
+                    if (tr != null) tr.Close();
+                    btCopyIndex.IsEnabled = true;
+                    btNextIndex.IsEnabled = true;
+                    btPrevIndex.IsEnabled = true;
+                    btRefreshIndex.IsEnabled = true;
+                    btSaveIndex.IsEnabled = true;
+                    System.Windows.Forms.MessageBox.Show(ex.ToString());
+                }
             }
             else
             {
+                TextReader tr = null;
                 try
                 {
                     ofd.ShowDialog();
                     if (ofd.FileName != "")
                     {
-                        TextReader tr = new StreamReader(ofd.FileName);
+                        tr = new StreamReader(ofd.FileName);
 
                         nCounterBackUpObject = 0;
                         pgbSaveReadFile.Value = 0;
@@ -908,6 +922,16 @@ namespace SelsaVan
                 }
                 catch (IOException ex)
                 {
+                    System.Windows.Forms.MessageBox.Show(ex.ToString());
+                }
+                catch (FormatException ex)
+                {
+                    if (tr != null) tr.Close();
+                    btCopyIndex.IsEnabled = true;
+                    btNextIndex.IsEnabled = true;
+                    btPrevIndex.IsEnabled = true;
+                    btRefreshIndex.IsEnabled = true;
+                    btSaveIndex.IsEnabled = true;
                     System.Windows.Forms.MessageBox.Show(ex.ToString());
                 }
             }
