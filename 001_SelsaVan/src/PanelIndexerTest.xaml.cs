@@ -34,6 +34,9 @@ namespace SelsaVan
         private UInt16 nStartIndex;
         private UInt16 val_0x211F;
         private UInt16 val_0x2120;
+        // Set while CheckFrameUsb copies a drive reply into the toggles, so tbIO_Changed does not
+        // write the drive's own value back.
+        private bool bUpdatingFromDrive;
 
         public PanelIndexerTest()
         {
@@ -47,9 +50,6 @@ namespace SelsaVan
                 cbxStartIndex.Items.Add(i);
             }
             cbxStartIndex.Items.Add("OFF, not used");
-            // Selecting the last entry raises SelectionChanged, which queues a write of 64 to
-            // object 0x3008.
-            cbxStartIndex.SelectedIndex = 64;
 
             vectData[0] = new _OBJECT_TUNINNG_();
             vectData[0].Index = 0x2120;
@@ -88,6 +88,10 @@ namespace SelsaVan
             vectData[6].Index = 0x3008;
             vectData[6].SubIdx = 0;
             vectData[6].Lenght = 2;
+
+            // Selecting the last entry raises SelectionChanged, which queues a write of 64 to
+            // object 0x3008.
+            cbxStartIndex.SelectedIndex = 64;
 
             btStartIndex.IsEnabled = false;
             btStopIndex.IsEnabled = false;
@@ -261,45 +265,47 @@ namespace SelsaVan
             {
                 case 0x2120:
                     val_0x2120 = msg.SWAP16(frame.sd.DataWord);
-                    // Bits are only ever turned on here, so a toggle stays on after its bit
-                    // clears. Checking a toggle also runs tbIO_Changed, which writes both words
-                    // back.
-                    if ((val_0x2120 & 0x0001) == 0x0001) tbSTART.IsChecked = true;
-                    if ((val_0x2120 & 0x0002) == 0x0002) tbPAUSE.IsChecked = true;
-                    if ((val_0x2120 & 0x0004) == 0x0004) tbREGT.IsChecked = true;
-                    if ((val_0x2120 & 0x0008) == 0x0008) tbHSTART.IsChecked = true;
-                    if ((val_0x2120 & 0x0010) == 0x0010) tbISEL0.IsChecked = true;
-                    if ((val_0x2120 & 0x0020) == 0x0020) tbISEL1.IsChecked = true;
-                    if ((val_0x2120 & 0x0040) == 0x0040) tbISEL2.IsChecked = true;
-                    if ((val_0x2120 & 0x0080) == 0x0080) tbISEL3.IsChecked = true;
-                    if ((val_0x2120 & 0x0100) == 0x0100) tbISEL4.IsChecked = true;
-                    if ((val_0x2120 & 0x0200) == 0x0200) tbISEL5.IsChecked = true;
-                    if ((val_0x2120 & 0x0400) == 0x0400) tbABSRQ.IsChecked = true;
-                    if ((val_0x2120 & 0x0800) == 0x0800) tbJSTART.IsChecked = true;
-                    if ((val_0x2120 & 0x1000) == 0x1000) tbJDIR.IsChecked = true;
-                    if ((val_0x2120 & 0x2000) == 0x2000) tbPCLR.IsChecked = true;
-                    if ((val_0x2120 & 0x4000) == 0x4000) tbAOVR.IsChecked = true;
+                    // Each toggle follows its bit, without writing it back to the drive.
+                    bUpdatingFromDrive = true;
+                    tbSTART.IsChecked = (val_0x2120 & 0x0001) == 0x0001;
+                    tbPAUSE.IsChecked = (val_0x2120 & 0x0002) == 0x0002;
+                    tbREGT.IsChecked = (val_0x2120 & 0x0004) == 0x0004;
+                    tbHSTART.IsChecked = (val_0x2120 & 0x0008) == 0x0008;
+                    tbISEL0.IsChecked = (val_0x2120 & 0x0010) == 0x0010;
+                    tbISEL1.IsChecked = (val_0x2120 & 0x0020) == 0x0020;
+                    tbISEL2.IsChecked = (val_0x2120 & 0x0040) == 0x0040;
+                    tbISEL3.IsChecked = (val_0x2120 & 0x0080) == 0x0080;
+                    tbISEL4.IsChecked = (val_0x2120 & 0x0100) == 0x0100;
+                    tbISEL5.IsChecked = (val_0x2120 & 0x0200) == 0x0200;
+                    tbABSRQ.IsChecked = (val_0x2120 & 0x0400) == 0x0400;
+                    tbJSTART.IsChecked = (val_0x2120 & 0x0800) == 0x0800;
+                    tbJDIR.IsChecked = (val_0x2120 & 0x1000) == 0x1000;
+                    tbPCLR.IsChecked = (val_0x2120 & 0x2000) == 0x2000;
+                    tbAOVR.IsChecked = (val_0x2120 & 0x4000) == 0x4000;
+                    bUpdatingFromDrive = false;
                     break;
 
                 case 0x211F:
                     val_0x211F = msg.SWAP16(frame.sd.DataWord);
-                    if ((val_0x211F & 0x0001) == 0x0001) tbPOT.IsChecked = true;
-                    if ((val_0x211F & 0x0002) == 0x0002) tbNOT.IsChecked = true;
-                    if ((val_0x211F & 0x0004) == 0x0004) tbHOME.IsChecked = true;
-                    if ((val_0x211F & 0x0008) == 0x0008) tbSTOP.IsChecked = true;
-                    if ((val_0x211F & 0x0010) == 0x0010) tbPCON.IsChecked = true;
-                    if ((val_0x211F & 0x0020) == 0x0020) tbGAIN2.IsChecked = true;
-                    if ((val_0x211F & 0x0040) == 0x0040) tbPCL.IsChecked = true;
-                    if ((val_0x211F & 0x0080) == 0x0080) tbNCL.IsChecked = true;
+                    bUpdatingFromDrive = true;
+                    tbPOT.IsChecked = (val_0x211F & 0x0001) == 0x0001;
+                    tbNOT.IsChecked = (val_0x211F & 0x0002) == 0x0002;
+                    tbHOME.IsChecked = (val_0x211F & 0x0004) == 0x0004;
+                    tbSTOP.IsChecked = (val_0x211F & 0x0008) == 0x0008;
+                    tbPCON.IsChecked = (val_0x211F & 0x0010) == 0x0010;
+                    tbGAIN2.IsChecked = (val_0x211F & 0x0020) == 0x0020;
+                    tbPCL.IsChecked = (val_0x211F & 0x0040) == 0x0040;
+                    tbNCL.IsChecked = (val_0x211F & 0x0080) == 0x0080;
                     // Bits 0x0100 and 0x0200 of 0x211F have no toggle, and tbIO_Changed always
                     // writes them as 0.
-                    if ((val_0x211F & 0x0400) == 0x0400) tbEMG.IsChecked = true;
-                    if ((val_0x211F & 0x0800) == 0x0800) tbARST.IsChecked = true;
+                    tbEMG.IsChecked = (val_0x211F & 0x0400) == 0x0400;
+                    tbARST.IsChecked = (val_0x211F & 0x0800) == 0x0800;
                     // A set SVON bit read back from the drive also enables the Start, Stop and
                     // Pause buttons.
+                    tbSVON.IsChecked = (val_0x211F & 0x1000) == 0x1000;
+                    bUpdatingFromDrive = false;
                     if ((val_0x211F & 0x1000) == 0x1000)
                     {
-                        tbSVON.IsChecked = true;
                         btStartIndex.IsEnabled = btStopIndex.IsEnabled = btPauseIndex.IsEnabled = true;
                     }
                     break;
@@ -356,7 +362,7 @@ namespace SelsaVan
 			// are processed.
 			lock (msg.lockObj)
 			{
-				for(int i =0 ; i < msg.queueRcvReq.nCount(); i++)
+				for(int i =0, n = msg.queueRcvReq.nCount(); i < n; i++)
 				{
 				    CheckFrameUsb(msg.queueRcvReq.DeToQueue());
 			    }
@@ -429,6 +435,7 @@ namespace SelsaVan
 
         private void tbIO_Changed(object sender, RoutedEventArgs e)
         {
+            if (bUpdatingFromDrive) return;
             UInt16 val = 0;
 
             if (tbPOT.IsChecked == true) val |= 0x0001;
