@@ -258,7 +258,7 @@ namespace SelsaVan
 			// The slider value runs from -10000 to 10000, and the ushort cast keeps the
 			// two's-complement bits. For example, -500 goes out as 0xFE0C, the same bits the drive
 			// reads as a signed word.
-			msg.WriteSdoWord(vectData[0].Index, vectData[0].SubIdx, (ushort)trackSpeed1Bar.Value);
+			msg.WriteSdoWord(vectData[0].Index, vectData[0].SubIdx, (ushort)(short)trackSpeed1Bar.Value);
 			txtJog1.tb.Text = Convert.ToString(trackSpeed1Bar.Value);
 		}
 
