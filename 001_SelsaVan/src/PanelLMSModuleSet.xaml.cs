@@ -550,11 +550,15 @@ namespace SelsaVan
                 System.Windows.MessageBox.Show("이전 명령 처리중입니다. 확인 후 다시 실행하여 주십시오.", "확인", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
+            ushort moduleId;
+            if (!UInt16.TryParse(txtModuleID.Text, out moduleId))
+            {
+                return;
+            }
             checkProcess = true;
             // The value is written to 0x2000 first and the module is then told to store it. Text
-            // that is not a number in 0..65535 throws here, before checkProcess is reset, which
-            // keeps the panel reporting busy.
-            msg.WriteSdoWord(0x2000, 0x00, Convert.ToUInt16(txtModuleID.Text));
+            // that is not a number in 0..65535 ends the handler above, before checkProcess is set.
+            msg.WriteSdoWord(0x2000, 0x00, moduleId);
             Delay(100);
 
             msg.SendCmdDriveMov((ushort)CommandCode.LMS_Module_ID_ACCESS, (ushort)ARG_LMS_MODULE_ACCESS.WRITE);
@@ -614,12 +618,17 @@ namespace SelsaVan
                 System.Windows.MessageBox.Show("이전 명령 처리중입니다. 확인 후 다시 실행하여 주십시오.", "확인", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
+            short diff;
+            if (!Int16.TryParse(txtLRDiff.Text, out diff))
+            {
+                return;
+            }
             checkProcess = true;
             // The value read from the module is copied into the write box and then written back.
-            // Convert.ToInt16 accepts -32768..32767, and the cast to ushort keeps the bit pattern,
+            // Int16.TryParse accepts -32768..32767, and the cast to ushort keeps the bit pattern,
             // so -1 is sent as 0xFFFF.
             txtWriteLRDiff.Text = txtLRDiff.Text;
-            msg.WriteSdoWord(vectData[1].Index, vectData[1].SubIdx, (ushort)Convert.ToInt16( txtWriteLRDiff.Text));
+            msg.WriteSdoWord(vectData[1].Index, vectData[1].SubIdx, (ushort)diff);
             Delay(100);
 
             msg.SendCmdDriveMov((ushort)CommandCode.LMS_LR_SENSOR_DIFFERENCE, (ushort)ARG_LMS_MODULE_ACCESS.WRITE);
