@@ -486,7 +486,7 @@ namespace SelsaVan
             // during processing.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
