@@ -752,7 +752,7 @@ namespace SelsaVan
 
             DigitalInputValue[0] = (ushort)(btASig1.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[0] |= (ushort)(cbxASig1.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxADF1.SelectedIndex >= 0)
                 DigitalInputValue[0] |= (ushort)(cbxADF1.SelectedIndex << 8);
             // Bit 14 is kept only for function indexes below 4. For any other function it is
             // forced clear, even if the checkbox is still ticked.
