@@ -167,7 +167,7 @@ namespace SelsaVan
 			// underneath the loop.
 			lock (msg.lockObj)
 			{
-				for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+				for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
 				{
 					CheckFrameUsb(msg.queueRcvReq.DeToQueue());                  
 				}
@@ -347,8 +347,8 @@ namespace SelsaVan
 					else if (subIndex == 2 && (Init_Comm_Panel || Init_A_Panel))
 					{
 						dValue = msg.SWAP32(frame.sd.DataDWord);
-						chkForceEnComm.IsChecked = ((dValue & 0x30000) >> 16) == 3;
-						chkForceEnA.IsChecked = ((dValue & 0xC0000) >> 16) == 12;
+						chkForceEnComm.IsChecked = ((dValue & 0xC0000) >> 16) == 12;
+						chkForceEnA.IsChecked = ((dValue & 0x30000) >> 16) == 3;
 						// Both flags are cleared here because both groups live in the same object,
 						// so one reply seeds both.
 						Init_Comm_Panel = false;
