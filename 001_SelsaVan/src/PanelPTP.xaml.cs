@@ -62,6 +62,8 @@ namespace SelsaVan
 
         private sbyte bk_HomingMode;
         private int bk_HomeOffset;
+        private bool bk_HomingModeRead;
+        private bool bk_HomeOffsetRead;
 
         /// <summary>
         /// Per-axis state for the two-point move. wPosition1/2 are the user setpoints. wMemPos1/2
@@ -377,6 +379,8 @@ namespace SelsaVan
         public void EnterPanel()
         {
             isActive = true;
+            bk_HomingModeRead = false;
+            bk_HomeOffsetRead = false;
             SetVisiableForDrive();
             if (nDrvFamily == 0x13)
             {
@@ -400,9 +404,11 @@ namespace SelsaVan
         public void ExitPanel()
         {
             // bk_HomingMode and bk_HomeOffset are filled only by CheckFrameUsb replies to
-            // ReadParameters. If no reply has arrived, their default zeros are written.
-            msg.WriteSdoByte(0x6098, 0, (byte)bk_HomingMode);
-            msg.WriteSdoDWord(0x607C, 0, (uint)bk_HomeOffset);
+            // ReadParameters. If no reply has arrived, nothing is written back for that value.
+            if (bk_HomingModeRead)
+                msg.WriteSdoByte(0x6098, 0, (byte)bk_HomingMode);
+            if (bk_HomeOffsetRead)
+                msg.WriteSdoDWord(0x607C, 0, (uint)bk_HomeOffset);
             ServoOff();
             DisableTimer();
             isActive = false;
@@ -439,9 +445,11 @@ namespace SelsaVan
             {               
                 case 0x6098:
                     bk_HomingMode = frame.sd.DataSByte;
+                    bk_HomingModeRead = true;
                     break;
                 case 0x607C:
                     bk_HomeOffset = msg.SWAPI32(frame.sd.DataInt32);
+                    bk_HomeOffsetRead = true;
                     break;
                 case 0x607A:
                     break;
