@@ -126,6 +126,7 @@ namespace SelsaVan
                     // range; 1000 shows 100% and -100%.
                     lblAnToqPos.Content = (System.Convert.ToString(temp * 0.1) + "%");
                     lblAnToqNeg.Content = ("-" + System.Convert.ToString(temp * 0.1) + "%");
+                    UpdateCollape();
                 }
             }
         }
