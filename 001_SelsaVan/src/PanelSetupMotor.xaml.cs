@@ -72,6 +72,7 @@ namespace SelsaVan
 
         void ReadParameters()
         {
+            string motorType = ObjectData.LEVEL_2[6];
             // Only the ID "9999" unlocks the third-party fields and the Default, Load and Save
             // buttons; any other ID locks the fields and hides the buttons.
             if (ObjectData.LEVEL_2[1] == "9999")
@@ -90,7 +91,7 @@ namespace SelsaVan
             txtMotorID.tb.Text = ObjectData.LEVEL_2[1];
             // Throws when LEVEL_2[6] is not an integer. Setting SelectedIndex here can fire
             // SelectionChanged, which writes the index back to [6] and raises the update event.
-            cmbMotorType.SelectedIndex = Convert.ToInt16(ObjectData.LEVEL_2[6]);
+            cmbMotorType.SelectedIndex = Convert.ToInt16(motorType);
             txtMotorPole.tb.Text = ObjectData.LEVEL_2[7];
             txtMotorCurrent.tb.Text = ObjectData.LEVEL_2[8];
             txtMotorMaxCurrent.tb.Text = ObjectData.LEVEL_2[9];
@@ -219,15 +220,15 @@ namespace SelsaVan
                     tw.WriteLine("  Magnetic Pole Pitch : " + ObjectData.LEVEL_2[19]);
 
                     // The writer is not inside using, so an exception before this line leaves the
-                    // file open. The empty catch then hides the error, and "Save Complete" is not
+                    // file open. The catch then shows the error, and "Save Complete" is not
                     // shown.
                     tw.Close();
 
                     System.Windows.MessageBox.Show("Save Complete");
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    System.Windows.MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -246,9 +247,9 @@ namespace SelsaVan
             // When the dialog is cancelled, FileName stays "" and nothing is loaded.
             if (dlg.FileName != "")
             {
-                // Encoding.Default is the system ANSI code page. A file written with
-                // StreamWriter's default UTF-8 reads the same only when the text is ASCII.
-                TextReader tr = new StreamReader(dlg.FileName, System.Text.Encoding.Default);
+                // The file is read as UTF-8, matching StreamWriter's default encoding used by
+                // btnSave_Click.
+                TextReader tr = new StreamReader(dlg.FileName, System.Text.Encoding.UTF8);
 
                 while ((line = tr.ReadLine()) != null)
                 {
