@@ -605,14 +605,15 @@ namespace SelsaVan
                 frame.trigger.FunCode += (byte)tabControl1.SelectedIndex;
             frame.trigger.Control = (byte)TraceControl.CFG; //request configure
             // The injection test always uses 250 points, whatever the time-range box holds; other
-            // captures take the box value, which must parse as Int16 or this throws.
+            // captures take the box value clamped to 256..1024, as the count sent to the drive is;
+            // it must parse as Int16 or this throws.
             if (frame.trigger.FunCode == (ushort)CtrlFuncCode.INJECTION_CONFIG)
             {
                 NUMBUFFERFFT = 250;
             }
             else
             {
-                NUMBUFFERFFT = Convert.ToInt16(txtRangeX1.tb.Text);
+                NUMBUFFERFFT = Math.Min(Math.Max(Convert.ToInt16(txtRangeX1.tb.Text), (short)256), (short)1024);
             }
 
             // Index 0 sends one drive cycle per sample and baseTime is 1/nCycle ms; with nCycle 8
