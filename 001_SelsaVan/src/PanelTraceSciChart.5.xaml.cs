@@ -192,7 +192,7 @@ namespace SelsaVan
             cmdUsb.Systrigger.sysNodeId = (byte) ParserFile.SysServoNode;
             cmdUsb.Systrigger.FunCode = (byte) (101+FCOffset);
             if (bALARM_HISTORY)
-                cmdUsb.trigger.FunCode += 4;
+                cmdUsb.Systrigger.FunCode += 4;
             if (tabControl1.SelectedIndex >= 5)
                 cmdUsb.Systrigger.FunCode += (byte) tabControl1.SelectedIndex; // 5 =101+5 =106 --> Batch mode
             cmdUsb.Systrigger.Control = (byte) Ctrl_logData.Configuration;
