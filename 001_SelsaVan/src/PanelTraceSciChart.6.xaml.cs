@@ -87,13 +87,13 @@ namespace SelsaVan
                             for (int i = 1; i < splitSemicolon.Length; i++)
                             {
                                 splitChanName = splitSemicolon[i].Split(new Char[] { ':' });
-                                if (splitChanName.Length > 0)
+                                if (splitChanName.Length > 1)
                                 {
                                     if (splitChanName[0].Contains("CH1"))
                                     {
                                         bIsCfgChConfigured[0] = true;
-                                        // A header cell without a ':' leaves splitChanName with
-                                        // one element, and index 1 throws here.
+                                        // A header cell without a ':' is skipped above, so
+                                        // index 1 exists here.
                                         Plot[0].ChartTitle = splitChanName[1];
                                         ShowPlot(0);
                                         ckShow1.IsChecked = true;
@@ -160,6 +160,13 @@ namespace SelsaVan
                             while (line != null)
                             {
                                 string[] strArray = line.Split(new Char[] { ',' });
+                                double parsed;
+                                int nCols = bIsCfgChConfigured.Count(c => c) + 1;
+                                if (strArray.Length < nCols || !strArray.Take(nCols).All(s => double.TryParse(s, out parsed)))
+                                {
+                                    line = reader.ReadLine();
+                                    continue;
+                                }
 
                                 j0 = 0;
 
@@ -174,9 +181,8 @@ namespace SelsaVan
                                         // Columns hold only configured channels, in channel order.
                                         // j1 drops by one for each unconfigured channel seen so
                                         // far, so with CH1 and CH3 present, CH3 (j = 2) reads
-                                        // column 2 + 0 = 2. A row with fewer columns throws
-                                        // IndexOutOfRangeException, which the IOException handler
-                                        // does not catch.
+                                        // column 2 + 0 = 2. Rows with fewer columns or a
+                                        // non-numeric value are skipped above.
                                         _dataSeries[j].Append(Convert.ToDouble(tempJ), new double[] { Convert.ToDouble(strArray[j + j1]) });
                                         _dataSeriesFFT[j].Append(Convert.ToDouble(tempJ), new double[] { Convert.ToDouble(strArray[j + j1]) });
                                     }
@@ -191,13 +197,13 @@ namespace SelsaVan
                             // xValue 배열 간격 체크 사용법에 따른 분류하고 필터링 하면서 샘플링 타임 분류.
                             for (int i = 0; i < bIsCfgChConfigured.Length; i++ )
                             {
-                                // The first channel that received any data decides sampling time
+                                // The first channel with at least two rows decides sampling time
                                 // and mode for the whole file; the remaining channels are not
                                 // checked, so all are assumed to share one time base.
-                                if (_dataSeries[i].Count != 0)
+                                if (_dataSeries[i].Count > 1)
                                 {
-                                    // Sample period is taken from the first two X values only; a
-                                    // channel with exactly one row throws here, and uneven spacing
+                                    // Sample period is taken from the first two X values only;
+                                    // uneven spacing
                                     // is not detected. Example: X values 0.000, 0.001, 0.002 give
                                     // baseTime 0.001 s.
                                     baseTime = _dataSeries[i].XValues[1] - _dataSeries[i].XValues[0];
@@ -230,7 +236,7 @@ namespace SelsaVan
                                     return;
                                 }
                             }
-                            // Reached when no channel got any rows, for example a file with only a
+                            // Reached when no channel got two or more rows, for example a file with only a
                             // header or with unrecognised channel names.
                             string sMessage;
                             switch (ParserFile.Culture)
@@ -251,7 +257,7 @@ namespace SelsaVan
                             for (int i = 0; i < splitSemicolon.Length; i++)
                             {
                                 splitChanName = splitSemicolon[i].Split(new Char[] { ':' });
-                                if (splitChanName.Length > 0)
+                                if (splitChanName.Length > 1)
                                 {
                                     if (splitChanName[0].Contains("CH1"))
                                     {
@@ -346,7 +352,7 @@ namespace SelsaVan
                             // xValue 배열 간격 체크 사용법에 따른 분류하고 필터링 하면서 샘플링 타임 분류.
                             for (int i = 0; i < bIsCfgChConfigured.Length; i++)
                             {
-                                if (_dataSeries[i].Count != 0)
+                                if (_dataSeries[i].Count > 1)
                                 {
                                     baseTime = _dataSeries[i].XValues[1] - _dataSeries[i].XValues[0];
                                     FreqFFTRes = 1.0 / baseTime / (_dataSeries[i].Count);
