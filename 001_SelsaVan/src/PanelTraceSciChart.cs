@@ -334,8 +334,8 @@ namespace SelsaVan
             progressBar3.Minimum = 0;
             bInitStart = true;
 
-            // By default channels 1 and 2 are shown and 3 and 4 hidden, matching the ShowPlot and
-            // HidePlot calls at the end.
+            // By default channels 1 and 2 are shown and 3 and 4 hidden; the ShowPlot and HidePlot
+            // calls at the end follow these checkboxes.
             ckShow1.IsChecked = ckShow2.IsChecked = true;
             ckShow3.IsChecked = ckShow4.IsChecked = false;
 
@@ -359,10 +359,10 @@ namespace SelsaVan
             // value, and the plots are shown last.
             LoadConfigData();
             changeVisibleAccumlist();
-            ShowPlot(0);
-            ShowPlot(1);
-            HidePlot(2);
-            HidePlot(3);
+            if (ckShow1.IsChecked == true) ShowPlot(0); else HidePlot(0);
+            if (ckShow2.IsChecked == true) ShowPlot(1); else HidePlot(1);
+            if (ckShow3.IsChecked == true) ShowPlot(2); else HidePlot(2);
+            if (ckShow4.IsChecked == true) ShowPlot(3); else HidePlot(3);
         }
 
         /// <summary>
