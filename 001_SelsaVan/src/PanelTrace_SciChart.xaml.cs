@@ -126,9 +126,9 @@ namespace SelsaVan
                             // turn and the last one wins.
                             if (fileName == cbConfigSelect.SelectedItem.ToString())
                             {
-                                // The reader is never closed or disposed, so the file handle stays
-                                // open until the finalizer runs.
-                                System.IO.TextReader reader = new System.IO.StreamReader(file);
+                                // The reader is disposed when the loop ends or throws, so the file
+                                // handle is released at once.
+                                using (System.IO.TextReader reader = new System.IO.StreamReader(file))
 
                                 // Each line has the form "key:value" and only the first colon is
                                 // used. Unknown keys fall through the switch and are ignored. A
