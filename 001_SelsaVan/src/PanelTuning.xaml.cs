@@ -334,7 +334,7 @@ namespace SelsaVan
             // Holds msg.lockObj while draining the receive queue.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
