@@ -583,17 +583,15 @@ namespace SelsaVan
                             // Homing
                             for (int idx = 0; idx < idxObject.iX7NH_HomeObject.Length; idx++)
                             {
+                                string homeValue = ObjectData.LEVEL_7[idx];
                                 if (idx == 0)
                                 {
-                                    // For iX7NH the wizard's homing selection is converted in
-                                    // place by SetHomeMethod, and the converted text is written
-                                    // back into ObjectData.LEVEL_7[0]. After this write,
-                                    // LEVEL_7[0] holds the drive's method number, not the list
-                                    // position. A later save or write will convert that number a
-                                    // second time.
-                                    ObjectData.LEVEL_7[idx] = SetHomeMethod(ObjectData.LEVEL_7[idx]);
+                                    // For iX7NH the wizard's homing selection is converted by
+                                    // SetHomeMethod into the drive's method number for this
+                                    // write only. ObjectData.LEVEL_7[0] keeps the list position.
+                                    homeValue = SetHomeMethod(ObjectData.LEVEL_7[idx]);
                                 }
-                                WriteToDrive(idxObject.iX7NH_HomeObject[idx].Index, idxObject.iX7NH_HomeObject[idx].SubIdx, idxObject.iX7NH_HomeObject[idx].Lenght, idxObject.iX7NH_HomeObject[idx].Type, ObjectData.LEVEL_7[idx]);
+                                WriteToDrive(idxObject.iX7NH_HomeObject[idx].Index, idxObject.iX7NH_HomeObject[idx].SubIdx, idxObject.iX7NH_HomeObject[idx].Lenght, idxObject.iX7NH_HomeObject[idx].Type, homeValue);
                             }
                         }
                     }
