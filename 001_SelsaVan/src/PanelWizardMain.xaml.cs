@@ -125,7 +125,7 @@ namespace SelsaVan
             // cannot change part-way through the loop.
             lock (lockObj)
             {
-                for (int j = 0; j < msg.queueRcvReq.nCount(); j++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
