@@ -242,6 +242,10 @@ namespace SelsaVan
                     Digital_Output = new string[12];
                     Array.Copy(Drive_Output.L7NH, Digital_Output, 12);
                     break;
+
+                default:
+                    Digital_Output = new string[0];
+                    break;
             }
 
             // All eight combos get the same list, including rows that VisibleComboBox will hide.
