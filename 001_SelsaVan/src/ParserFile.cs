@@ -14,6 +14,7 @@ namespace SelsaVan
         private readonly UInt16 NUMSUBITEMS = 30;
         private XmlDocument doc;
         private XmlNodeList listDevices;
+        private List<XmlNode> AllDevices = new List<XmlNode>();
 
         private int NumDevices;
         private List<ObjectIndx[]> ListObjDs402 = new List<ObjectIndx[]>();
@@ -148,8 +149,8 @@ namespace SelsaVan
 
                                     listDevices = doc.SelectNodes("//EtherCATInfo/Descriptions/Devices/Device");
                                     // NumDevices and listDevices hold only the last accepted file.
-                                    // DeviceNames and DeviceInfoFromESI collect the devices of
-                                    // every accepted file.
+                                    // DeviceNames, DeviceInfoFromESI and AllDevices collect the
+                                    // devices of every accepted file.
                                     NumDevices = listDevices.Count;
                                     for (int i = 0; i < NumDevices; i++)
                                     {
@@ -167,6 +168,7 @@ namespace SelsaVan
                                         // is not among those caught below.
                                         dev.Revision = Int32.Parse(device["Type"].GetAttribute("RevisionNo").Substring(2), System.Globalization.NumberStyles.HexNumber);
                                         DeviceInfoFromESI.Add(dev);
+                                        AllDevices.Add(device);
                                     }
                                     break;
                                 }
@@ -193,6 +195,7 @@ namespace SelsaVan
                                         dev.ProductCode = device["Type"].GetAttribute("ProductCode").Replace('#', '0');
                                         dev.Revision = Int32.Parse(device["Type"].GetAttribute("RevisionNo").Substring(2), System.Globalization.NumberStyles.HexNumber);
                                         DeviceInfoFromESI.Add(dev);
+                                        AllDevices.Add(device);
                                     }
                                     break;
                                 }
@@ -219,6 +222,7 @@ namespace SelsaVan
                                         dev.ProductCode = device["Type"].GetAttribute("ProductCode").Replace('#', '0');
                                         dev.Revision = Int32.Parse(device["Type"].GetAttribute("RevisionNo").Substring(2), System.Globalization.NumberStyles.HexNumber);
                                         DeviceInfoFromESI.Add(dev);
+                                        AllDevices.Add(device);
                                     }
                                     break;
                                 }
@@ -247,11 +251,11 @@ namespace SelsaVan
         public int GetNumDevices()
         {
 
-            return NumDevices;
+            return AllDevices.Count;
         }
         /// <summary>
-        /// Builds the object dictionary of device nDevices in listDevices, which comes from the
-        /// last loaded file, and appends it to ListObjDs402. Returns 0 on success, 32768 on an I/O
+        /// Builds the object dictionary of device nDevices in AllDevices, which spans every
+        /// accepted file, and appends it to ListObjDs402. Returns 0 on success, 32768 on an I/O
         /// error and 32769 on any other error. The error message shows the object and subobject
         /// counters reached.
         /// </summary>
@@ -262,7 +266,7 @@ namespace SelsaVan
             int i = 0, j = 0;
             try
             {
-                XmlNodeList listObjects = listDevices[nDevices].SelectNodes("Profile/Dictionary/Objects/Object");
+                XmlNodeList listObjects = AllDevices[nDevices].SelectNodes("Profile/Dictionary/Objects/Object");
                 ObjectIndx[] objectlist = new ObjectIndx[listObjects.Count];
 
                 j = 0;
@@ -349,7 +353,7 @@ namespace SelsaVan
                     // are kept, and only empty ones fall back to the type range.
                     if (itemType.StartsWith("DT"))
                     {
-                        XmlNodeList listSubItems = listDevices[nDevices].SelectNodes("Profile/Dictionary/DataTypes/DataType");
+                        XmlNodeList listSubItems = AllDevices[nDevices].SelectNodes("Profile/Dictionary/DataTypes/DataType");
                         foreach (XmlNode node2 in listSubItems)
                         {
                             if (node2["Name"].InnerText.Equals(itemType))
