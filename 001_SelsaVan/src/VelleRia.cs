@@ -281,9 +281,12 @@ namespace SelsaVan
         {
 
             // Returns an empty string when no debug message is waiting.
-            if (lstMessage.Count > 0) return lstMessage.Dequeue();
-            else
-                return "";
+            lock (lockObj)
+            {
+                if (lstMessage.Count > 0) return lstMessage.Dequeue();
+                else
+                    return "";
+            }
 
         }
         public int nMsgDebug()
@@ -292,7 +295,10 @@ namespace SelsaVan
         }
         public void ResetMsgDebug()
         {
-            if (lstMessage.Count > 0) lstMessage.Clear();
+            lock (lockObj)
+            {
+                if (lstMessage.Count > 0) lstMessage.Clear();
+            }
         }
         public void CleanQueues()
         {
