@@ -222,9 +222,11 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            // SelectedIndex -1, meaning no selection, cast to UInt32 sets every bit, so nothing is
+            // written in that case.
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[0] = ResetValue(ValueDigitalSetting[0]);
-            // SelectedIndex -1, meaning no selection, cast to UInt32 sets every bit. The word then
-            // goes out as 0xFFFF after the UInt16 cast.
             ValueDigitalSetting[0] = SetValue(ValueDigitalSetting[0], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[0].Index, 0, (UInt16)ValueDigitalSetting[0]);
         }
