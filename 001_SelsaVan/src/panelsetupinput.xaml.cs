@@ -880,8 +880,14 @@ namespace SelsaVan
                     if (ObjectData.LEVEL_6[4] == "0005") tmp &= 0xFFEF; else tmp |= 0x0010;
                     if (ObjectData.LEVEL_6[5] == "0006") tmp &= 0xFFDF; else tmp |= 0x0020;
                     break;
+                case "PHOX":
+                    if (ObjectData.LEVEL_6[0] == "0001") tmp &= 0xFFFE; else tmp |= 0x0001;
+                    if (ObjectData.LEVEL_6[1] == "0002") tmp &= 0xFFFD; else tmp |= 0x0002;
+                    if (ObjectData.LEVEL_6[2] == "0003") tmp &= 0xFFFB; else tmp |= 0x0004;
+                    if (ObjectData.LEVEL_6[3] == "0004") tmp &= 0xFFF7; else tmp |= 0x0008;
+                    break;
             }
-            // PHOX and unknown models have no case above, so tmp stays 0 and their summary always
+            // Unknown models have no case above, so tmp stays 0 and their summary always
             // reads Default.
             if (tmp != 0)
             {
