@@ -17,11 +17,13 @@ public partial class Form1 : Form
         Home_In In = default;
         In.AxisRef.uiAxisNo = nAxisNo;
         In.AxisRef.uiMotionBlockIndex = nMotionIndex;
-        // byExecute is set to 1 and never cleared here, unlike the move and stop commands. A
-        // second press therefore reuses a block whose execute input is still high.
+        // byExecute is set to 1 and then dropped to 0, like the move and stop commands, so a
+        // second press raises the execute input again.
         In.byExecute = 1;
         In.sngPosition = 0f;
         In.usBufferedMode = 0;
+        MXP_HomeCmd(ref In);
+        In.byExecute = 0;
         MXP_HomeCmd(ref In);
     }
 
