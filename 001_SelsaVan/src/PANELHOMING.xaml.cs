@@ -1062,13 +1062,12 @@ namespace SelsaVan
 
         /// <summary>
         /// This drains the receive queue under msg.lockObj so that frames are not added or removed
-        /// while the queue is walked. The count is taken again on each loop, so frames that are
-        /// removed shorten the loop.
+        /// while the queue is walked, until it is empty.
         /// </summary>
         public void UpdateChartData ()
         {
             lock ( msg.lockObj ) {
-                for ( int j = 0 ; j < msg.queueRcvReq.nCount() ; j++ ) {
+                while ( msg.queueRcvReq.nCount() > 0 ) {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue()) ;
                 }
             }

@@ -554,9 +554,7 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                // The count is re-evaluated after each dequeue, so the loop stops early while
-                // items remain. Those items are handled on a later call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
 

@@ -318,7 +318,7 @@ namespace SelsaVan
             // while another thread adds to it.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     FRAMEUSB ftmp = msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(ftmp);

@@ -245,9 +245,7 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                // nCount() is evaluated again after each removal, so the loop stops after about
-                // half of the frames that were queued when it started.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -2754,9 +2754,7 @@ namespace SelsaVan
         {
             lock (lockObj)
             {
-                // nCount() is read again on each pass while items are removed, so only some of the
-                // queued frames may be handled in one call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -401,7 +401,7 @@ namespace SelsaVan
             // the drain ends.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     rcf = msg.queueRcvReq.DeToQueue();
                     CheckFrameUsb(rcf);

@@ -606,9 +606,7 @@ namespace SelsaVan
 			// while they are being handled.
 			lock (msg.lockObj)
 			{
-				// The count is checked again on each pass while items are taken out, so only about
-				// half of the queued frames are handled per call. The rest stay for a later call.
-				for (int i = 0; i < msg.queueRcvReq.nCount(); ++i)
+				while (msg.queueRcvReq.nCount() > 0)
 				{
 					FRAMEUSB fread = msg.queueRcvReq.DeToQueue();
 					CheckFrameUsb(fread);

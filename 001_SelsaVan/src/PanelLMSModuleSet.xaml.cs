@@ -769,11 +769,9 @@ namespace SelsaVan
 
         private void UpdateChartData()
         {
-            // The count is evaluated again on every pass while items are removed, so roughly half
-            // the queued frames are handled per call; the rest stay queued for the next call.
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -668,7 +668,7 @@ public partial class PanelMonitorCyclicData : System.Windows.Controls.UserContro
     {
         lock (msg.lockObj)
         {
-            for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+            while (msg.queueRcvReq.nCount() > 0)
             {
                 CheckFrameUsb(msg.queueRcvReq.DeToQueue());
             }

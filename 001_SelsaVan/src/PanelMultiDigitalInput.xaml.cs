@@ -258,14 +258,13 @@ namespace SelsaVan
         }
 
         /// <summary>
-        /// Drains the receive queue under msg.lockObj. The loop bound is read again on every pass
-        /// while DeToQueue shrinks the queue, so a single call does not always empty it.
+        /// Drains the receive queue under msg.lockObj until it is empty.
         /// </summary>
         private void UpdateChartData()
         {
             lock (msg.lockObj)
             {
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

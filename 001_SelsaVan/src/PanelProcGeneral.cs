@@ -297,9 +297,7 @@ namespace SelsaVan
             //  다음 명령을 실행해서 Packet 처리함
             lock (msg.lockObj)
             {
-                // The count is read again on each pass while items are removed, so only about half
-                // the queue is drained per call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -374,7 +374,7 @@ namespace SelsaVan
             /* parsing data and update binding data chart*/
             lock (msg.lockObj)
             {
-                for (int t = 0; t < (msg.queueRcvReq.nCount()); t++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                    

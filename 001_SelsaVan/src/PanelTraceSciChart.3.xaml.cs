@@ -865,9 +865,7 @@ namespace SelsaVan
         {
             lock (lockObj)
             {
-                // The count is read again on each pass while dequeuing, so the loop stops after
-                // about half of the queued frames; the rest wait for the next call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -1037,10 +1037,7 @@ namespace SelsaVan
             // check received frame
             lock (msg.lockObj)
             {
-                // The count is re-read on every pass while DeToQueue removes one item per pass.
-                // With 4 frames queued, only 2 are consumed on this call (i=0 count 4, i=1 count
-                // 3, i=2 count 2 stops); the rest wait for a later call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

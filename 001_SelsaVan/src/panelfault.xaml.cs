@@ -652,7 +652,7 @@ namespace SelsaVan
             // msg.lockObj.
             lock (msg.lockObj)
             {
-                for (int nIndx = 0; nIndx < msg.queueRcvReq.nCount(); nIndx++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue()); //remove responsed data from queue
                 }
