@@ -347,6 +347,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[1] = ResetValue(ValueDigitalSetting[1]);
             ValueDigitalSetting[1] = SetValue(ValueDigitalSetting[1], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[1].Index, 0, (UInt16)ValueDigitalSetting[1]);
@@ -381,6 +383,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[2] = ResetValue(ValueDigitalSetting[2]);
             ValueDigitalSetting[2] = SetValue(ValueDigitalSetting[2], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[2].Index, 0, (UInt16)ValueDigitalSetting[2]);
@@ -415,6 +419,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[3] = ResetValue(ValueDigitalSetting[3]);
             ValueDigitalSetting[3] = SetValue(ValueDigitalSetting[3], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[3].Index, 0, (UInt16)ValueDigitalSetting[3]);
@@ -449,6 +455,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[4] = ResetValue(ValueDigitalSetting[4]);
             ValueDigitalSetting[4] = SetValue(ValueDigitalSetting[4], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[4].Index, 0, (UInt16)ValueDigitalSetting[4]);
@@ -479,6 +487,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[5] = ResetValue(ValueDigitalSetting[5]);
             ValueDigitalSetting[5] = SetValue(ValueDigitalSetting[5], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[5].Index, 0, (UInt16)ValueDigitalSetting[5]);
@@ -509,6 +519,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[6] = ResetValue(ValueDigitalSetting[6]);
             ValueDigitalSetting[6] = SetValue(ValueDigitalSetting[6], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[6].Index, 0, (UInt16)ValueDigitalSetting[6]);
@@ -539,6 +551,8 @@ namespace SelsaVan
             if (Flag_FillCmb == false)
                 return;
             ComboBox cmb = (ComboBox)sender;
+            if (cmb.SelectedIndex < 0)
+                return;
             ValueDigitalSetting[7] = ResetValue(ValueDigitalSetting[7]);
             ValueDigitalSetting[7] = SetValue(ValueDigitalSetting[7], (UInt32)cmb.SelectedIndex);
             msg.WriteSdoWord(vectData[7].Index, 0, (UInt16)ValueDigitalSetting[7]);
