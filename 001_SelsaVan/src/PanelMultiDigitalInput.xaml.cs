@@ -734,7 +734,7 @@ namespace SelsaVan
             sum |= (ushort)(cbxComSig1.SelectedIndex);
             // The filter is added only when bUse_filter is set. When it is clear the filter bits
             // go out as 0 whatever the combo shows.
-            if (bUse_filter)
+            if (bUse_filter && cbxComDF1.SelectedIndex >= 0)
                 sum |= (ushort)(cbxComDF1.SelectedIndex << 8);
             msg.FixedWriteSdoWord(vectData[3].Index, 0x00, sum);
         }
@@ -777,7 +777,7 @@ namespace SelsaVan
 
             DigitalInputValue[1] = (ushort)(btASig2.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[1] |= (ushort)(cbxASig2.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxADF2.SelectedIndex >= 0)
                 DigitalInputValue[1] |= (ushort)(cbxADF2.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxASig2.SelectedIndex))
             {
@@ -801,7 +801,7 @@ namespace SelsaVan
 
             DigitalInputValue[2] = (ushort)(btASig3.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[2] |= (ushort)(cbxASig3.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxADF3.SelectedIndex >= 0)
                 DigitalInputValue[2] |= (ushort)(cbxADF3.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxASig3.SelectedIndex))
             {
@@ -826,7 +826,7 @@ namespace SelsaVan
 
             DigitalInputValue[3] = (ushort)(btBSig1.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[3] |= (ushort)(cbxBSig1.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxBDF1.SelectedIndex >= 0)
                 DigitalInputValue[3] |= (ushort)(cbxBDF1.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxBSig1.SelectedIndex))
             {
@@ -852,7 +852,7 @@ namespace SelsaVan
 
             DigitalInputValue[4] = (ushort)(btBSig2.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[4] |= (ushort)(cbxBSig2.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxBDF2.SelectedIndex >= 0)
                 DigitalInputValue[4] |= (ushort)(cbxBDF2.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxBSig2.SelectedIndex))
             {
@@ -875,7 +875,7 @@ namespace SelsaVan
 
             DigitalInputValue[5] = (ushort)(btBSig3.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[5] |= (ushort)(cbxBSig3.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxBDF3.SelectedIndex >= 0)
                 DigitalInputValue[5] |= (ushort)(cbxBDF3.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxBSig3.SelectedIndex))
             {
@@ -899,7 +899,7 @@ namespace SelsaVan
 
             DigitalInputValue[6] = (ushort)(btCSig1.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[6] |= (ushort)(cbxCSig1.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxCDF1.SelectedIndex >= 0)
                 DigitalInputValue[6] |= (ushort)(cbxCDF1.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxCSig1.SelectedIndex))
             {
@@ -923,7 +923,7 @@ namespace SelsaVan
 
             DigitalInputValue[7] = (ushort)(btCSig2.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[7] |= (ushort)(cbxCSig2.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxCDF2.SelectedIndex >= 0)
                 DigitalInputValue[7] |= (ushort)(cbxCDF2.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxCSig2.SelectedIndex))
             {
@@ -946,7 +946,7 @@ namespace SelsaVan
 
             DigitalInputValue[8] = (ushort)(btCSig3.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[8] |= (ushort)(cbxCSig3.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxCDF3.SelectedIndex >= 0)
                 DigitalInputValue[8] |= (ushort)(cbxCDF3.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxCSig3.SelectedIndex))
             {
@@ -970,7 +970,7 @@ namespace SelsaVan
 
             DigitalInputValue[9] = (ushort)(btDSig1.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[9] |= (ushort)(cbxDSig1.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxDDF1.SelectedIndex >= 0)
                 DigitalInputValue[9] |= (ushort)(cbxDDF1.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxDSig1.SelectedIndex))
             {
@@ -993,7 +993,7 @@ namespace SelsaVan
 
             DigitalInputValue[10] = (ushort)(btDSig2.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[10] |= (ushort)(cbxDSig2.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxDDF2.SelectedIndex >= 0)
                 DigitalInputValue[10] |= (ushort)(cbxDDF2.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxDSig2.SelectedIndex))
             {
@@ -1017,7 +1017,7 @@ namespace SelsaVan
 
             DigitalInputValue[11] = (ushort)(btDSig3.IsChecked == true ? 0x8000 : 0x0000);
             DigitalInputValue[11] |= (ushort)(cbxDSig3.SelectedIndex);
-            if (bUse_filter)
+            if (bUse_filter && cbxDDF3.SelectedIndex >= 0)
                 DigitalInputValue[11] |= (ushort)(cbxDDF3.SelectedIndex << 8);
             if (VisibleFixedCheckBox(cbxDSig3.SelectedIndex))
             {
