@@ -739,7 +739,7 @@ namespace SelsaVan
 		{
 			// The handler is attached to DropDownClosed, so it runs, and writes, even when the
 			// selection did not change.
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxASig1.SelectedIndex >= 0)
 			{
 				OutputSetting[0] = ResetValue(OutputSetting[0]);
 				OutputSetting[0] = SetValue(OutputSetting[0], (uint)cbxASig1.SelectedIndex);
@@ -762,7 +762,7 @@ namespace SelsaVan
 
 		private void cbxASig2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxASig2.SelectedIndex >= 0)
 			{
 				OutputSetting[1] = ResetValue(OutputSetting[1]);
 				OutputSetting[1] = SetValue(OutputSetting[1], (uint)cbxASig2.SelectedIndex);
@@ -787,7 +787,7 @@ namespace SelsaVan
 
 		private void cbxBSig1_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxBSig1.SelectedIndex >= 0)
 			{
 				OutputSetting[2] = ResetValue(OutputSetting[2]);
 				OutputSetting[2] = SetValue(OutputSetting[2], (uint)cbxBSig1.SelectedIndex);
@@ -810,7 +810,7 @@ namespace SelsaVan
 
 		private void cbxBSig2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxBSig2.SelectedIndex >= 0)
 			{
 				OutputSetting[3] = ResetValue(OutputSetting[3]);
 				OutputSetting[3] = SetValue(OutputSetting[3], (uint)cbxBSig2.SelectedIndex);
@@ -834,7 +834,7 @@ namespace SelsaVan
 
 		private void cbxCSig1_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxCSig1.SelectedIndex >= 0)
 			{
 				OutputSetting[4] = ResetValue(OutputSetting[4]);
 				OutputSetting[4] = SetValue(OutputSetting[4], (uint)cbxCSig1.SelectedIndex);
@@ -857,7 +857,7 @@ namespace SelsaVan
 
 		private void cbxCSig2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxCSig2.SelectedIndex >= 0)
 			{
 				OutputSetting[5] = ResetValue(OutputSetting[5]);
 				OutputSetting[5] = SetValue(OutputSetting[5], (uint)cbxCSig2.SelectedIndex);
@@ -880,7 +880,7 @@ namespace SelsaVan
 
 		private void cbxDSig1_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxDSig1.SelectedIndex >= 0)
 			{
 				OutputSetting[6] = ResetValue(OutputSetting[6]);
 				OutputSetting[6] = SetValue(OutputSetting[6], (uint)cbxDSig1.SelectedIndex);
@@ -903,7 +903,7 @@ namespace SelsaVan
 
 		private void cbxDSig2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxDSig2.SelectedIndex >= 0)
 			{
 				OutputSetting[7] = ResetValue(OutputSetting[7]);
 				OutputSetting[7] = SetValue(OutputSetting[7], (uint)cbxDSig2.SelectedIndex);
@@ -928,7 +928,7 @@ namespace SelsaVan
 
 		private void cbxComSig1_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxComSig1.SelectedIndex >= 0)
 			{
 				CommonOutputSetting[0] = ResetValue(CommonOutputSetting[0]);
 				CommonOutputSetting[0] = SetValue(CommonOutputSetting[0], (uint)cbxComSig1.SelectedIndex);
@@ -938,7 +938,7 @@ namespace SelsaVan
 
 		private void cbxComSet1_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxComSet1.SelectedIndex >= 0)
 			{
 				CommonOutputSetting[0] = ResetCommonSigValue(CommonOutputSetting[0]);
 				CommonOutputSetting[0] = SetCommonSigValue(CommonOutputSetting[0], (uint)cbxComSet1.SelectedIndex);
@@ -975,7 +975,7 @@ namespace SelsaVan
 
 		private void cbxComSig2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxComSig2.SelectedIndex >= 0)
 			{
 				CommonOutputSetting[1] = ResetValue(CommonOutputSetting[1]);
 				CommonOutputSetting[1] = SetValue(CommonOutputSetting[1], (uint)cbxComSig2.SelectedIndex);
@@ -985,7 +985,7 @@ namespace SelsaVan
 
 		private void cbxComSet2_SelectionChanged(object sender, System.EventArgs e)
 		{
-			if (Flag_FillCmb == true)
+			if (Flag_FillCmb == true && cbxComSet2.SelectedIndex >= 0)
 			{
 				CommonOutputSetting[1] = ResetCommonSigValue(CommonOutputSetting[1]);
 				CommonOutputSetting[1] = SetCommonSigValue(CommonOutputSetting[1], (uint)cbxComSet2.SelectedIndex);
