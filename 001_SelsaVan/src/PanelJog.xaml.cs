@@ -264,19 +264,19 @@ namespace SelsaVan
 
 		private void trackSpeed2Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
 		{
-			msg.WriteSdoWord(vectData[1].Index, vectData[1].SubIdx, (ushort)trackSpeed2Bar.Value);
+			msg.WriteSdoWord(vectData[1].Index, vectData[1].SubIdx, (ushort)(short)trackSpeed2Bar.Value);
 			txtJog2.tb.Text = Convert.ToString(trackSpeed2Bar.Value);
 		}
 
 		private void trackSpeed3Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
 		{
-			msg.WriteSdoWord(vectData[2].Index, vectData[2].SubIdx, (ushort)trackSpeed3Bar.Value);
+			msg.WriteSdoWord(vectData[2].Index, vectData[2].SubIdx, (ushort)(short)trackSpeed3Bar.Value);
 			txtJog3.tb.Text = Convert.ToString(trackSpeed3Bar.Value);
 		}
 
 		private void trackSpeed4Bar_PreviewMouseUp(object sender, MouseButtonEventArgs e)
 		{
-			msg.WriteSdoWord(vectData[3].Index, vectData[3].SubIdx, (ushort)trackSpeed4Bar.Value);
+			msg.WriteSdoWord(vectData[3].Index, vectData[3].SubIdx, (ushort)(short)trackSpeed4Bar.Value);
 			txtJog4.tb.Text = Convert.ToString(trackSpeed4Bar.Value);
 		}
 
