@@ -1646,6 +1646,7 @@ namespace SelsaVan
 									bIsOnline = pCommMgr.ONLINE_ENET_TCP(nHwNetSelected, nDriveFamily, sModuleIP, sModulePort);
 									break;
 							}
+							((PanelDataBaseModel)this.pPanel[1]).SetOnlineStatus(bIsOnline);
 						}
 						DisplayOnlineState();
 					}
