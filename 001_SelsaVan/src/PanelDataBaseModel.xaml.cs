@@ -785,7 +785,7 @@ namespace SelsaVan
                         while ((sLine = Tex.ReadLine()) != null)
                         {
                             string[] item = sLine.Split(',');
-                            if (item.Length < 3 || item.Length > 5)
+                            if (item.Length < 4 || item.Length > 5)
                             {
                                 switch (sCulture)
                                 {
