@@ -1205,7 +1205,7 @@ namespace SelsaVan
                 }
                 else
                 {
-                    AlmTraceWnd.AlarmTraceData(dHistory.SelectedIndex, false);
+                    AlmTraceWnd.AlarmTraceData(dHistory.SelectedIndex + TraceDataAxis * 16, false);
                 }
             }
 
