@@ -246,9 +246,11 @@ namespace SelsaVan
                     Digital_Input = new string[PHOXcnt];
                     Array.Copy(Drive_Input.PHOX, Digital_Input, PHOXcnt);
                     break;
+
+                default:
+                    Digital_Input = new string[0];
+                    break;
             }
-            // If no case matched, Digital_Input keeps the list from the previous model, or is
-            // still null on first use, in which case this loop throws.
             foreach (var item in Digital_Input)
             {
                 cbInput1.Items.Add(item);
