@@ -151,6 +151,7 @@ namespace SelsaVan
 				case "PEGA":
 				case "L7MMT":
 				case "iX7NH":		
+				case "PHOX":
 			if (ObjectData.LEVEL_5[24] == "100")
 			{
 					// bitFlag starts at 0, so this clear only keeps the bit off.

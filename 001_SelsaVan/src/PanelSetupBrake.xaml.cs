@@ -126,6 +126,7 @@ namespace SelsaVan
                 case "PEGA":
                 case "L7MMT":
                 case "iX7NH":
+                case "PHOX":
                     if (ObjectData.LEVEL_5[9] == "100")
                         nCount &= ~0x1;
                     else

@@ -139,6 +139,7 @@ namespace SelsaVan
                 case "PEGA":
                 case "L7MMT":
                 case "iX7NH":
+                case "PHOX":
                     // The comparison is on the exact string, so "010" or "10.0" counts as a user
                     // setting even though it has the same numeric value.
                     if (ObjectData.LEVEL_5[27] == "10") // ZSPD
