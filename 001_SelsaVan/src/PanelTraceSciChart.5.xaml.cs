@@ -208,7 +208,7 @@ namespace SelsaVan
             }
             else
             {
-                NUMBUFFERFFT = Convert.ToInt16(txtRangeX1.tb.Text);
+                NUMBUFFERFFT = Math.Min(Math.Max(Convert.ToInt16(txtRangeX1.tb.Text), (short)256), (short)1024);
             }
 
             if (cbxSamplingTime.SelectedIndex == 0)
@@ -384,8 +384,8 @@ namespace SelsaVan
             cmdUsb.Systrigger.TriggerPosition = Convert.ToByte(txtSetPositionTrigger.tb.Text);
             cmdUsb.Systrigger.TriggerLevel = Convert.ToSingle(txTriggerLevel.tb.Text, CultureInfo.InvariantCulture);
             cmdUsb.Systrigger.nNumOfData = Convert.ToUInt16(txtRangeX1.tb.Text, CultureInfo.InvariantCulture);
-            // The drive point count is clamped to 256..1024 before the byte swap. NUMBUFFERFFT
-            // keeps the unclamped text value, so it can differ from what the drive sends back.
+            // The drive point count is clamped to 256..1024 before the byte swap, as NUMBUFFERFFT
+            // is.
             if (cmdUsb.Systrigger.nNumOfData < 256)
                 cmdUsb.Systrigger.nNumOfData = 256;
             if (cmdUsb.Systrigger.nNumOfData > 1024)
