@@ -54,9 +54,25 @@ namespace SelsaVan.Tests
                 ObjectIndx position = Array.Find(objects, o => o.Index == "#x6064");
                 Assert.Equal("DINT", position.Type);
                 Assert.Equal("ro", position.AccessRW);
+
+                // A second dictionary file beside the first adds its devices, and each of them gets
+                // its own object list.
+                string dir = Path.Combine(Path.GetTempPath(), "dictionaries" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                string text = File.ReadAllText("ObjectDictionary_e.xml");
+                File.WriteAllText(Path.Combine(dir, "A_ObjectDictionary_e.xml"), text);
+                File.WriteAllText(Path.Combine(dir, "B_ObjectDictionary_e.xml"), text.Replace("ProductCode=\"#x0001", "ProductCode=\"#x0009"));
+                Directory.SetCurrentDirectory(dir);
+                parser = new ParserFile();
+                Assert.Equal(10, parser.StartParser());
+                Assert.Equal(2 * gConst.Dict_ProductType.Count, parser.GetNumDevices());
+                for (int i = 0; i < parser.GetNumDevices(); i++)
+                    Assert.Equal(0, parser.SetObjectList(i));
+                Assert.Equal(objects.Length, parser.GetObjectList(parser.GetDeviceindexFromESI("0x00090005", 999)).Length);
             }
             finally
             {
+                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
                 // The settings store has no delete: a value that was not there before is removed
                 // from its key directly.
                 if (culture != null) settings.Write("Culture", culture);
