@@ -1,9 +1,9 @@
-// Repeats of PanelIndexerSetup's members, moved here out of the build (SelsaVan.csproj: <Compile Remove>).
-// The class is built once: from PanelIndexerSetup.cs came its constructor, ReadParameters and its own
+// Repeats of PanelIndexerSetup's members, kept out of the build (SelsaVan.csproj: <Compile Remove>).
+// The class is built once: from PanelIndexerSetup.cs are its constructor, ReadParameters and its own
 // IPanel members (DeQueueData, AddtoQueue, GetNumberSendFrame, CheckFrameUsb, the "Implements IPanel
-// Interface" region); from PanelIndexerSetup.xaml.cs came the byte-typed _OBJECT_INDEX_. The copies
+// Interface" region); from PanelIndexerSetup.xaml.cs is the byte-typed _OBJECT_INDEX_. The copies
 // built are the constructor of PanelIndexerSetup.xaml.cs, CheckFrameUsb/ReadParameters and the IPanel
-// region of PanelIndexerSetup.3.xaml.cs, the queue members of PanelIndexerSetup.2.xaml.cs and the
+// region of PanelIndexerSetup.RepliesAndBackup.cs, the queue members of PanelIndexerSetup.RowEdits.cs and the
 // int-typed _OBJECT_INDEX_ of PanelIndexerSetup.cs (the copy/paste code assigns SelectedIndex to it).
 using System;
 using System.Windows;

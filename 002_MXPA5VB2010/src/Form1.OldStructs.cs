@@ -1,5 +1,5 @@
-// The older set of the P/Invoke structs, kept out of the build: Form1.3.cs declares the set
-// (Axis AxisRef first) that Form1.2.cs, Form1.3.cs and Form1.3.Designer.cs use.
+// The older set of the P/Invoke structs, kept out of the build: Form1.KernelStructsAndMonitor.cs declares
+// the set (Axis AxisRef first) that the form's code uses.
 using System;
 using System.Runtime.InteropServices;
 

@@ -3,8 +3,8 @@
  * (a device: it is not rebuilt here). Built as libMXP_SoftMotion.so and mapped in for Mono by
  * the <dllmap> entries of 002_MXPA5VB2010/App.config; it also answers kernel32's Sleep.
  *
- * Only the functions Form1 declares, with the struct layouts of Form1.3.cs. Four simulated
- * axes (group 0 holds all four). A move runs at its commanded velocity from the moment it is
+ * Only the functions Form1 declares, with the struct layouts of Form1.KernelStructsAndMonitor.cs.
+ * Four simulated axes (group 0 holds all four). A move runs at its commanded velocity from the moment it is
  * accepted; the form's ramps are not modelled. The kernel keeps: its status, per axis power,
  * homed, motion state, position, velocity, digital I/O and errors, per block index the axis
  * and result of the command that last used it, and a parameter store keyed by
