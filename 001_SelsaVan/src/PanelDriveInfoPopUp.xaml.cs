@@ -211,7 +211,7 @@ namespace SelsaVan
             // Fields in the frame arrive byte-swapped and are swapped back before use.
             ushort idx = msg.SWAP16(frame.sd.Index);
             byte subidx = frame.sd.SubIndex;
-            ushort majorcmd = msg.SWAP16(frame.sd.NumberofBytes);
+            ushort datasize = msg.SWAP16(frame.sd.NumberofBytes);
             // Removes the axis offset so that all axes match the same case labels. For example,
             // axis 1 sends 0x2803, which maps back to 0x2003. Indexes below 0x2000, such as
             // 0x1008 (4104), are never shifted.
@@ -223,7 +223,7 @@ namespace SelsaVan
                 switch (idx)
                 {
                     case 4104:
-                        txtDrvInfo.Text = GetNameFromSdo(frame, majorcmd);
+                        txtDrvInfo.Text = GetNameFromSdo(frame, datasize);
                     	
                         {
                             // The model code sits at a different position per family. For
@@ -323,14 +323,14 @@ namespace SelsaVan
                         }
                         break;
                     case 4106:
-                        txtSwVersion.Text = GetNameFromSdo(frame, majorcmd);
+                        txtSwVersion.Text = GetNameFromSdo(frame, datasize);
                         break;
                     case 9747:
-                        txtBootVersion.Text = GetNameFromSdo(frame, majorcmd);
+                        txtBootVersion.Text = GetNameFromSdo(frame, datasize);
                         break;
 
                     case 9745:
-                        txtFpgaVersion.Text = GetNameFromSdo(frame, majorcmd);
+                        txtFpgaVersion.Text = GetNameFromSdo(frame, datasize);
                         break;
                     case 9744:
                         // Reported in units of 0.1 A; a raw value of 35 shows as 3.5.
@@ -340,7 +340,7 @@ namespace SelsaVan
                         txtNodeAddress.Text = Convert.ToString(msg.SWAP16( frame.sd.DataWord));
                         break;
                     case 9229:
-                        txtUserDrvName.Text = GetNameFromSdo(frame, majorcmd);
+                        txtUserDrvName.Text = GetNameFromSdo(frame, datasize);
                         break;
                 }
             }
