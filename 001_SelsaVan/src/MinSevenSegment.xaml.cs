@@ -167,10 +167,9 @@ namespace SelsaVan
         /// </summary>
         internal static unsafe void SetDigitsFromSdo(FRAMEUSB frame, ushort Len, params MinSevenSegment[] digits)
         {
-            int n = Len;
             for (int i = 0; i < digits.Length; i++)
             {
-                int k = n - digits.Length + i;
+                int k = Len - digits.Length + i;
                 digits[i].SetNumber(k >= 0 ? frame.sd.Data[k] : (ushort)0);
             }
         }

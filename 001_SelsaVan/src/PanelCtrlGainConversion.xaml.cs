@@ -70,7 +70,7 @@ namespace SelsaVan
             // 축 오프셋을 지운다
             idx &= (ushort)~IdxOffset;
 
-            if (frame.sd.ProtocolCtrl == (byte)0x00)
+            if (frame.sd.ProtocolCtrl == ProtocolCtrlSdo.READ)
             {
                 for (int i = 0; i < vectData.Length; i++)
                 {

@@ -63,7 +63,7 @@ namespace SelsaVan
             // 축 오프셋을 지운다
             idx &= (ushort)~IdxOffset;
 
-            if (frame.sd.ProtocolCtrl == (byte)0x00)
+            if (frame.sd.ProtocolCtrl == ProtocolCtrlSdo.READ)
             {
                 switch (idx)
                 {

@@ -330,7 +330,7 @@ namespace SelsaVan
                 switch (SubIdx)
                 {
                     case 1:
-                        OnlineTraceData.SamplingTime = string.Format("{0:0.000} ms", (double)Value * 0.125);
+                        OnlineTraceData.SamplingTime = string.Format("{0:0.000} ms", Value * 0.125);
                         break;
                     case 2:
                         OnlineTraceData.Position = Value;

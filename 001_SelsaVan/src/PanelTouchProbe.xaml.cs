@@ -111,7 +111,7 @@ namespace SelsaVan
             // 축 오프셋을 지운다
             Index &= (ushort)(~IdxOffset);
 
-            if (frame.sd.ProtocolCtrl == 0x00)
+            if (frame.sd.ProtocolCtrl == ProtocolCtrlSdo.READ)
             {
                 ushort nWord = msg.SWAP16(frame.sd.DataWord);
                 switch (Index)

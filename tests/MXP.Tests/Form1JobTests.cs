@@ -141,7 +141,7 @@ namespace MXP.Tests
             ui.WaitFor("REL_Done", "1");
             Assert.Equal("0", ui.Text("REL_Busy"));
             float start = float.Parse(from), end = float.Parse(ui.Text("Pos_M00"));
-            Assert.InRange(end - start, -100000 + 0, -100000 + 333333 * 0.2f);   // plus what the absolute move ran meanwhile
+            Assert.InRange(end - start, -100000, -100000 + 333333 * 0.2f);   // plus what the absolute move ran meanwhile
         }
 
         [Fact]
