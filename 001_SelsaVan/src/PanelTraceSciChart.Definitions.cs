@@ -43,7 +43,7 @@ namespace SelsaVan
 			CONTINUOSEOE = 0x67,  // 103
 			ALARM_HISOTRY = 0x69,  // 105
             FRF = 0x6A,  // 106
-			// The request codes the senders use, as the parallel system-servo senders write them:
+			// The request codes the senders use:
 			// continuous configure/start/stop goes out as 100 on USB and 103 on the other links,
 			// the triggered trace as 101 (105 for the alarm history, which also takes 250 points).
 			REQUEST_CONFIG = CONTINUOS,

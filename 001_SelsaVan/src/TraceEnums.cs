@@ -1,7 +1,6 @@
 namespace SelsaVan
 {
-    // The constants of the trace panel (PanelTraceSciChart) and the frames it sends. Values follow
-    // what the panel's code pins down; see each comment.
+    // The constants of the trace panel (PanelTraceSciChart) and the frames it sends.
 
     /// <summary>
     /// FRAMEUSB.CmdUsb of a trace frame: 2, as every other trace sender and every SDO frame sets it.

@@ -20,7 +20,7 @@ namespace SelsaVan.Tests
     {
         // Mono 6.8 cannot open a pseudo-terminal as a serial port on Linux 5.13 and later: opening
         // sets DTR/RTS through MonoPosixHelper's set_signal, whose TIOCMGET now fails with ENOTTY
-        // where Mono expects EINVAL for a pseudo-terminal (mono/mono#21203, fixed after 6.8). A
+        // where Mono expects EINVAL for a pseudo-terminal (fixed after Mono 6.8). A
         // pseudo-terminal has no modem lines, so, as the fixed Mono does, set_signal is made to
         // succeed: this process maps it to libc's abs (a non-negative result is success).
         [DllImport("__Internal")]
