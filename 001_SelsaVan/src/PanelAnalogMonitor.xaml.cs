@@ -245,10 +245,8 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                // nCount() is read once before the loop, so every frame queued at that point is
-                // handled. The lock is held for the whole loop.
-                var nFrames = msg.queueRcvReq.nCount();
-                for (int i = 0; i < nFrames; i++)
+                // The lock is held for the whole loop.
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -229,9 +229,7 @@ namespace SelsaVan
             // it finishes.
             lock (msg.lockObj)
             {
-                // nCount() is read once before the drain, so every frame queued at that point
-                // is handled.
-                for (int i = msg.queueRcvReq.nCount(); i > 0; i--)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -196,7 +196,7 @@ namespace SelsaVan
             // Holds msg.lockObj while frames are taken from queueRcvReq and applied to the fields.
             lock (msg.lockObj)
             {
-                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -256,7 +256,7 @@ namespace SelsaVan
         {
             lock (msg.lockObj)
             {
-                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

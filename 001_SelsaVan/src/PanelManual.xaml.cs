@@ -486,7 +486,7 @@ namespace SelsaVan
             // during processing.
             lock (msg.lockObj)
             {
-                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

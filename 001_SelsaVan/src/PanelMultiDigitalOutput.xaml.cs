@@ -167,7 +167,7 @@ namespace SelsaVan
 			// underneath the loop.
 			lock (msg.lockObj)
 			{
-				for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
+				while (msg.queueRcvReq.nCount() > 0)
 				{
 					CheckFrameUsb(msg.queueRcvReq.DeToQueue());                  
 				}

@@ -376,7 +376,7 @@ namespace SelsaVan
             lock (msg.lockObj)
             {
                 // This drains received frames while holding the lock shared with msg.
-                for (int i = 0, n = msg.queueRcvReq.nCount(); i < n; i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }
