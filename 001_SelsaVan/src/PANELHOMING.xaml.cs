@@ -795,10 +795,9 @@ namespace SelsaVan
                         nIndex  = 3 ;
                         break ;
 
-                    // An unrecognised method selects the last MECHATROLINK_II entry (method 12)
-                    // rather than clearing the selection.
+                    // An unrecognised method returns 0xFF, so the caller leaves the selection alone.
                     default:
-                        nIndex  = 3 ;
+                        nIndex  = 0xFF ;
                         break ;
                 }
             } else {
@@ -887,10 +886,9 @@ namespace SelsaVan
                         nIndex  = 20 ;
                         break ;
 
-                    // An unrecognised method selects position 20 (method -6) rather than clearing
-                    // the selection.
+                    // An unrecognised method returns 0xFF, so the caller leaves the selection alone.
                     default:
-                        nIndex  = 20 ;
+                        nIndex  = 0xFF ;
                         break ;
                 }
             }
@@ -950,9 +948,8 @@ namespace SelsaVan
                         break ;
 
                     case 0x6098 :
-                        // GetHomingMethod maps every method value to a list position from 0 to 20
-                        // and never returns 0xFF, so this guard always passes; unknown values fall
-                        // on the last entry of the list.
+                        // GetHomingMethod returns 0xFF for a method that is not in the list, and
+                        // then the selection is left as it is and nothing is written back.
                         int nHomingMethod = GetHomingMethod(frame.sd.DataSByte) ;
                         if ( nHomingMethod != 0xFF )
                             cbxS1.SelectedIndex = GetHomingMethod(frame.sd.DataSByte) ;
