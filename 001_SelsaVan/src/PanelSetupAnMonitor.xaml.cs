@@ -195,10 +195,7 @@ namespace SelsaVan
 
             switch (ObjectData.LEVEL_0[0])
             {
-                // iX7NH is checked against slots 10 to 16 here, though it reads and writes 26 to
-                // 32 elsewhere.
                 case "PHOX":
-                case "iX7NH":
                     if (ObjectData.LEVEL_6[10] == "0") confirmflag &= 0xfffe;
                     else confirmflag |= 0x0001;
 
@@ -225,6 +222,7 @@ namespace SelsaVan
                 case "L7P":
                 case "L7NH":
                 case "L7MMT":
+                case "iX7NH":
                 default:
                     if (ObjectData.LEVEL_6[26] == "0") confirmflag &= 0xfffe;
                     else confirmflag |= 0x0001;
