@@ -67,7 +67,7 @@ namespace SelsaVan
 
         private void InitControl()
         {
-            // The L7C list has 19 entries against 5 for other drives. The same stored index
+            // The L7C list has 16 entries against 5 for other drives. The same stored index
             // therefore names a different filter depending on the selected drive, and indexes
             // above 4 have no item in the short list.
             if(ObjectData.LEVEL_0[0] == "L7C")
@@ -86,9 +86,6 @@ namespace SelsaVan
                 cmbPulseFilter.Items.Add("1.562Mhz");
                 cmbPulseFilter.Items.Add("1.042Mhz");
                 cmbPulseFilter.Items.Add("0.781Mhz");
-                cmbPulseFilter.Items.Add("625Khz");
-                cmbPulseFilter.Items.Add("521Khz");
-                cmbPulseFilter.Items.Add("391Khz");
                 cmbPulseFilter.Items.Add("625Khz");
                 cmbPulseFilter.Items.Add("521Khz");
                 cmbPulseFilter.Items.Add("391Khz");
