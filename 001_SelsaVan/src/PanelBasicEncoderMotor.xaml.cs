@@ -299,8 +299,8 @@ namespace SelsaVan
         {
             // Before the control is loaded, selection changes send nothing. This covers the
             // SelectedIndex set in the constructor and in FillComboBox. Once loaded, selections
-            // made from drive replies are written back as well.
-            if (!cbxEncoderType.IsLoaded) return;
+            // made from drive replies are written back as well, but not the cleared selection.
+            if (!cbxEncoderType.IsLoaded || cbxEncoderType.SelectedIndex < 0) return;
             msg.WriteSdoWord(8193, 0, (UInt16)cbxEncoderType.SelectedIndex);
             SetTextEncoderType(cbxEncoderType.SelectedIndex);
             
@@ -524,10 +524,11 @@ namespace SelsaVan
         /// <summary>
         /// This writes through vectData[0].Index, so it follows the family shift from
         /// ResetObjectList. An odd index makes the motor linear, and setting the check box runs its
-        /// handler.
+        /// handler. The cleared selection of FillComboBox sends nothing.
         /// </summary>
         private void cbxTypeMotor_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (cbxTypeMotor.SelectedIndex < 0) return;
             msg.WriteSdoWord(vectData[0].Index, (byte)0, (UInt16)cbxTypeMotor.SelectedIndex);
             if ((cbxTypeMotor.SelectedIndex % 2) == 1)
                 chkLinearMotorSetup.IsChecked = true;
@@ -710,12 +711,14 @@ namespace SelsaVan
 
         private void chkMotorPhaseSwap_Checked(object sender, RoutedEventArgs e)
         {
-            msg.WriteSdoWord(8224, 0, 0x01);
+            bkHallPhaseConfig |= 0x0001;
+            msg.WriteSdoWord(8224, 0, bkHallPhaseConfig);
         }
 
         private void chkMotorPhaseSwap_Unchecked(object sender, RoutedEventArgs e)
         {
-            msg.WriteSdoWord(8224, 0, 0x00);
+            bkHallPhaseConfig &= 0xFFFE;
+            msg.WriteSdoWord(8224, 0, bkHallPhaseConfig);
         }
 
         private void SetTextComutationSel(int index)
@@ -1527,15 +1530,23 @@ namespace SelsaVan
         }
         #endregion
         /// <summary>
-        /// Stores the current selections in the statics for the detail form. Convert.ToUInt16
-        /// throws on empty text, non-numeric text, or values above 65535.
+        /// Stores the current selections in the statics for the detail form. Empty text,
+        /// non-numeric text, or values above 65535 show the parsing error and open no form.
         /// </summary>
         private void btSetupDetail_Click(object sender, RoutedEventArgs e)
         {
-            MotorEncoderType = (ushort)cbxEncoderType.SelectedIndex;
-            GratingPeriod = Convert.ToUInt16(txtGratingPrd.tb.Text);
-            MotorType = (ushort)cbxTypeMotor.SelectedIndex;
-            PolePitch = Convert.ToUInt16(txtMagneticPolePitch.tb.Text);
+            try
+            {
+                MotorEncoderType = (ushort)cbxEncoderType.SelectedIndex;
+                GratingPeriod = Convert.ToUInt16(txtGratingPrd.tb.Text);
+                MotorType = (ushort)cbxTypeMotor.SelectedIndex;
+                PolePitch = Convert.ToUInt16(txtMagneticPolePitch.tb.Text);
+            }
+            catch
+            {
+                ErrorParsing("Grating period or Magnetic pole pitch");
+                return;
+            }
 
             // The form is modeless, so this panel stays usable while it is open.
             MXP_A5_VB2010.Form1 form1Dialog = new MXP_A5_VB2010.Form1();   // Create an instance of the Form1.
@@ -1544,12 +1555,13 @@ namespace SelsaVan
         }
 
         /// <summary>
-        /// Sets bit 15 and keeps the other bits of the last value read. For example, 0x0001 becomes
-        /// 0x8001.
+        /// Sets bit 15 and keeps the other bits of the last value read or written. For example,
+        /// 0x0001 becomes 0x8001.
         /// </summary>
         private void chkUseSingleEnded_Checked(object sender, RoutedEventArgs e)
         {
-            msg.WriteSdoWord(8224, 0, (UInt16)(bkHallPhaseConfig | 0x8000));
+            bkHallPhaseConfig |= 0x8000;
+            msg.WriteSdoWord(8224, 0, bkHallPhaseConfig);
         }
 
         /// <summary>
@@ -1557,7 +1569,8 @@ namespace SelsaVan
         /// </summary>
         private void chkUseSingleEnded_Unchecked(object sender, RoutedEventArgs e)
         {
-            msg.WriteSdoWord(8224, 0, (UInt16)(bkHallPhaseConfig & 0x7FFF));
+            bkHallPhaseConfig &= 0x7FFF;
+            msg.WriteSdoWord(8224, 0, bkHallPhaseConfig);
         }
 
         /// <summary>
