@@ -178,9 +178,7 @@ namespace SelsaVan
             //  다음 명령을 실행해서 Packet 처리함
             lock (msg.lockObj)
             {
-                // nCount is evaluated on every pass while DeToQueue shrinks the queue, so the loop
-                // stops after about half the queued frames; the rest wait for the next call.
-                for (int i = 0; i < msg.queueRcvReq.nCount(); i++)
+                while (msg.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(msg.queueRcvReq.DeToQueue());
                 }

@@ -152,10 +152,7 @@ namespace SelsaVan
 		{
             lock (traceHandle.lockObj)
             {
-                // nCount() is checked again after every dequeue while i keeps rising, so one call
-                // can leave frames in the queue; the remaining frames are handled on the next
-                // call.
-                for (int i = 0; i < traceHandle.queueRcvReq.nCount(); i++)
+                while (traceHandle.queueRcvReq.nCount() > 0)
                 {
                     CheckFrameUsb(traceHandle.queueRcvReq.DeToQueue());
                 }
