@@ -432,14 +432,14 @@ namespace SelsaVan
             msg.SendCmdDriveMov((ushort)CommandCode.LMS_CALIBRATION, (ushort)ARG_LMS_CALIBRATION.L_WRITE_EEPROM);
             Delay(100);
             // Each pass only queues a read of 0x4018; the flag changes when the reply arrives
-            // through AddtoQueue during Delay. If the module never clears the bit, this loop ends
-            // only when the link drops.
+            // through AddtoQueue during Delay. If the module never clears the bit, this loop never
+            // ends.
             do
             {
                 CheckEEPROMBusyStatus();
                 Delay(50);
             }
-            while (register_access_status.L_WRITE_EEP_BUSY && CommManager.IsConnection);
+            while (register_access_status.L_WRITE_EEP_BUSY);
             
             // The right side is written only after the left busy bit clears, so the two EEPROM
             // writes never overlap.
@@ -451,7 +451,7 @@ namespace SelsaVan
                 CheckEEPROMBusyStatus();
                 Delay(50);
             }
-            while (register_access_status.R_WRITE_EEP_BUSY && CommManager.IsConnection);
+            while (register_access_status.R_WRITE_EEP_BUSY);
             checkProcess = false;
             SetPasswordForCommand(false);
 
@@ -571,7 +571,7 @@ namespace SelsaVan
                 CheckEEPROMBusyStatus();
                 Delay(50);
             }
-            while (register_access_status.WRITE_ID_BUSY && CommManager.IsConnection);
+            while (register_access_status.WRITE_ID_BUSY);
             lbStatus.Content = "모듈 ID 쓰기 완료";
 
             ReadParameters();
@@ -598,7 +598,7 @@ namespace SelsaVan
                 CheckEEPROMBusyStatus();
                 Delay(50);
             }
-            while (register_access_status.READ_ID_BUSY && CommManager.IsConnection);
+            while (register_access_status.READ_ID_BUSY);
             lbStatus.Content = "모듈 ID 호출 완료";
 
             ReadParameters();
@@ -639,7 +639,7 @@ namespace SelsaVan
                 CheckEEPROMBusyStatus();
                 Delay(50);
             }
-            while (register_access_status.WRITE_DIFF_BUSY && CommManager.IsConnection);
+            while (register_access_status.WRITE_DIFF_BUSY);
             ReadParameters();
 
             lbStatus.Content = "L/R Sensor Diff. 쓰기완료";
