@@ -660,11 +660,11 @@ namespace SelsaVan
                 break;
             case 0x2220:
                 // From 0x2220 on, the values are stored in decimal, not hex. The slot depends on
-                // the model: "iX7NH" uses the lowest slot, "PHOX" uses one higher, and every other
-                // model uses the 26 to 32 range.
+                // the model: "PHOX" uses the 10 to 16 range, and every other model, "iX7NH"
+                // included, uses the 26 to 32 range.
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[9] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
+                    ObjectData.LEVEL_6[26] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -678,7 +678,7 @@ namespace SelsaVan
             case 0x2221:
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[10] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
+                    ObjectData.LEVEL_6[27] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -694,7 +694,7 @@ namespace SelsaVan
                 {
                     // 0x2223 and 0x2224 read signed 32-bit data, while 0x2225 and 0x2226 read
                     // unsigned data. Keeping the right routine preserves negative limits.
-                    ObjectData.LEVEL_6[11] = Convert.ToString(msg.SWAPI32(frame.sd.DataInt32));
+                    ObjectData.LEVEL_6[28] = Convert.ToString(msg.SWAPI32(frame.sd.DataInt32));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -708,7 +708,7 @@ namespace SelsaVan
             case 0x2225:
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[12] = Convert.ToString(msg.SWAP32(frame.sd.DataDWord));
+                    ObjectData.LEVEL_6[29] = Convert.ToString(msg.SWAP32(frame.sd.DataDWord));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -722,7 +722,7 @@ namespace SelsaVan
             case 0x2222:
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[13] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
+                    ObjectData.LEVEL_6[30] = Convert.ToString(msg.SWAPI16(frame.sd.DataInt16));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -736,7 +736,7 @@ namespace SelsaVan
             case 0x2224:
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[14] = Convert.ToString(msg.SWAPI32(frame.sd.DataInt32));
+                    ObjectData.LEVEL_6[31] = Convert.ToString(msg.SWAPI32(frame.sd.DataInt32));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {
@@ -750,7 +750,7 @@ namespace SelsaVan
             case 0x2226:
                 if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "iX7NH")
                 {
-                    ObjectData.LEVEL_6[15] = Convert.ToString(msg.SWAP32(frame.sd.DataDWord));
+                    ObjectData.LEVEL_6[32] = Convert.ToString(msg.SWAP32(frame.sd.DataDWord));
                 }
                 else if (ObjectData.LEVEL_0[(int)EDriverChoiceList_L7.EDriverChoice] == "PHOX")
                 {

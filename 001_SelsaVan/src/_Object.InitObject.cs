@@ -330,7 +330,7 @@ namespace SelsaVan
                 }
                 Set(obj, 8, 0, 0, 0, null, "Digital Output Bit Mask", "0");
                 Set(obj, 9, 0, 0, 0, null, "Digital Output Physical outputs", "0");
-                InitAnMonitor(obj, 10, true);
+                InitAnMonitor(obj, 10);
                 Set(obj, 17, 0x222B, 0, 2, "UINT", "Analog Input Function Select", "0");
                 return;
             }
@@ -342,29 +342,20 @@ namespace SelsaVan
             Set(obj, 24, 0, 0, 0, null, "Digital Output Bit Mask", "0");
             Set(obj, 25, 0, 0, 0, null, "Digital Output Physical outputs", "0");
 
-            if (drvModel == "iX7NH")
-            {
-                // iX7NH replies land in 9-15 (CheckFrameUsb); its analog monitor page shows 26-32.
-                InitAnMonitor(obj, 9, true);
-                InitAnMonitor(obj, 26, false);
-            }
-            else
-            {
-                InitAnMonitor(obj, 26, true);
-            }
+            InitAnMonitor(obj, 26);
         }
 
-        private static void InitAnMonitor(_OBJECT_TUNINNG_[] obj, int slot, bool withObject)
+        private static void InitAnMonitor(_OBJECT_TUNINNG_[] obj, int slot)
         {
             // Output mode, then Source/Offset/Scale of channel 1 and of channel 2, in the order the
             // .cfg reader expects them; defaults as PanelSetupAnMonitor's ConfirmDefault.
-            Set(obj, slot, withObject ? (ushort)0x2220 : (ushort)0, 0, 2, "INT", "Analog Monitor Output Mode", "0");
-            Set(obj, slot + 1, withObject ? (ushort)0x2221 : (ushort)0, 0, 2, "INT", "Source", "0");
-            Set(obj, slot + 2, withObject ? (ushort)0x2223 : (ushort)0, 0, 4, "DINT", "Offset", "0");
-            Set(obj, slot + 3, withObject ? (ushort)0x2225 : (ushort)0, 0, 4, "UDINT", "Scale", "500");
-            Set(obj, slot + 4, withObject ? (ushort)0x2222 : (ushort)0, 0, 2, "INT", "Source", "1");
-            Set(obj, slot + 5, withObject ? (ushort)0x2224 : (ushort)0, 0, 4, "DINT", "Offset", "0");
-            Set(obj, slot + 6, withObject ? (ushort)0x2226 : (ushort)0, 0, 4, "UDINT", "Scale", "500");
+            Set(obj, slot, 0x2220, 0, 2, "INT", "Analog Monitor Output Mode", "0");
+            Set(obj, slot + 1, 0x2221, 0, 2, "INT", "Source", "0");
+            Set(obj, slot + 2, 0x2223, 0, 4, "DINT", "Offset", "0");
+            Set(obj, slot + 3, 0x2225, 0, 4, "UDINT", "Scale", "500");
+            Set(obj, slot + 4, 0x2222, 0, 2, "INT", "Source", "1");
+            Set(obj, slot + 5, 0x2224, 0, 4, "DINT", "Offset", "0");
+            Set(obj, slot + 6, 0x2226, 0, 4, "UDINT", "Scale", "500");
         }
 
         private static void InitHome(_OBJECT_TUNINNG_[] obj, string drvModel)
