@@ -317,8 +317,8 @@ namespace SelsaVan
                     if (bIsCfgChConfigured[j])
                     {
                         // The break leaves the loop after the first configured channel, so its X
-                        // values serve as the shared time column; a shorter later channel would
-                        // throw on YValues.
+                        // values serve as the shared time column; a shorter later channel leaves
+                        // its cell empty.
                         if (_dataSeries[j].Count > i)
                             data = data + Convert.ToString(_dataSeries[j].XValues[i]) + ",";
                         else
@@ -334,7 +334,7 @@ namespace SelsaVan
                     {
                         // One Y column per configured channel, in channel order, after the single
                         // time value.
-                        data = data + Convert.ToString(_dataSeries[j].YValues[i]) + ",";
+                        data = data + (_dataSeries[j].Count > i ? Convert.ToString(_dataSeries[j].YValues[i]) : "") + ",";
                     }
                 }
                 dataFile.Enqueue(data);
