@@ -199,9 +199,9 @@ namespace SelsaVan
 
             //preciso dos pontos antes do trigger (delta)
             // nCycleTime = 1, the results would be: Servo Status: 2ms, CH1:4ms, CH2:6ms, CH3:10ms, CH4:18ms
-            if (cmdUsb.Systrigger.FunCode == 105)
+            if ((byte)(cmdUsb.Systrigger.FunCode - FCOffset) == 105)
             {
-                // This is the alarm-history function code, 101 + 4 when FCOffset is 0, which
+                // This is the alarm-history function code, 101 + 4 past the axis's FCOffset, which
                 // always uses a 250-point buffer. Other modes take the point count from the range
                 // box.
                 NUMBUFFERFFT = 250;

@@ -607,7 +607,7 @@ namespace SelsaVan
             // The injection test always uses 250 points, whatever the time-range box holds; other
             // captures take the box value clamped to 256..1024, as the count sent to the drive is;
             // it must parse as Int16 or this throws.
-            if (frame.trigger.FunCode == (ushort)CtrlFuncCode.INJECTION_CONFIG)
+            if ((byte)(frame.trigger.FunCode - FCOffset) == (ushort)CtrlFuncCode.INJECTION_CONFIG)
             {
                 NUMBUFFERFFT = 250;
             }
